@@ -1,0 +1,21 @@
+/*
+ * Takes an IScenarioInfo to update and requires GroupWrite plus the update lock.
+ */
+using Caltetix.Dpm.Command;
+using Caltetix.Dpm.Model;
+
+namespace Caltetix.Dpm.Business
+{
+	class UpdateScenarioInfoOperation : Operation
+	{
+		// param1
+		IScenarioInfo _scenario;
+
+		public UpdateScenarioInfoOperation(IScenarioInfo scenario)
+		{
+			IsRequireUpdatePrivilege = true;
+			ExecutePermissions = (int)Permission.GroupWrite;
+			_scenario = scenario;
+		}
+	}
+}

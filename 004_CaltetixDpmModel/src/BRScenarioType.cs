@@ -1,0 +1,17 @@
+namespace Caltetix.Dpm.Model
+{
+    ///<summary>
+    /// バックアップ/リストアシナリオタイプを定義します。
+    ///</summary>
+    public enum BRScenarioType
+    {
+        ///<summary>未定義</summary>
+        Unknown = 0,
+        ///<summary>バックアップ</summary>
+        Backup = 1,
+        ///<summary>リストアマルチキャスト</summary>
+        Restore_Multicast = 2,
+        ///<summary>リストアユニキャスト</summary>
+        Restore_Unicast = 3
+    }
+}

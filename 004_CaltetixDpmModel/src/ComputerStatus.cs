@@ -1,0 +1,47 @@
+using Caltetix.Dpm.Resources;
+
+namespace Caltetix.Dpm.Model
+{
+    /// <summary>
+    /// コンピュータステータスを定義します。
+    /// </summary>
+    public enum ComputerStatus
+    {
+        /// <summary>
+        /// 未接続
+        /// </summary>
+        ComNew = -1,
+        /// <summary>
+        /// 取得失敗
+        /// </summary>
+        Unknown = 0,
+        /// <summary>
+        /// 実行中
+        /// </summary>
+        Execution = 1,
+        /// <summary>
+        /// 中断
+        /// </summary>
+        Stop = 2,
+        /// <summary>
+        /// 起動
+        /// </summary>
+        Boot = 3,
+        /// <summary>
+        /// 停止
+        /// </summary>
+        ShutDown = 4,
+        /// <summary>
+        /// 停止（ハイバネーション）
+        /// </summary>
+        PowerUnknown = 5,
+        /// <summary>
+        /// WOLエラー
+        /// </summary>
+        WOLError = 8,
+        /// <summary>
+        /// エラー
+        /// </summary>
+        SnrError = 9,
+    }
+}

@@ -1,0 +1,21 @@
+namespace Caltetix.Dpm.Model
+{
+    /// <summary>
+    /// 作成タイプを定義します。
+    /// </summary>
+    public enum CreateType
+    {
+        /// <summary>
+        /// パッケージの場合
+        /// </summary>
+        Package = 0,
+        /// <summary>
+        /// LinuxOS設定の場合
+        /// </summary>
+        LinuxOS = 1,
+        /// <summary>
+        /// Linuxインストールパスラメータの場合
+        /// </summary>
+        LinuxInstallPara = 2,
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+
+namespace Caltetix.Dpm.Model
+{
+    /// <summary>
+    /// 転送の種類を定義します。
+    /// </summary>
+    [FlagsAttribute]
+    public enum FileType
+    {
+        /// <summary>
+        /// フォルダ
+        /// </summary>
+        Folder = 0,
+        /// <summary>
+        /// ファイル
+        /// </summary>
+        File = 1,
+        /// <summary>
+        /// ドライバ
+        /// </summary>
+        Driver = 2
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+
+namespace Caltetix.Dpm.Model
+{
+    ///<summary>
+    /// Linux Type を定義します。
+    ///</summary>
+    
+       public enum LinuxOSType
+        {
+            ///<summary>RHEL6</summary>
+            RHEL6 = 0,
+            ///<summary>RHEL7</summary>
+            RHEL7 = 1
+        }
+}

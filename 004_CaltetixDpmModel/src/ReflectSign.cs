@@ -1,0 +1,23 @@
+namespace Caltetix.Dpm.Model
+{
+    /// <summary>
+    /// グループ反映区分を定義します。
+    /// </summary>
+    public enum ReflectSign
+    {
+ 
+ 　　　　 /// <summary>
+        /// 反映しない
+        /// </summary>
+        NotReflect = 0,
+        /// <summary>
+        /// 直下の台数グループ反映
+        /// </summary>
+        DirectCMPReflect = 1,
+        /// <summary>
+        /// 直下の台数階層下反映
+        /// </summary>
+        SubordinateCMPReflect = 2
+
+    }
+}

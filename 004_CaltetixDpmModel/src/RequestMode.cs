@@ -1,0 +1,21 @@
+namespace Caltetix.Dpm.Model
+{
+    /// <summary>
+    /// リクエストモードを定義します。
+    /// </summary>
+    public enum RequestMode
+    {
+        /// <summary>
+        /// PVM
+        /// </summary>
+        PVM = 0,
+        /// <summary>
+        /// コマンドライン
+        /// </summary>
+        CommandLine = 1,
+        /// <summary>
+        /// WebConsole
+        /// </summary>
+        WebConsole = 2
+    }
+}

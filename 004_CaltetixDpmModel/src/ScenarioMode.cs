@@ -1,0 +1,25 @@
+namespace Caltetix.Dpm.Model
+{
+    /// <summary>
+    /// シナリオモードを定義します。
+    /// </summary>
+    public enum ScenarioMode
+    {
+        /// <summary>
+        /// 未定義
+        /// </summary>
+        Unkonwn = 0,
+        /// <summary>
+        /// リブートコントロール
+        /// </summary>
+        DC_REBOOT =1,
+        /// <summary>
+        /// ユニキャストコントロール
+        /// </summary>
+        DC_UNICAST =2,
+        /// <summary>
+        /// フォームコントロール
+        /// </summary>
+        DC_FORM = 4
+    }
+}

@@ -1,0 +1,15 @@
+/*
+ * Kinds of menu item: a normal entry or an option group.
+ */
+using System.Web.Security;
+using WebConsole.Common.SelfDescribe.Meta;
+using WebConsole.Common.Util;
+
+namespace WebConsole.Common.Serialize
+{
+	public enum SSCMenuItemType
+	{
+		Normal =0,
+		OptGroup=1
+	}
+}

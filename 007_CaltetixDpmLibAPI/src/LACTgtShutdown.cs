@@ -1,0 +1,69 @@
+using System.Collections.Generic;
+using Caltetix.Dpm.Model;
+
+
+namespace Caltetix.Dpm.LibAPI
+{
+    /// <summary>
+    /// 対象コンピュータシャットダウン時のコンポーネント
+    /// </summary>
+    public class LACTgtShutdown : LibAPICmd
+    {
+        private int _webResult;
+        private IList<ComputerIdentifier> _computerIdentifierList;
+
+        /// <summary>
+        /// 通信トンネルから引数を取得する
+        /// </summary>
+        /// <param name="ConnTunnel"></param>
+        public override void Recv(LibAPIConnTunnel ConnTunnel)
+        {
+            DpmLog.LibAPI.Debug(ResourceMessages.GetMessageFromResource(ResourceMessages.ENTER));
+           _computerIdentifierList = new List<ComputerIdentifier>();
+            
+            ComputerIdentifier cmpId;
+            string uuid = "";
+            string mac = "";
+            lock (ConnTunnel)
+            {
+                uuid = ConnTunnel.ReadUTF8();
+                mac = ConnTunnel.ReadUTF8();
+            }
+            DpmLog.LibAPI.InfoFormat(ResourceMessages.GetMessageFromResource(ResourceMessages.UUID), uuid);
+            DpmLog.LibAPI.InfoFormat(ResourceMessages.GetMessageFromResource(ResourceMessages.MAC), mac);
+            cmpId = new ComputerIdentifier(uuid, mac);
+            _computerIdentifierList.Add(cmpId);
+            DpmLog.LibAPI.Debug(ResourceMessages.GetMessageFromResource(ResourceMessages.LEAVE));
+        }
+
+        /// <summary>
+        /// 引数を基に、パラメータチェックを行い、処理を実行する
+        /// </summary>
+        public override void Exec()
+        {
+           DpmLog.LibAPI.Debug(ResourceMessages.GetMessageFromResource(ResourceMessages.ENTER));
+            // 対象コンピュータシャットダウンを実行
+            DpmAPIManager apiManager = DpmAPIManager.GetAPI(this.SessionID);
+            apiManager.Power.PowerOff(_computerIdentifierList);
+
+            _webResult = 0;
+            DpmLog.LibAPI.Debug(ResourceMessages.GetMessageFromResource(ResourceMessages.LEAVE));
+        }
+
+        /// <summary>
+        /// 返い値を通信チャンネルに設定する
+        /// </summary>
+        /// <param name="ConnTunnel"></param>
+        public override void Send(LibAPIConnTunnel ConnTunnel)
+        {
+            DpmLog.LibAPI.Debug(ResourceMessages.GetMessageFromResource(ResourceMessages.ENTER));
+            // 通信トンネルに返い値を設定する
+            lock (ConnTunnel)
+            {
+                ConnTunnel.WriteInt(_webResult);
+            }
+            DpmLog.LibAPI.Debug(ResourceMessages.GetMessageFromResource(ResourceMessages.LEAVE));
+        }
+
+    }
+}

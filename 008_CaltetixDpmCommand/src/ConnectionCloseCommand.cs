@@ -1,0 +1,9 @@
+namespace Caltetix.Dpm.Command
+{
+    /// <summary>
+    /// 記事省略
+    /// </summary>
+    public class ConnectionCloseCommand : WinlinuxCommand
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System.Web;
+
+namespace WebConsole.Dpm.Util
+{
+    public class SSCStack : WebConsole.Common.Util.CommonStack
+    {
+        public SSCStack() : base()
+        {
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using WebConsole.Dpm.Business;
+using WebConsole.Dpm.Util;
+
+namespace WebConsole.Dpm.WebPage
+{
+    public partial class Management_User_ChangePassword : SSCPage
+    {
+        /// <summary>
+        /// No server-side logic; the page renders its markup alone.
+        /// </summary>
+        protected void Page_Load(object sender, EventArgs e)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace WebConsole.Dpm.WebPage
+{
+    /// <summary>
+    /// Common_Body
+    /// </summary>
+    public partial class Common_Body
+    {
+    }
+}

@@ -1,0 +1,39 @@
+using System;
+using System.Collections;
+using System.Web.SessionState;
+using WebConsole.Common.Serialize;
+using WebConsole.Dpm.Util;
+
+namespace WebConsole.Dpm.WebPage
+{
+    public class Common_CustomControl_Action_AutoUpdateControlAction : SSCPage, IRequiresSessionState
+    {
+        protected new ProfileCommon Profile
+        {
+            get
+            {
+                return (ProfileCommon)Context.Profile;
+            }
+        }
+
+        protected new ASP.global_asax ApplicationInstance
+        {
+            get
+            {
+                return (ASP.global_asax)Context.ApplicationInstance;
+            }
+        }
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            Hashtable table = new Hashtable();
+            table.Add("autoUpdateCombBox", AutoUpdateUtility.CreateAutoUpdateCombBox());
+            table.Add("autoUpdateTimeCombBox", AutoUpdateUtility.CreateAutoUpdateTimeCombBox());
+            table.Add("auHoursCombBox", AutoUpdateUtility.CreateAuHoursCombBox());
+            table.Add("auApplayTimingCombBox", AutoUpdateUtility.CreateAuApplyTimingCombBox());
+            table.Add("auRetryCountCombBox", AutoUpdateUtility.CreateAuRetryCountCombBox());
+            table.Add("auRetryIntervalCombBox", AutoUpdateUtility.CreateAuRetryIntervalCombBox());
+            Response.Write(JsonSerializer.Instance.ToJson(table));
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace WebConsole.Dpm.WebPage
+{
+    /// <summary>
+    /// Common_CustomControl_Action_AutoUpdateControlAction
+    /// </summary>
+    public partial class Common_CustomControl_Action_AutoUpdateControlAction
+    {
+    }
+}

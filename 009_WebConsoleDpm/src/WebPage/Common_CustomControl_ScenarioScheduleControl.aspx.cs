@@ -1,0 +1,27 @@
+/*
+ * Page class derived from SSCPage whose Page_Load handler is empty. Despite importing the model,
+ * cache, serialization and utility namespaces, it reads no request parameters and writes no
+ * response.
+ */
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using WebConsole.Common.Cache;
+using WebConsole.Dpm.Util;
+using Caltetix.Dpm.Model;
+using Caltetix.Dpm;
+using WebConsole.Common.Serialize;
+using WebConsole.Common.Util;
+
+namespace WebConsole.Dpm.WebPage
+{
+    public partial class Common_CustomControl_ScenarioScheduleControl : SSCPage
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+        }
+    }
+}

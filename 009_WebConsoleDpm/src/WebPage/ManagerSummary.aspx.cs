@@ -1,0 +1,57 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using WebConsole.Resource;
+using WebConsole.Resource.Logic;
+using WebConsole.Common.Serialize;
+using WebConsole.Resource.Model;
+using WebConsole.Dpm.Util;
+
+namespace WebConsole.Dpm.WebPage
+{
+    public partial class Resource_Computer_ManagerSummary : SSCPage
+    {
+        #region Profile
+
+        /// <summary>
+        /// ユーザプロファイルを取得する。
+        /// </summary>
+        protected new ProfileCommon Profile
+        {
+            // Hides the base Profile with ProfileCommon. The cast throws on another type.
+            get
+            {
+                return (ProfileCommon)base.Context.Profile;
+            }
+        }
+        #endregion
+
+        #region ApplicationInstance
+
+        /// <summary>
+        /// アプリケーションインスタンスを取得する。
+        /// </summary>
+        protected new ASP.global_asax ApplicationInstance
+        {
+            // Hides the base ApplicationInstance with global_asax. The cast throws on another
+            // type.
+            get
+            {
+                return (ASP.global_asax)base.Context.ApplicationInstance;
+            }
+        }
+        #endregion
+
+        #region Page Load
+        /// <summary>
+        /// ページロード時に呼ばれる関数
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        protected void Page_Load(object sender, EventArgs e)
+        {
+
+        }
+        #endregion
+    }
+}
