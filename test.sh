@@ -1,0 +1,23 @@
+#!/usr/bin/env bash
+# Builds the solution and runs every test assembly under tests/ with xunit's console runner on Mono.
+# Prints the closing line "N passed, N failed" and exits non-zero when a build step or a test fails.
+set -uo pipefail
+cd "$(dirname "$0")"
+export MONO_IOMAP=all
+dotnet build DPM.sln -nologo -v q -clp:ErrorsOnly || exit 1
+runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
+rm -rf TestResults && mkdir -p TestResults
+status=0
+for dll in tests/*/bin/Debug/net48/*.Tests.dll; do
+  name=$(basename "$dll" .dll)
+  mono "$runner" "$dll" -noshadow -xml "TestResults/$name.xml" || status=1
+done
+python3 - <<'PY'
+import glob, xml.etree.ElementTree as ET
+p = f = 0
+for x in glob.glob("TestResults/*.xml"):
+    for a in ET.parse(x).getroot().iter("assembly"):
+        p += int(a.get("passed", 0)); f += int(a.get("failed", 0)) + int(a.get("errors", 0))
+print(f"{p} passed, {f} failed")
+PY
+exit $status
