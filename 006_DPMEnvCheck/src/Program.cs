@@ -223,16 +223,16 @@ namespace DPMEnvCheck
             strNowTime4Report = dtNow.ToString("yyyy/MM/dd HH:mm:ss");//レポートの時間
 
             String procFolderPath = AppDomain.CurrentDomain.BaseDirectory;
-            // Adds a trailing backslash when BaseDirectory lacks one, so the path concatenations
-            // below stay well formed.
-            if (!procFolderPath.EndsWith("\\"))
+            // Adds a trailing directory separator when BaseDirectory lacks one, so the path
+            // concatenations below stay well formed.
+            if (!procFolderPath.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
-                procFolderPath += "\\";
+                procFolderPath += Path.DirectorySeparatorChar;
             }
             // The report goes in EnvReport\<timestamp> next to the executable, and the logs go one
             // level deeper in Log.
-            string rptfolderPath = procFolderPath + "EnvReport\\" + nowTime4Folder; 
-            string logfolderPath = procFolderPath + "EnvReport\\" + nowTime4Folder + "\\Log";
+            string rptfolderPath = Path.Combine(procFolderPath, "EnvReport", nowTime4Folder); 
+            string logfolderPath = Path.Combine(rptfolderPath, "Log");
             String result;
             // ディレクトリ作成 
             try
@@ -308,14 +308,14 @@ namespace DPMEnvCheck
                         }
                         else
                         {
-                            WriteReport(rptfolderPath + @"\DPMEnvCheck.txt");
+                            WriteReport(rptfolderPath + @"/DPMEnvCheck.txt");
                         }
 
                         // The cancel message is placed after the partial sections by the
                         // two-argument WriteReport, which only appends.
-                        WriteReport(rptfolderPath + @"\DPMEnvCheck.txt", strtmp); 
+                        WriteReport(rptfolderPath + @"/DPMEnvCheck.txt", strtmp); 
                         strtmp = GetMessageString("MESSAGEREPORT");
-                        Console.WriteLine(strtmp + rptfolderPath + @"\DPMEnvCheck.txt");
+                        Console.WriteLine(strtmp + rptfolderPath + @"/DPMEnvCheck.txt");
                         
                         // Ctrlキー操作でタスク終了
                         Environment.Exit(0);
@@ -335,13 +335,13 @@ namespace DPMEnvCheck
             Console.WriteLine(GetMessageString("MESSAGE_DHCPSTART"));
             
             // check DHCP duplicate（進捗率 0% - 12%）
-            result = ExcuteCommandEx("modules\\GetDHCPServerIP.exe", ref ExcuteResult.dhcpDuplicationResult);
+            result = ExcuteCommandEx(Path.Combine("modules", "GetDHCPServerIP.exe"), ref ExcuteResult.dhcpDuplicationResult);
 
             // チェック結果を保存する
             CheckMutilDHCP(result);
 
             // write log
-            WriteLog(logfolderPath + @"\GetDhcpServerIP.log", result);
+            WriteLog(logfolderPath + @"/GetDhcpServerIP.log", result);
 
             // メッセージ(DHCPチェック完了)
             string strMsgEndOK = GetMessageString("MESSAGE_DHCPEND_OK");
@@ -386,7 +386,7 @@ namespace DPMEnvCheck
                 IsDHCPRunning = false;
 
                 result = GetMessageString("REPORT_DHCPSERVER_NOTRUNNING");
-                WriteLog(logfolderPath + @"\DHCPDump.log", result);
+                WriteLog(logfolderPath + @"/DHCPDump.log", result);
             }
 
             // メッセージ(DHCP Scopeチェック完了)
@@ -504,12 +504,12 @@ namespace DPMEnvCheck
 
             // WriteReport prints its own error and returns false, so the finished message and
             // report path are printed only on success.
-            if (WriteReport(rptfolderPath + @"\DPMEnvCheck.txt"))
+            if (WriteReport(rptfolderPath + @"/DPMEnvCheck.txt"))
             {
                 // メッセージ(タスク完了)
                 Console.WriteLine(GetMessageString("MESSAGEFINISHED"));
                 // メッセージ(レポート場所={0})
-                Console.WriteLine(GetMessageString("MESSAGEREPORT") + rptfolderPath + @"\DPMEnvCheck.txt");
+                Console.WriteLine(GetMessageString("MESSAGEREPORT") + rptfolderPath + @"/DPMEnvCheck.txt");
             }
 
             // This is the only explicit release of the mutex. Early returns and cancellation end
@@ -2759,7 +2759,7 @@ namespace DPMEnvCheck
             {
                 // A missing file throws into the catch below, which logs it and keeps all the
                 // default ports.
-                reader = new StreamReader(m_PortiniDir + @"\port.ini");
+                reader = new StreamReader(m_PortiniDir + @"/port.ini");
                 
                 string strLine = null;
 
