@@ -19,5 +19,15 @@ namespace Caltetix.Dpm
         /// デフォルト
         /// </summary>
         Default = 0,
+
+        /// <summary>
+        /// Web console request (recorded for each web console session)
+        /// </summary>
+        WebInteractive = 2,
+
+        /// <summary>
+        /// Library API request (recorded for each LibAPI handler request)
+        /// </summary>
+        LibrayApi = 3,
     }
 }

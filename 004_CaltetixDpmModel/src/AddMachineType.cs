@@ -16,7 +16,12 @@ namespace Caltetix.Dpm.Model
         ///一括オフラインインポート
         /// </summary>
         Import = 1,
-
+        /// <summary>Normal add (Add)</summary>
+        Normal = Add,
+        /// <summary>Added by automatic search</summary>
+        Scrutinize = 2,
+        /// <summary>Not set</summary>
+        UNSET = -1
     }
 
 }

@@ -20,6 +20,8 @@ namespace Caltetix.Dpm.Model
         /// 未使用
         /// </summary>
         NOTINUSE = 2,
+        /// <summary>Not added (NOTINUSE)</summary>
+        NOT_ADD = NOTINUSE
     }
 
 }

@@ -8,6 +8,8 @@ namespace Caltetix.Dpm.Model
         /// <summary>DPM ClientPH-JM(IA32)</summary>
         IA32 = TargetArch.IA32,
         /// <summary>DPM ClientIA64（IPF)</summary>
-        IPF = 1
+        IPF = 1,
+        /// <summary>Unknown</summary>
+        UNKNOWN = Unknown
     }
 }

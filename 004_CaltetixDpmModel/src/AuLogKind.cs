@@ -20,6 +20,14 @@ namespace Caltetix.Dpm.Model
         /// <summary>
         /// エラー
         /// </summary>
-        Error = 8
+        Error = 8,
+        /// <summary>Information</summary>
+        Info = 1,
+        /// <summary>Completed</summary>
+        StreamFinish = Completed,
+        /// <summary>Warning</summary>
+        StreamWarning = Warning,
+        /// <summary>Error</summary>
+        StreamError = Error
     }
 }

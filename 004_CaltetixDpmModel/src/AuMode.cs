@@ -1,4 +1,3 @@
-using Caltetix.Dpm.Resources;
 
 namespace Caltetix.Dpm.Model
 {
@@ -10,7 +9,17 @@ namespace Caltetix.Dpm.Model
         /// <summary>起動毎にON</summary>
         ONAtStartup = 1,
         /// <summary>起動毎にOFF</summary>
-        OFFAtStartup = 2
+        OFFAtStartup = 2,
+        /// <summary>Always off (ConstantlyOFF)</summary>
+        AUOFF = ConstantlyOFF,
+        /// <summary>On at startup (ONAtStartup)</summary>
+        AUONWhenStartup = ONAtStartup,
+        /// <summary>Off at startup (OFFAtStartup)</summary>
+        AUOFFWhenStartup = OFFAtStartup,
+        /// <summary>Manual</summary>
+        Manual = 3,
+        /// <summary>Follow the group setting</summary>
+        RelyOn = 4
     }
 
     /// <summary>Update Agent モード変更のモードを定義します。</summary>
@@ -24,5 +33,17 @@ namespace Caltetix.Dpm.Model
         AtNextStartup = 2,
         /// <summary>変更確認後</summary>
         ShowConfirmation = 3,
+        /// <summary>Immediately</summary>
+        ApplayImmediately = Immediately,
+        /// <summary>At next startup</summary>
+        ApplayNextStart = AtNextStartup,
+        /// <summary>Show confirmation</summary>
+        ShowConfirmDlg = ShowConfirmation,
+        /// <summary>Manual</summary>
+        Manual = 4,
+        /// <summary>When idle or at shutdown</summary>
+        IdleOrShutdown = 5,
+        /// <summary>Specified value</summary>
+        SpecifiedValue = 6
     }
 }

@@ -1,4 +1,3 @@
-using Caltetix.Dpm.Resources;
 
 namespace Caltetix.Dpm.Model
 {
@@ -22,6 +21,36 @@ namespace Caltetix.Dpm.Model
         /// <summary>
         /// 設定
         /// </summary>
-        Administrator = 7
+        Administrator = 7,
+        /// <summary>None (Unknown)</summary>
+        NONE = Unknown,
+        /// <summary>Guest (Unknown)</summary>
+        Guest = Unknown,
+        /// <summary>Observer (ReadOnly)</summary>
+        Observer = ReadOnly,
+        /// <summary>Operator (ReadOnly)</summary>
+        Operator = ReadOnly,
+        /// <summary>Normal user (ReadOnly)</summary>
+        Normal = ReadOnly,
+        /// <summary>Server administrator (PowerUser)</summary>
+        ServerAdmin = PowerUser,
+        /// <summary>Monitor and operate (PowerUser)</summary>
+        MonitorOperate = PowerUser,
+        /// <summary>Operation (PowerUser)</summary>
+        Ope = PowerUser,
+        /// <summary>Manage (PowerUser)</summary>
+        Manage = PowerUser,
+        /// <summary>Administrator</summary>
+        Admin = Administrator,
+        /// <summary>Full access (Administrator)</summary>
+        FullAccess = Administrator,
+        /// <summary>System administrator (Administrator)</summary>
+        SystemAdmin = Administrator,
+        /// <summary>Built-in account</summary>
+        Builtin = 15,
+        /// <summary>User</summary>
+        User = 16,
+        /// <summary>Account of this product (not LDAP)</summary>
+        DPM = 32
     }
 }

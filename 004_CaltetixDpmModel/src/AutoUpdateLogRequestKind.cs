@@ -16,6 +16,14 @@ namespace Caltetix.Dpm.Model
         ///<summary>Csv出力</summary>
         EXPORT = 5,
         /// <summary> 先頭ページ </summary>
-        FIRST_PAGE = 0
+        FIRST_PAGE = 0,
+        /// <summary>All</summary>
+        ALL = 4,
+        /// <summary>Change page</summary>
+        ChangePage = CHANGE_PAGE,
+        /// <summary>Export</summary>
+        Export = EXPORT,
+        /// <summary>None</summary>
+        None = 6
     }
 }

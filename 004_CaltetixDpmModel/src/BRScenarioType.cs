@@ -12,6 +12,12 @@ namespace Caltetix.Dpm.Model
         ///<summary>リストアマルチキャスト</summary>
         Restore_Multicast = 2,
         ///<summary>リストアユニキャスト</summary>
-        Restore_Unicast = 3
+        Restore_Unicast = 3,
+        /// <summary>Multicast restore</summary>
+        RestoreMulticastDistribution = Restore_Multicast,
+        /// <summary>Unicast restore</summary>
+        RestoreUnicast = Restore_Unicast,
+        /// <summary>Assist</summary>
+        Assist = 4
     }
 }

@@ -20,6 +20,8 @@ namespace Caltetix.Dpm.Model
         /// <summary>
         /// 削除
         /// </summary>
-        Delete = 4
+        Delete = 4,
+        /// <summary>None</summary>
+        NONE = 0
     }
 }

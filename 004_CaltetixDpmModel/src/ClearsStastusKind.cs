@@ -27,6 +27,28 @@ namespace Caltetix.Dpm.Model
         /// <summary>
         /// WOLエラー
         /// </summary>
-        WOL = 4
+        WOL = 4,
+        /// <summary>None</summary>
+        snrAuStatus = None,
+        /// <summary>None</summary>
+        CleanStatusBase = None,
+        /// <summary>Error (ERR)</summary>
+        Error = ERR,
+        /// <summary>Scenario error (ERR)</summary>
+        SnrError = ERR,
+        /// <summary>Scenario error (ERR)</summary>
+        CleanStatusScenarioError = ERR,
+        /// <summary>Interrupt (STOP)</summary>
+        Interrupt = STOP,
+        /// <summary>Interrupt (STOP)</summary>
+        CleanStatusInterrup = STOP,
+        /// <summary>System error (INIT)</summary>
+        SysError = INIT,
+        /// <summary>Critical error (INIT)</summary>
+        CleanStatusCriticalError = INIT,
+        /// <summary>Result</summary>
+        Result = 5,
+        /// <summary>Automatic-update error</summary>
+        AuError = 6
     }
 }

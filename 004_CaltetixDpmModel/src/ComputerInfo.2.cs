@@ -9,7 +9,6 @@
  */
 using System;
 using System.Xml.Serialization;
-using Caltetix.Dpm.Common.SerializeUtil;
 
 namespace Caltetix.Dpm.Model
 {

@@ -17,6 +17,10 @@ namespace Caltetix.Dpm.Model
         /// コンピュータ更新
         /// </summary>
         Update = 2,
+        /// <summary>Normal update</summary>
+        NORMAL = 3,
+        /// <summary>Update from the DPC side</summary>
+        DPC = 4
     }
 
 }

@@ -1,4 +1,3 @@
-using Caltetix.Dpm.Resources;
 
 namespace Caltetix.Dpm.Model
 {
@@ -43,5 +42,19 @@ namespace Caltetix.Dpm.Model
         /// エラー
         /// </summary>
         SnrError = 9,
+        /// <summary>Not registered (ComNew)</summary>
+        UnRegistered = ComNew,
+        /// <summary>Applying (Execution)</summary>
+        Applying = Execution,
+        /// <summary>Error (SnrError)</summary>
+        Error = SnrError,
+        /// <summary>Scenario/automatic-update error (SnrError)</summary>
+        SnrAuError = SnrError,
+        /// <summary>Interrupt (Stop)</summary>
+        Interrupt = Stop,
+        /// <summary>Interrupted (Stop)</summary>
+        Interrupted = Stop,
+        /// <summary>Time-out</summary>
+        Timeout = 10
     }
 }

@@ -17,5 +17,11 @@ namespace Caltetix.Dpm.Model
         /// Linuxインストールパスラメータの場合
         /// </summary>
         LinuxInstallPara = 2,
+        /// <summary>Package</summary>
+        PACKAGE = Package,
+        /// <summary>Linux OS</summary>
+        LINUX_OS = LinuxOS,
+        /// <summary>Linux install parameters</summary>
+        LINUX_INSTALLPARAM = LinuxInstallPara
     }
 }

@@ -12,6 +12,12 @@ namespace Caltetix.Dpm.Model
         /// <summary>
         /// フレームワークマシンサーバ
         /// </summary>
-        SameMachine = 1
+        SameMachine = 1,
+        /// <summary>Flag set (SameMachine); read back from the detail settings</summary>
+        Before = SameMachine,
+        /// <summary>Flag set (SameMachine); sent with the detail settings</summary>
+        Port = SameMachine,
+        /// <summary>Flag not set (OtherMachine)</summary>
+        After = OtherMachine
     }
 }

@@ -32,6 +32,22 @@ namespace Caltetix.Dpm.Model
         /// <summary>
         /// lvm LV
         /// </summary>
-        LINUX_LVM2 = 6
+        LINUX_LVM2 = 6,
+        /// <summary>Basic</summary>
+        Basic = BASIC,
+        /// <summary>Dynamic</summary>
+        Dynamic = DYNAMIC,
+        /// <summary>xfs journal</summary>
+        XFSJournal = XFSJOURNAL,
+        /// <summary>SAS RAID</summary>
+        SASRAID = 7,
+        /// <summary>FC</summary>
+        FC = 8,
+        /// <summary>IDE</summary>
+        IDE = 9,
+        /// <summary>FC RAID</summary>
+        FCRAID = 10,
+        /// <summary>SCSI</summary>
+        SCSI = 11
     }
 }

@@ -35,7 +35,28 @@ namespace Caltetix.Dpm.Model
         /// <summary>
         /// 転送後ファイル実行
         /// </summary>
-        FileExecuteAfterCopy = 8
-
+        FileExecuteAfterCopy = 8,
+        /// <summary>File copy</summary>
+        Copy = FileCopy,
+        /// <summary>File copy</summary>
+        OperateTypeFileCopy = FileCopy,
+        /// <summary>File delete</summary>
+        DELETE = FileDelete,
+        /// <summary>File delete</summary>
+        OperateTypeFileDelete = FileDelete,
+        /// <summary>File execute</summary>
+        OperateTypeFileRun = ExecuteFile,
+        /// <summary>Execute after copy</summary>
+        OperateTypeFileExecAfterCopy = FileExecuteAfterCopy,
+        /// <summary>File log: operation from the console (code 2)</summary>
+        UI_FILEOPERATE = 16,
+        /// <summary>File log: request succeeded (code 3)</summary>
+        REQUEST_SUCCESSED = 32,
+        /// <summary>File log: request failed (code 6)</summary>
+        REQUEST_FAILED = 64,
+        /// <summary>File log: request in progress (code 8)</summary>
+        REQUEST_PROGRESS = 128,
+        /// <summary>File log: other code</summary>
+        FILE_OTHER = 256
     }
 }

@@ -19,6 +19,12 @@ namespace Caltetix.Dpm.Model
         /// <summary>
         /// ドライバ
         /// </summary>
-        Driver = 2
+        Driver = 2,
+        /// <summary>Folder</summary>
+        FOLDER = Folder,
+        /// <summary>File</summary>
+        FILE = File,
+        /// <summary>Drive</summary>
+        DRIVE = Driver
     }
 }

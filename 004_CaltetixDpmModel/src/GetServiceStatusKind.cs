@@ -12,6 +12,10 @@ namespace Caltetix.Dpm.Model
         /// <summary>
         /// サービス状態を取得する
         /// </summary>
-        GetServiceStatus
+        GetServiceStatus,
+        /// <summary>Do not get</summary>
+        None = NotGetServiceStatus,
+        /// <summary>Get</summary>
+        Local = GetServiceStatus
     }
 }

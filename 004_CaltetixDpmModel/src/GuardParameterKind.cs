@@ -16,6 +16,8 @@ namespace Caltetix.Dpm.Model
         /// <summary>
         /// パスワード
         /// </summary>
-        PASSWORD = 2
+        PASSWORD = 2,
+        /// <summary>Not set (NO)</summary>
+        NONE = NO
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Caltetix.Dpm.Main;
 
 namespace Caltetix.Dpm.Model
 {

@@ -16,6 +16,22 @@ namespace Caltetix.Dpm.Model
         /// <summary>
         /// プローブ
         /// </summary>
-        Probe = 2
+        Probe = 2,
+        /// <summary>Restore</summary>
+        RS = Restore,
+        /// <summary>Backup</summary>
+        BK = Backup,
+        /// <summary>Check (Probe)</summary>
+        CHK = Probe,
+        /// <summary>Image on a local disk</summary>
+        LocalDisk = 3,
+        /// <summary>Image on a local disk (LocalDisk)</summary>
+        Disk = LocalDisk,
+        /// <summary>Image on the package server</summary>
+        PServer = 4,
+        /// <summary>One image file</summary>
+        One = 5,
+        /// <summary>Two image files</summary>
+        Two = 6
     }
 }

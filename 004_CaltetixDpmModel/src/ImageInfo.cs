@@ -12,7 +12,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using System.Xml.Serialization;
-using Caltetix.Dpm.Common.SerializeUtil;
 
 namespace Caltetix.Dpm.Model
 {

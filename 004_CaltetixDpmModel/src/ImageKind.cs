@@ -38,7 +38,33 @@ namespace Caltetix.Dpm.Model
         /// <summary>
         /// LinuxDiskイメージ
         /// </summary>
-        LinuxDiskPara = 7
+        LinuxDiskPara = 7,
+        /// <summary>Package</summary>
+        Packages = Package,
+        /// <summary>Package</summary>
+        PackageImage = Package,
+        /// <summary>Application package</summary>
+        ApplicationPackage = Package,
+        /// <summary>Package</summary>
+        EfwPackage = Package,
+        /// <summary>Backup</summary>
+        Backups = Backup,
+        /// <summary>Backup</summary>
+        BackupImage = Backup,
+        /// <summary>Backup</summary>
+        BKIMAGE = Backup,
+        /// <summary>HW</summary>
+        HWs = HW,
+        /// <summary>HW</summary>
+        Hw = HW,
+        /// <summary>HW</summary>
+        HardwarePackage = HW,
+        /// <summary>OS</summary>
+        OSs = OS,
+        /// <summary>OS</summary>
+        Os = OS,
+        /// <summary>OS</summary>
+        OsPackage = OS
     }
 
 }

@@ -21,6 +21,16 @@ namespace Caltetix.Dpm.Model
         ///<summary>RS</summary>
         Restore = 16,
         ///<summary>DISKCHECK</summary>
-        DiskCheck = 32
+        DiskCheck = 32,
+        /// <summary>None</summary>
+        None = Unknown,
+        /// <summary>HW</summary>
+        HwMgr = HW,
+        /// <summary>OS</summary>
+        OsSetParam = OS,
+        /// <summary>Package</summary>
+        ApPatch = Package,
+        /// <summary>Backup to the package server</summary>
+        PBackup = 64
     }
 }

@@ -32,6 +32,20 @@ namespace Caltetix.Dpm.Model
         /// <summary>
         /// タイムアウト
         /// </summary>
-        TimeOut = 6
+        TimeOut = 6,
+        /// <summary>Start</summary>
+        StartBu = Start,
+        /// <summary>Start</summary>
+        ScenaroStart = Start,
+        /// <summary>Finish</summary>
+        StartScheduleBu = Finish,
+        /// <summary>Stop</summary>
+        StopBu = Stop,
+        /// <summary>Client refused</summary>
+        RefuseBu = ClRefuse,
+        /// <summary>Error</summary>
+        ErrorBu = Error,
+        /// <summary>Time-out</summary>
+        TimeOutBu = TimeOut
     }
 }

@@ -10,6 +10,16 @@ namespace Caltetix.Dpm.Model
         /// <summary>
         /// 処理を中断する
         /// </summary>
-        Interrupt = 1
+        Interrupt = 1,
+        /// <summary>Stop at the first failure (Interrupt)</summary>
+        Halt = Interrupt,
+        /// <summary>Stop at the first failure (Interrupt)</summary>
+        Atomic = Interrupt,
+        /// <summary>Forced</summary>
+        Force = 2,
+        /// <summary>Forced</summary>
+        Forced = Force,
+        /// <summary>Resource only</summary>
+        ResourceOnly = 3
     }
 }

@@ -16,6 +16,12 @@ namespace Caltetix.Dpm.Model
         /// <summary>
         /// 一部完了
         /// </summary>
-        TOK = 2
+        TOK = 2,
+        /// <summary>Success (OK)</summary>
+        Success = OK,
+        /// <summary>Failure (NG)</summary>
+        Failure = NG,
+        /// <summary>Error (NG)</summary>
+        Error = NG
     }
 }

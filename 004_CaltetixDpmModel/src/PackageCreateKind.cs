@@ -20,8 +20,25 @@ namespace Caltetix.Dpm.Model
         /// <summary>WindowsFile</summary>
         WindowsFile = 7,
         /// <summary>LinuxFile</summary>
-        LinuxFile = 8
-
+        LinuxFile = 8,
+        /// <summary>None</summary>
+        None = NULL,
+        /// <summary>Service pack</summary>
+        SP = ServicePack,
+        /// <summary>Application (WindowsApp)</summary>
+        AfterDownload = WindowsApp,
+        /// <summary>Application (LinuxApp)</summary>
+        AfterInstall = LinuxApp,
+        /// <summary>Executable (WindowsApp)</summary>
+        EXEC_FILE = WindowsApp,
+        /// <summary>File transfer (WindowsFile)</summary>
+        FileSendToServer = WindowsFile,
+        /// <summary>File transfer (LinuxFile)</summary>
+        FileSendToClient = LinuxFile,
+        /// <summary>File transfer (WindowsFile)</summary>
+        APM_CRE_FILE = WindowsFile,
+        /// <summary>File transfer (LinuxFile)</summary>
+        APM_CRE_BOOT = LinuxFile
     }
 
 }

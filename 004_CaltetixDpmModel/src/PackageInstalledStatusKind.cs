@@ -20,6 +20,16 @@ namespace Caltetix.Dpm.Model
         /// <summary>
         /// 適用外
         /// </summary>
-        NotFit = 4
+        NotFit = 4,
+        /// <summary>Installed</summary>
+        Applied = Installed,
+        /// <summary>Installed</summary>
+        Yes = Installed,
+        /// <summary>Not installed</summary>
+        NotApplied = NotInstall,
+        /// <summary>Not installed</summary>
+        No = NotInstall,
+        /// <summary>Not a target (NotFit)</summary>
+        NotTarget = NotFit
     }
 }

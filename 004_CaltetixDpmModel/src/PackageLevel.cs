@@ -24,6 +24,10 @@ namespace Caltetix.Dpm.Model
         /// <summary>
         /// 最重要
         /// </summary>
-        Highest = 4
+        Highest = 4,
+        /// <summary>None (Unknown)</summary>
+        None = Unknown,
+        /// <summary>Low</summary>
+        LOW = Low
     }
 }

@@ -12,5 +12,13 @@ namespace Caltetix.Dpm.Model
         /// 論理
         /// </summary>
         EXTENDED = 1,
+        /// <summary>Primary</summary>
+        Primary = PRIMARY,
+        /// <summary>Extended</summary>
+        Extended = EXTENDED,
+        /// <summary>Cut</summary>
+        CUT = 2,
+        /// <summary>Other</summary>
+        OTHER = 3
     }
 }

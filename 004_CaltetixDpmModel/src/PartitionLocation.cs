@@ -16,6 +16,8 @@ namespace Caltetix.Dpm.Model
         /// <summary>
         /// 古い設定を使用
         /// </summary>
-        OLD = 2
+        OLD = 2,
+        /// <summary>At the back</summary>
+        OPTION_BACK = 3
     }
 }

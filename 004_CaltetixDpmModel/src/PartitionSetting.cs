@@ -16,6 +16,8 @@ namespace Caltetix.Dpm.Model
         /// <summary>
         /// 古いパーティションを使用
         /// </summary>
-        USEOLD = 2
+        USEOLD = 2,
+        /// <summary>Delete the selected area</summary>
+        SerectDelArea = 3
     }
 }

@@ -10,6 +10,10 @@ namespace Caltetix.Dpm.Model
         /// <summary>起動</summary>
         Boot = 1,
         /// <summary>停止（ハイバネーション）</summary>
-        Unknown = 2
+        Unknown = 2,
+        /// <summary>Off</summary>
+        PowerOff = ShutDown,
+        /// <summary>On</summary>
+        PowerOn = Boot
     }
 }

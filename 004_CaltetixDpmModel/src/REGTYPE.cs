@@ -20,6 +20,8 @@ namespace Caltetix.Dpm.Model
         /// <summary>
         /// REG_Qdword
         /// </summary>
-        REG_Qdword = 11
+        REG_Qdword = 11,
+        /// <summary>REG_DWORD</summary>
+        REG_DWORD = RegDword
     }
 }

@@ -17,7 +17,10 @@ namespace Caltetix.Dpm.Model
         /// <summary>
         /// 直下の台数階層下反映
         /// </summary>
-        SubordinateCMPReflect = 2
-
+        SubordinateCMPReflect = 2,
+        /// <summary>Group and its children (SubordinateCMPReflect)</summary>
+        Children = SubordinateCMPReflect,
+        /// <summary>Computers of the group (DirectCMPReflect)</summary>
+        Deliver = DirectCMPReflect
     }
 }

@@ -16,6 +16,10 @@ namespace Caltetix.Dpm.Model
         /// <summary>
         /// WebConsole
         /// </summary>
-        WebConsole = 2
+        WebConsole = 2,
+        /// <summary>Replace</summary>
+        Replace = 3,
+        /// <summary>Normal</summary>
+        Normal = 4
     }
 }

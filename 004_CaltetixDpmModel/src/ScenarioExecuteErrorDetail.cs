@@ -4,7 +4,6 @@
  * null check. The setters still accept null, however.
  */
 using System.Xml.Serialization;
-using Caltetix.Dpm.Common.SerializeUtil;
 
 namespace Caltetix.Dpm.Model
 {

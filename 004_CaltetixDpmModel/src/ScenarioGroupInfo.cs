@@ -5,7 +5,6 @@
  */
 using System;
 using System.Xml.Serialization;
-using Caltetix.Dpm.Common.SerializeUtil;
 
 namespace Caltetix.Dpm.Model
 {

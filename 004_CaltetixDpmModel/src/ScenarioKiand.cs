@@ -28,7 +28,21 @@ namespace Caltetix.Dpm.Model
         /// <summary>
         /// HW
         /// </summary>
-        HW=5
+        HW=5,
+        /// <summary>Software (Package)</summary>
+        Software = Package,
+        /// <summary>Disk check (Probe)</summary>
+        Disk = Probe,
+        /// <summary>Backup</summary>
+        System_Backup = Backup,
+        /// <summary>Backup</summary>
+        Disk_Backup = Backup,
+        /// <summary>Restore</summary>
+        Unicast = Restore,
+        /// <summary>Restore</summary>
+        Multicast = Restore,
+        /// <summary>Collect hardware information</summary>
+        CollectHWInfo = 6
     }
 
 }

@@ -20,6 +20,18 @@ namespace Caltetix.Dpm.Model
         /// <summary>
         /// フォームコントロール
         /// </summary>
-        DC_FORM = 4
+        DC_FORM = 4,
+        /// <summary>Reboot</summary>
+        REBOOT = DC_REBOOT,
+        /// <summary>Reboot</summary>
+        Reboot = DC_REBOOT,
+        /// <summary>Unicast</summary>
+        UNICAST = DC_UNICAST,
+        /// <summary>Unicast</summary>
+        Unicast = DC_UNICAST,
+        /// <summary>Unicast</summary>
+        UC = DC_UNICAST,
+        /// <summary>Multicast</summary>
+        MC = 8
     }
 }

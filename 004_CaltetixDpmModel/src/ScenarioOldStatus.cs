@@ -10,6 +10,8 @@ namespace Caltetix.Dpm.Model
         /// <summary>失敗</summary>
         Error = 1,
         /// <summary>一時停止</summary>
-        Stop = 16
+        Stop = 16,
+        /// <summary>Unknown</summary>
+        NULL = Unknown
     }
 }

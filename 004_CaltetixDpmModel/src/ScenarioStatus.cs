@@ -1,4 +1,3 @@
-using Caltetix.Dpm.Resources;
 
 namespace Caltetix.Dpm.Model
 {
@@ -43,6 +42,10 @@ namespace Caltetix.Dpm.Model
         /// <summary>
         /// 取得に失敗
         /// </summary>
-        Unknown = 0
+        Unknown = 0,
+        /// <summary>Unknown</summary>
+        NULL = Unknown,
+        /// <summary>Unknown</summary>
+        Undefined = Unknown
     }
 }

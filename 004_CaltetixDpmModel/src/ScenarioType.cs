@@ -25,6 +25,10 @@ namespace Caltetix.Dpm.Model
         /// <summary>RS</summary>
         RESTORE = 0x01000000,         
         /// <summary>DISKCHECK</summary>
-        PROBE = 0x10000000
+        PROBE = 0x10000000,
+        /// <summary>Backup</summary>
+        BackupBareMetalMachine = BACKUP,
+        /// <summary>Restore</summary>
+        RestoreBareMetalMachine = RESTORE
     }
 }

@@ -1,4 +1,3 @@
-using Caltetix.Dpm.Resources;
 
 namespace Caltetix.Dpm.Model
 {
@@ -15,7 +14,11 @@ namespace Caltetix.Dpm.Model
         /// <summary> クライアント(DHCP)(リリース2.0以降暫定使用不可) </summary>
         DHCP = 1,
         /// <summary>DPM ClientIA64（IPF）</summary>
-        IPF = 2
+        IPF = 2,
+        /// <summary>Unknown</summary>
+        UNKNOWN = Unknown,
+        /// <summary>Itanium (IPF)</summary>
+        Itanium = IPF
     }
 
 }

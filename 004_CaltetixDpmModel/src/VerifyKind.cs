@@ -12,6 +12,16 @@ namespace Caltetix.Dpm.Model
         /// <summary>
         /// 検証
         /// </summary>
-        Verify
+        Verify,
+        /// <summary>No verify</summary>
+        OFF = NotVerify,
+        /// <summary>Verify</summary>
+        ON = Verify,
+        /// <summary>Verify</summary>
+        Use = Verify,
+        /// <summary>Verify</summary>
+        Exactly = Verify,
+        /// <summary>Easy verify</summary>
+        Easy = 2
     }
 }

@@ -10,8 +10,6 @@ using System;
 
 using Caltetix.Dpm.Communication;
 using Caltetix.Dpm.Model;
-using DpmWeb.Common;
-using DpmWeb.ResourceModel;
 using System.IO;
 using System.Web;
 

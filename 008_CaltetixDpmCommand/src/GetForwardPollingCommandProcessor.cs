@@ -6,6 +6,7 @@
 namespace Caltetix.Dpm.Command
 {
     using Caltetix.Dpm.Communication;
+    using Caltetix.Dpm.Model;
 
     /// <summary>
     ///  <para>処理名        ：環境設定情報の取得処理。</para>

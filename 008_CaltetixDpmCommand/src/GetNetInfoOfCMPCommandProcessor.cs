@@ -9,8 +9,6 @@ using System;
 
 using Caltetix.Dpm.Communication;
 using Caltetix.Dpm.Model;
-using DpmWeb.Common;
-using DpmWeb.ResourceModel;
 
 namespace Caltetix.Dpm.Command
 {

@@ -8,7 +8,6 @@
  */
 using System;
 using Caltetix.Dpm.Model;
-using Caltetix.Dpm.Common.WebServiceCommon;
 
 namespace Caltetix.Dpm.Command
 {

@@ -1,5 +1,5 @@
 /*
- * Sends a start-polling request and reads back a count-prefixed string list, which it drops. The
+ * Sends a start-polling request and reads back a count-prefixed string list into RecObjects. The
  * body after base.Pack is only a single int 0, so no field of the command is sent. Enter and leave
  * traces are logged at Info level, and GetJSOXEvent is not overridden here.
  */
@@ -35,12 +35,13 @@ namespace Caltetix.Dpm.Command
             lock (connect)
             {
                 flag = base.UnPack(connect);
-                // The reply's count is followed by that many strings. Each is read so the reply is
-                // taken off the connection in full, and the result comes only from base.UnPack.
+                // The reply's count is followed by that many strings, kept in RecObjects; the
+                // result comes only from base.UnPack.
                 int num = connect.ReadPositiveInt();
+                ((ForwardPollingCommand)this.Command).RecObjects = new string[num];
                 for (int i = 0; i < num; i++)
                 {
-                    connect.ReadString(this.Command.IsOldApi);
+                    ((ForwardPollingCommand)this.Command).RecObjects[i] = connect.ReadString(this.Command.IsOldApi);
                 }
             }
             DpmLog.Trace.Info(ResourceMessages.GetMessageFromResource(ResourceMessages.LEAVE));

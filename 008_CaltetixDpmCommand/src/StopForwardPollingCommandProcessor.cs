@@ -1,5 +1,5 @@
 /*
- * Sends a stop-polling request and reads back a count-prefixed string list, which it drops. The
+ * Sends a stop-polling request and reads back a count-prefixed string list into RecObjects. The
  * body after base.Pack is only a single int 0. Traces are logged at Info level, and GetJSOXEvent
  * is not overridden here.
  */
@@ -36,12 +36,13 @@ namespace Caltetix.Dpm.Command
             lock (connect)
             {
                 flag = base.UnPack(connect);
-                // All counted strings are read and discarded so the reply is consumed. Success
-                // comes only from base.UnPack.
+                // All counted strings are read into RecObjects so the reply is consumed and kept.
+                // Success comes only from base.UnPack.
                 int num0 = connect.ReadPositiveInt();
+                ((ForwardPollingCommand)this.Command).RecObjects = new string[num0];
                 for (int i = 0; i < num0; i++)
                 {
-                    connect.ReadString(this.Command.IsOldApi);
+                    ((ForwardPollingCommand)this.Command).RecObjects[i] = connect.ReadString(this.Command.IsOldApi);
                 }
             }
             DpmLog.Trace.Info(ResourceMessages.GetMessageFromResource(ResourceMessages.LEAVE));

@@ -5,6 +5,7 @@
  * lock.
  */
 using Caltetix.Dpm.Communication;
+using Caltetix.Dpm.Model;
 
 namespace Caltetix.Dpm.Command
 {

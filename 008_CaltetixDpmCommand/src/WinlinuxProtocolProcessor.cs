@@ -604,9 +604,29 @@ namespace Caltetix.Dpm.Command
                 }
                 else if (command.GetType().Equals(new GetPackageExecuteResultDetailCommand().GetType()))
                 {
+                    processor = new GetPackageExecuteResultDetailCommandProcessor(command as GetPackageExecuteResultDetailCommand);
+                }
+                else if (command.GetType().Equals(new GetPackageListCommand().GetType()))
+                {
+                    processor = new GetPackageListCommandProcessor(command as GetPackageListCommand);
+                }
+                else if (command.GetType().Equals(new SetPlaceDHCPCommand().GetType()))
+                {
+                    processor = new SetPlaceDHCPCommandProcessor(command as SetPlaceDHCPCommand);
+                }
+                else if (command.GetType().Equals(new ChangeAdmPasswordCommand().GetType()))
+                {
+                    processor = new ChangeAdmPasswordCommandProcessor(command as ChangeAdmPasswordCommand);
+                }
+                else if (command.GetType().Equals(new ICMBPowerOffCommand().GetType()))
+                {
+                    processor = new ICMBPowerOffCommandProcessor(command as ICMBPowerOffCommand);
+                }
+                else if (command.GetType().Equals(new SetAllClientPasswordCommand().GetType()))
+                {
                     // Last branch of the chain: a WinlinuxCommand whose exact type appears in none
                     // of the tests leaves processor null.
-                    processor = new GetPackageExecuteResultDetailCommandProcessor(command as GetPackageExecuteResultDetailCommand);
+                    processor = new SetAllClientPasswordCommandProcessor(command as SetAllClientPasswordCommand);
                 }
             }
             // LEAVE is logged whether or not a processor was found, so this trace line alone does

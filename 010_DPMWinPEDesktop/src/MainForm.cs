@@ -301,10 +301,14 @@ namespace DPMWinPEDesktop
                     var args = string.Format("start {0} {1} {2} {3} {4} {5} disk{6} {7}", strBackOrRestore, QuoteArgument(strCIFSAccount),
                                         QuoteArgument(strCIFSPasswd), QuoteArgument(strCIFSShareFolder), QuoteArgument(imagename), diskicon, diskicon, strCompress);
                     
+                    // Controls are set on the UI thread: set from this pool thread, Mono's drawing crashed.
+                    Invoke((MethodInvoker)delegate
+                    {
                     labelProgress.Visible = true;
                     labelDiskTip.Text = string.Format(_diskTip, diskicon, _operationInfo.DiskNo.Count);
                     progressBarMain.Value = 0;
                     labelProgress.Text = "Progress: 0%";
+                    });
                     _log.Info(string.Format("Disk{0} {1} start:", diskicon, strBackOrRestore));
 
                     var dgDpmWrapperStart = new DelegateDismWrapperStart(DpmDismWrapper.Start);
@@ -429,8 +433,11 @@ namespace DPMWinPEDesktop
                             if (value_process >= 100)
                             {
                                 value_process = 100;
+                                Invoke((MethodInvoker)delegate
+                                {
                                 labelProgress.Text = string.Format("Progress: {0}%", value_process);
                                 progressBarMain.Value = value_process;
+                                });
                                 _log.Info("disk" + _operationInfo.DiskNo[_diskNoIndex].ToString() + " finished");
                                 IsStartd = false;
                                 lock (lck)
@@ -480,8 +487,11 @@ namespace DPMWinPEDesktop
                             }
                             else
                             {
+                                Invoke((MethodInvoker)delegate
+                                {
                                 labelProgress.Text = string.Format("Progress: {0}%", value_process);
                                 progressBarMain.Value = value_process;
+                                });
                                 _progress = Convert.ToSByte(value_process);
 
                                 if (DPMSettinInfo.DispIntervalTimes > 0)
@@ -761,8 +771,12 @@ namespace DPMWinPEDesktop
             else
             {
                 // Show Dialog
+                // Shown from the UI thread, which owns this form (EndFunction runs on pool threads).
+                Invoke((MethodInvoker)delegate
+                {
                 DpmMessageBox MessageBoxDlg = new DpmMessageBox("DPMWinPEDesktop Failed.", strErr);
                 MessageBoxDlg.ShowDialog(this);
+                });
             }
 
         }
@@ -1248,6 +1262,7 @@ namespace DPMWinPEDesktop
                 var es = _logger.GetEvents();
                 if (es == null || es.Length == 0)
                 {
+                    Thread.Sleep(100); // without it this loop kept one CPU core busy
                     continue;
                 }
 

@@ -42,7 +42,7 @@ namespace DPMWinPEDesktop.Utils
                 using (ICSharpCode.SharpZipLib.Zip.ZipOutputStream ZipLib
                    = new ICSharpCode.SharpZipLib.Zip.ZipOutputStream(new FileStream(GzipFileName, FileMode.Create)))
                 {
-                    ICSharpCode.SharpZipLib.Checksums.Crc32 crc = new ICSharpCode.SharpZipLib.Checksums.Crc32();
+                    ICSharpCode.SharpZipLib.Checksum.Crc32 crc = new ICSharpCode.SharpZipLib.Checksum.Crc32();
 
                         foreach (var v in GetAllFies(dirPath))
                         {
