@@ -9,10 +9,8 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
-using Caltetix.Dpm.Symfoware;
 
 using Caltetix.Dpm.Model;
-using Caltetix.Dpm.Exception;
 using System.Linq;
 
 namespace Caltetix.Dpm

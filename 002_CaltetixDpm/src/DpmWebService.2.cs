@@ -10,8 +10,6 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using Caltetix.Dpm.Model;
 using Caltetix.Dpm.Business;
-using Caltetix.Dpm.DataManager;
-using Common.Protocol;
 namespace Caltetix.Dpm
 {
     internal partial class DpmWebService : IPollingOperation

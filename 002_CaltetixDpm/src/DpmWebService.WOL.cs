@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Collections;
 using System.Net.Sockets;
-using Caltetix.Dpm.DataManager;
 using Caltetix.Dpm.Model;
 using Caltetix.Dpm.Business;
 

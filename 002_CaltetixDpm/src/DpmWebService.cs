@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Caltetix.Dpm.DataManager;
 using Caltetix.Dpm.Model;
 using Caltetix.Dpm.Business;
 using System.Net.NetworkInformation;
@@ -210,7 +209,9 @@ namespace Caltetix.Dpm
             {
                 DpmLog.Trace.DebugFormat("Get UpdatePrivilege {0} at {1}.", DataManager.Data.LockedId, this._context.Id);
 
-                return DataManager.Data.LockedId.Equals(DataManager.Data.LockedId);
+                // The lock ID is shared by every session of this process (one connection), so an ID
+                // already held counts as held for this session too.
+                return _context.IsGetLock;
             }
 
             GetUpdatePrivilegeOperation operation = new GetUpdatePrivilegeOperation();
@@ -226,6 +227,8 @@ namespace Caltetix.Dpm
         /// </summary>
         public void ReleaseUpdatePrivilege()
         {
+            ReleaseUpdatePrivilegeOperation operation = new ReleaseUpdatePrivilegeOperation(DataManager.Data.LockedId);
+            operation.Work(this._context);
         }
 
         /// <summary>

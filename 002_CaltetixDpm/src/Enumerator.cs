@@ -24,7 +24,14 @@ namespace Caltetix.Dpm
     {
         ForbidLogOn = 0,// 禁止登陆
         AllowLogOn = 1, // 允许登陆 
-        AlreadyLogOn = 2// 本机已登录  
+        AlreadyLogOn = 2,// 本机已登录  
+        // Names the web console uses for the same states.
+        Failed = ForbidLogOn,
+        FailedPassword = ForbidLogOn,
+        Success = AllowLogOn,
+        IsLogOned = AllowLogOn,
+        DuplicateLogon = AlreadyLogOn,
+        UserLogOned = AlreadyLogOn
     }
     #endregion
 }

@@ -5,9 +5,7 @@
 using System.Collections.Generic;
 
 using Caltetix.Dpm.Model;
-using Caltetix.Dpm.Data;
 using Caltetix.Dpm.Business;
-using Caltetix.Dpm.Exception;
 
 namespace Caltetix.Dpm
 {

@@ -3,10 +3,8 @@
  * kind into the permission bit an operation's mask is compared with, and reports whether any
  * session holds the shared DataManager lock.
  */
-using Caltetix.Dpm.Data;
 
 using Caltetix.Dpm.Model;
-using Caltetix.Dpm.Common;
 namespace Caltetix.Dpm.Business
 {
     /// <summary>

@@ -6,11 +6,8 @@
  * Result is an empty list.
  */
 using System.Collections.Generic;
-using Caltetix.Dpm.Protocol;
 using Caltetix.Dpm.Model;
 using Caltetix.Dpm.Command;
-using Caltetix.Dpm.Data;
-using Caltetix.Dpm.Common;
 
 namespace Caltetix.Dpm.Business
 {

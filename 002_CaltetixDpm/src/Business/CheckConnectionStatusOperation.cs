@@ -3,11 +3,9 @@
  * user kinds may run it, and it overrides the CheckConnecntionStatus hook so that the hook only
  * writes a debug line.
  */
-using Caltetix.Dpm.Protocol;
 using Caltetix.Dpm.Model;
 using Caltetix.Dpm.Command;
 
-using Caltetix.Dpm.Common;
 
 namespace Caltetix.Dpm.Business
 {

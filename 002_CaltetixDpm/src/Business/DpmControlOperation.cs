@@ -11,11 +11,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Caltetix.Dpm.Protocol;
 using Caltetix.Dpm.Model;
 using Caltetix.Dpm.Command;
-using Caltetix.Dpm.Data;
-using Caltetix.Dpm.Common;
 
 namespace Caltetix.Dpm.Business
 {

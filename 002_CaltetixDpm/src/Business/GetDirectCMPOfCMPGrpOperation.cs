@@ -50,7 +50,7 @@ namespace Caltetix.Dpm.Business
 			{
 				foreach (IComputerInfo info in cmd.RecComputerList)
 				{
-					if(info.MachineInfo.iStatus != (int)MachineStatus.Unregistered)
+					if((int)info.MachineInfo.iStatus != (int)MachineStatus.Unregistered)
 					{
 						_CMPListInfo.ComputerList.Add(info);
 					}

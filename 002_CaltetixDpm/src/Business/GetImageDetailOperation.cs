@@ -57,7 +57,7 @@ namespace Caltetix.Dpm.Business
                 DpmLog.Trace.WarnFormat("Receive RecImage is null. : {0}.Do", this.GetType().Name);
                 // Throwing leaves _result null, so Result returns null to a caller that catches
                 // this.
-                throw new Business.InternalOperationException((int)ErrorCode.NotFoundObject);
+                throw new InternalOperationException((int)ErrorCode.NotFoundObject);
             }
         }
 

@@ -2,10 +2,8 @@
  * Sends a ConnectionCloseCommand to the server, and any of the three user kinds may run it. Its
  * CheckConnecntionStatus override writes a debug message and then calls SetOccurSockError.
  */
-using Caltetix.Dpm.Protocol;
 using Caltetix.Dpm.Model;
 using Caltetix.Dpm.Command;
-using Caltetix.Dpm.Common;
 
 namespace Caltetix.Dpm.Business
 {

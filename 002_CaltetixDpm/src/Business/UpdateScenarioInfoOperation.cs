@@ -1,5 +1,6 @@
 /*
- * Takes an IScenarioInfo to update and requires GroupWrite plus the update lock.
+ * Takes an IScenarioInfo to update and requires GroupWrite plus the update lock; Do sends
+ * it in an UpdateScenarioInfoCommand.
  */
 using Caltetix.Dpm.Command;
 using Caltetix.Dpm.Model;
@@ -16,6 +17,14 @@ namespace Caltetix.Dpm.Business
 			IsRequireUpdatePrivilege = true;
 			ExecutePermissions = (int)Permission.GroupWrite;
 			_scenario = scenario;
+		}
+
+		protected override void Do()
+		{
+			UpdateScenarioInfoCommand command = new UpdateScenarioInfoCommand();
+			command.ManagerInfo = ManagerInfo;
+			command.SendUpdateScenarioInfo = _scenario;
+			ProtocolProcessor.SendCommand(command);
 		}
 	}
 }
