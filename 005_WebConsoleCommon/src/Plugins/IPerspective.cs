@@ -27,6 +27,14 @@ namespace WebConsole.Common.Plugins
         Init,   //初始化
         Show,   //显示
         Hide,   //隐藏
-        Destroy //销毁
+        Destroy, //销毁
+        Error,  // Init failed; callers run Init again
+
+        // Names the views and the console use for the states above: NONE (DefaultView,
+        // DefaultTreePerspective), NotInitialized/empty and apiFailed (the console).
+        NONE = New,
+        NotInitialized = New,
+        empty = New,
+        apiFailed = Error
     }
 }

@@ -25,7 +25,7 @@ namespace WebConsole.Common.Serialize
         /// <summary>
         /// 每一行对应的包括几个隐藏信息
         /// </summary>
-        private SSCTableRowType rowTypeFiled = null;
+        private SSCTableRowType rowTypeFiled = SSCTableRowType.Normal;
 
         /// <summary>
         /// 每一行的子对象，树形结构的父子关系

@@ -1,6 +1,4 @@
-using Error;
 using System.Xml.Serialization;
-using WebConsole.Common.SelfDescribe.Meta;
 using WebConsole.Common.Plugins;
 
 namespace WebConsole.Common.Serialize
@@ -38,7 +36,28 @@ namespace WebConsole.Common.Serialize
         /// <summary>
         /// 永久无孩子
         /// </summary>
-        NoChildForever=5
+        NoChildForever=5,
+
+        // Names the console's tree builders use for the states above.
+        // Children shown open:
+        expanded = Expand,
+        IsAllExpand = Expand,
+        expanded_delay = Expand,
+        UnLoaded = Expand,          // set where the children were just added (ScenarioUtility.2 sets EXPanded there)
+        // Children held but closed:
+        collapsed = Collapse,
+        IsCollapse = Collapse,
+        // Still to be loaded; BodyAction keeps this state instead of marking the node a leaf:
+        notRemove = WaitLoad,
+        // No children now:
+        NoChildrenNode = Leaf,
+        none = Leaf,
+        Loaded = Leaf,
+        _2ndLoaded = Leaf,
+        // Nodes that never get children (image node, monitor and management list nodes):
+        _3rdLoaded = NoChildForever,
+        NotDelay = NoChildForever,
+        TreeNodeDelayStatus_ChildNodeOnly = NoChildForever
     };
 
     /// <summary>
