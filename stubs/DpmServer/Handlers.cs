@@ -69,19 +69,8 @@ namespace DpmServer
             w.Put(SCN, r, "", full);
         }
         /// <summary>A scenario sent by AddScenarioInfo/UpdateScenarioInfo: the SCN layout in request
-        /// form, its parameter strings with an i32 or a u16 length, whichever reads the whole body.</summary>
-        Rec GetScn(Wire w)
-        {
-            var body = w.Drain();
-            foreach (var p32 in new[] { true, false })
-            {
-                var m = new System.IO.MemoryStream(body);
-                var r = new Rec();
-                try { new Wire(m) { Enc = w.Enc, P32 = p32 }.Get(SCN, r); } catch (Exception) { continue; }
-                if (m.Position == body.Length) return r;
-            }
-            throw new DpmError(3, "the scenario data could not be read");
-        }
+        /// form (008's ScenarioInfoSendProtocol), parameter strings with an i32 length.</summary>
+        Rec GetScn(Wire w) { var r = new Rec(); w.Get(SCN, r); return r; }
         void Power(Rec c, bool on)
         {
             if (on && c["Reachable"] == "false") { c.Set("State", 8).Set("Power", (int)PowerStatus.Unknown); db.Event("WOLError", c); return; }

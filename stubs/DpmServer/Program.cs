@@ -5,7 +5,8 @@
  * 9-byte header, or the 32-byte new-API header with its request code), each answered with an OK
  * header and the body its processor's UnPack reads, or an error header with "E<code>:<text>";
  * logout (10000) ends the connection.
- * Usage: mono DpmServer.exe [--port N] [--data file.xml] [--save file.xml] [--bind 127.0.0.1]
+ * Usage: mono DpmServer.exe [--port N] [--data file.xml] [--save file.xml]  (listens on 127.0.0.1 only)
+ *   --port  default: the data file's Settings/@Port, else 26500
  *   --data  the data file to load (default: dpmserver.xml beside the program)
  *   --save  write the store back to this file after every change
  */
@@ -27,21 +28,21 @@ namespace DpmServer
 
         static int Main(string[] args)
         {
-            string data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dpmserver.xml"), bind = "127.0.0.1", save = null;
-            int port = 26500;
+            string data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dpmserver.xml"), save = null;
+            int port = 0;
             for (int i = 0; i + 1 < args.Length; i += 2)
                 switch (args[i])
                 {
                     case "--port": port = int.Parse(args[i + 1]); break;
                     case "--data": data = args[i + 1]; break;
                     case "--save": save = args[i + 1]; break;
-                    case "--bind": bind = args[i + 1]; break;
                     default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
                 }
             var s = new Server { db = Store.Load(data), savePath = save };
-            var l = new TcpListener(IPAddress.Parse(bind), port);
+            port = port != 0 ? port : s.db.Settings.I("Port") != 0 ? s.db.Settings.I("Port") : 26500;
+            var l = new TcpListener(IPAddress.Loopback, port);
             l.Start();
-            Console.WriteLine("DpmServer listening on {0}:{1}, data {2}", bind, port, data);
+            Console.WriteLine("DpmServer listening on 127.0.0.1:{0}, data {1}", port, data);
             while (true)
             {
                 var c = l.AcceptTcpClient();

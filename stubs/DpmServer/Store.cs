@@ -207,6 +207,7 @@ namespace DpmServer
                 .Set("Computer", c["Name"]).Set("Ip", c["Ips"].Split(',')[0]));
         }
 
+        /// <summary>Starts the assigned scenario; a restore fails at once when its image is missing.</summary>
         public void Start(Rec c)
         {
             var s = Scn(c["Scenario"], false);
@@ -217,6 +218,14 @@ namespace DpmServer
              .Set("ErrorCode", "").Set("ErrorMessage", "").Set("ErrorDetail", "");
             AddLog(LogKind.Start, c, s["Name"]);
             Event("ScenarioStart", c);
+            string image = s["ImageFileName"];
+            if (s.B("SelectBackupRestore") && s.I("SelectBackup") == (int)ImageFileKind.Restore && !Images.Any(i => Eq(i["Name"], image)))
+            {
+                c.Set("State", 9).Set("OldStatus", (int)ScenarioOldStatus.Error).Set("ErrorCode", "E001")
+                 .Set("ErrorMessage", "The image " + image + " does not exist.").Set("ErrorDetail", "Restore of " + c["Name"] + " from " + image + " failed.");
+                AddLog(LogKind.Error, c, s["Name"]);
+                Event("ScenarioError", c);
+            }
         }
 
         public void Stop(Rec c)
@@ -227,7 +236,7 @@ namespace DpmServer
             Event("ScenarioStop", c);
         }
 
-        /// <summary>Finishes the runs whose time is up: a backup stores its image, a restore needs one.</summary>
+        /// <summary>Finishes the runs whose time is up; a backup stores its image.</summary>
         public void Tick()
         {
             foreach (var c in Computers.Where(x => x.I("State") == 1).ToList())
@@ -235,14 +244,6 @@ namespace DpmServer
                 if ((DateTime.Now - DateTime.Parse(c["Started"], CultureInfo.InvariantCulture)).TotalSeconds < Settings.I("ScenarioSeconds")) continue;
                 var s = Scn(c["Scenario"], false) ?? new Rec();
                 string image = s["ImageFileName"];
-                if (s.B("SelectBackupRestore") && s.I("SelectBackup") == (int)ImageFileKind.Restore && !Images.Any(i => Eq(i["Name"], image)))
-                {
-                    c.Set("State", 9).Set("OldStatus", (int)ScenarioOldStatus.Error).Set("ErrorCode", "E001")
-                     .Set("ErrorMessage", "The image " + image + " does not exist.").Set("ErrorDetail", "Restore of " + c["Name"] + " from " + image + " failed.");
-                    AddLog(LogKind.Error, c, s["Name"]);
-                    Event("ScenarioError", c);
-                    continue;
-                }
                 if (s.B("SelectBackupRestore") && s.I("SelectBackup") == (int)ImageFileKind.Backup)
                 {
                     Images.RemoveAll(i => Eq(i["Name"], image));

@@ -5,7 +5,7 @@
  * take them. Replies are built in a buffer so a handler that fails sends an error header instead.
  * Get/Put walk a schema ("t:Name" tokens) to read a request into a record or write a record out:
  *   i int, h short, b bool, S string (reply: s32 on the old API, s on the new), P parameter string
- *   (reply s32; request s32 or s, see P32), U UTF-8 string, L:X list of S (stored "a|b"),
+ *   (s32 both ways), U UTF-8 string, L:X list of S (stored "a|b"),
  *   T<parts>:X list of tuples of S/P/U/i/b (stored "a^1|b^2"); '?' marks a field left out when
  *   the caller passes opt=false.
  */
@@ -25,13 +25,11 @@ namespace DpmServer
         public MemoryStream Out = new MemoryStream();
         public Encoding Enc = Encoding.GetEncoding("ISO-8859-1");
         public bool Old;   // the current request is an old-API one (reply strings are s32)
-        public bool P32 = true; // request parameter strings (P) carry an i32 length
 
         public Wire(Stream s, Socket k = null) { inp = s; sock = k; }
 
         public byte[] Raw(int n)
         {
-            if (inp.CanSeek && inp.Length - inp.Position < n) throw new EndOfStreamException();
             var b = new byte[n];
             for (int i = 0, k; i < n; i += k)
                 if ((k = inp.Read(b, i, n - i)) <= 0) throw new EndOfStreamException();
@@ -48,7 +46,7 @@ namespace DpmServer
         public List<string> Ss() { return Enumerable.Range(0, I32()).Select(i => S()).ToList(); }
 
         /// <summary>Reads whatever the client sends until it has been idle for a moment.</summary>
-        public byte[] Drain(int idleMs = 300)
+        public byte[] Drain(int idleMs)
         {
             var m = new MemoryStream();
             var b = new byte[4096];
@@ -88,7 +86,7 @@ namespace DpmServer
                 string ty = t[0].TrimStart('?'), k = pre + t[1];
                 if (ty != t[0] && !opt) continue;
                 if (ty[0] == 'L') r[k] = string.Join("|", Ss());
-                else if (ty[0] == 'T') r[k] = string.Join("|", Enumerable.Range(0, I32()).Select(i => string.Join("^", ty.Substring(1).Select(GetOne))));
+                else if (ty[0] == 'T') r[k] = string.Join("|", Enumerable.Range(0, I32()).Select(i => string.Join("^", ty.Trim('T', '(', ')').Select(GetOne))));
                 else r[k] = GetOne(ty[0]);
             }
         }
@@ -101,7 +99,7 @@ namespace DpmServer
                 case 'h': return I16().ToString();
                 case 'b': return B() ? "true" : "false";
                 case 'U': return U();
-                case 'P': return P32 ? S32() : S();
+                case 'P': return S32();
                 default: return S();
             }
         }
@@ -116,11 +114,12 @@ namespace DpmServer
                 if (ty[0] == 'L') Ts(items);
                 else if (ty[0] == 'T')
                 {
+                    string parts = ty.Trim('T', '(', ')');
                     W(items.Length);
                     foreach (var it in items)
                     {
                         var p = it.Split('^');
-                        for (int i = 1; i < ty.Length; i++) PutOne(ty[i], i - 1 < p.Length ? p[i - 1] : "");
+                        for (int i = 0; i < parts.Length; i++) PutOne(parts[i], i < p.Length ? p[i] : "");
                     }
                 }
                 else PutOne(ty[0], v);
