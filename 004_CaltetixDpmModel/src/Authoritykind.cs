@@ -48,8 +48,8 @@ namespace Caltetix.Dpm.Model
         SystemAdmin = Administrator,
         /// <summary>Built-in account</summary>
         Builtin = 15,
-        /// <summary>User</summary>
-        User = 16,
+        /// <summary>General user (ReadOnly)</summary>
+        User = ReadOnly,
         /// <summary>Account of this product (not LDAP)</summary>
         DPM = 32
     }

@@ -13,7 +13,6 @@ using System;
 using System.Web;
 using System.Web.Security;
 using log4net;
-using WebConsole.Common.Auth;
 using WebConsole.Common.Util;
 using WebConsole.Dpm.Business;
 using WebConsole.Dpm.Util;

@@ -7,9 +7,6 @@
  */
 using Caltetix.Dpm;
 using Caltetix.Dpm.Model;
-using Caltetix.Dpm.Service;
-using Caltetix.Dpm.WebAPI;
-using Caltetix.Dpm.Client.Patch.Business;
 
 namespace WebConsole.Dpm.Business
 {

@@ -6,7 +6,6 @@ using System.ServiceModel;
 using WebConsole.Dpm.Util;
 using WebConsole.Dpm.Business;
 using Caltetix.Dpm.Model;
-using DpmWeb.Common;
 using System.Collections;
 
 namespace WebConsole.Dpm.Perspective
@@ -199,44 +198,6 @@ namespace WebConsole.Dpm.Perspective
         
     }
 
-    public class MonitorTreeNodeProvider : DPMTreeNodeProvider
-    {
-        public override SSCTree CreateTree()
-        {
-            SSCTreeNode root = this.NodeMaker.CreateTreeNode(ViewType.MonitorView, "Root");
-            // Fixed ids in the 4000000x range; the children use consecutive suffixes under the
-            // root.
-            root.id = "40000000";
-            root.nameText = Resources.Messages.Menu_Monitor;
-
-            //判断版本是否到期
-            if (DPMUtility.GetTrialPeriod() != -2)
-            {
-                SSCTreeNode scenarioMonitorLogNode = this.NodeMaker.CreateTreeNode(ViewType.MonitorView, "ScenarioExecuteList");
-                scenarioMonitorLogNode.id = "40000001";
-                scenarioMonitorLogNode.nameText = Resources.Messages.Text_ScenarioExecuteList;
-                // Each log node loads its children synchronously on expansion rather than at build
-                // time.
-                scenarioMonitorLogNode.delayStatus = TreeNodeDelayStatus.SyncLoadChildren;
-                root.Add(scenarioMonitorLogNode);
-
-                SSCTreeNode scenarioExeReportResultLogNode = this.NodeMaker.CreateTreeNode(ViewType.MonitorView, "ScenarioExecuteResultList");
-                scenarioExeReportResultLogNode.id = "40000002";
-                scenarioExeReportResultLogNode.nameText = Resources.Messages.Text_ScenarioExecuteResultList;
-                scenarioExeReportResultLogNode.delayStatus = TreeNodeDelayStatus.SyncLoadChildren;
-                root.Add(scenarioExeReportResultLogNode);
-
-                SSCTreeNode AUExecuteProcessNode = this.NodeMaker.CreateTreeNode(ViewType.MonitorView, "AutoUpdateResultList");
-                AUExecuteProcessNode.id = "40000003";
-                AUExecuteProcessNode.nameText = Resources.Messages.Text_AutoUpdateResultList;
-                AUExecuteProcessNode.delayStatus = TreeNodeDelayStatus.SyncLoadChildren;
-                root.Add(AUExecuteProcessNode);
-            }
-
-            // The filter runs on the finished tree, so it may remove any of the fixed log nodes.
-            NodeFilter(root);
-
-            return new SSCTree() { rootnode = root };
-        }
-    }
+    // MonitorTreeNodeProvider is built from MonitorTreeNodeProvider.cs (the copy that also adds
+    // the file-operation and package result nodes); the repeat that stood here is left out.
 }

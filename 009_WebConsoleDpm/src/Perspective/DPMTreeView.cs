@@ -8,16 +8,12 @@ using System;
 using System.Collections.Generic;
 using System.Web;
 
-using Caltetix.Dpm.Client.Patch;
-using Caltetix.Dpm.WebAPI;
-using Caltetix.Dpm.WebAPI.Sessions;
 
 
 using log4net;
 using WebConsole.Common;
 using WebConsole.Common.Plugins;
 using WebConsole.Common.Serialize;
-using WebConsole.Common.Session;
 using WebConsole.Common.Util;
 using WebConsole.Dpm.Business;
 

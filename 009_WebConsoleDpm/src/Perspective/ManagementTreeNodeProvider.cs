@@ -54,7 +54,7 @@ namespace WebConsole.Dpm.Perspective
             }
 
             // The filter runs after all children are added, so it sees the complete tree.
-            ManagementTreeNodeProvider.NodeFilter(root);
+            this.NodeFilter(root);
             SSCTree tree = new SSCTree();
             tree.rootnode = root;
             return tree;

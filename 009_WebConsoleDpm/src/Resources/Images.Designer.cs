@@ -64,6 +64,12 @@ namespace Resources {
             }
         }
         
+        public static string Img_CMP_Unknown {
+            get {
+                return ResourceManager.GetString("Img_CMP_Unknown", resourceCulture);
+            }
+        }
+        
         public static string Img_CMPGroup_new {
             get {
                 return ResourceManager.GetString("Img_CMPGroup_new", resourceCulture);

@@ -66,5 +66,23 @@ namespace Resources {
                 return ResourceManager.GetString("Text_HotfixApplication", resourceCulture);
             }
         }
+        
+        public static string Text_PackageType_AppFile {
+            get {
+                return ResourceManager.GetString("Text_PackageType_AppFile", resourceCulture);
+            }
+        }
+        
+        public static string Text_PackageType_Application {
+            get {
+                return ResourceManager.GetString("Text_PackageType_Application", resourceCulture);
+            }
+        }
+        
+        public static string Text_PackageType_FileTrans {
+            get {
+                return ResourceManager.GetString("Text_PackageType_FileTrans", resourceCulture);
+            }
+        }
     }
 }

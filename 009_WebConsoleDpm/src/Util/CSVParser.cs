@@ -10,14 +10,9 @@ using System.Collections.Generic;
 using System.Text;
 using WebConsole.Common.Serialize;
 using WebConsole.Common.Plugins;
-using WebConsole.Common.Session;
 using WebConsole.Common.Util;
 using Caltetix.Dpm;
-using Caltetix.Dpm.Client.Imaging.Dao;
-using Caltetix.Dpm.Client.Patch.Business;
 using Caltetix.Dpm.Model;
-using Caltetix.Dpm.Service;
-using Caltetix.Dpm.WebAPI;
 using log4net;
 
 namespace WebConsole.Dpm.Util

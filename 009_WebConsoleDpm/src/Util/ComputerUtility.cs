@@ -26,7 +26,7 @@ namespace WebConsole.Dpm.Util
     /// The static and instance members keep no per-call state of their own; each server call gets
     /// its API object from DpmAPIManager, keyed by the current session id.
     /// </summary>
-    public class ComputerUtility
+    public partial class ComputerUtility
     {
         /// <summary>
         /// Shared by the nested table models as well, so warnings from cell conversion and errors

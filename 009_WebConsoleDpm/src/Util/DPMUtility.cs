@@ -37,7 +37,7 @@ namespace WebConsole.Dpm.Util
 	/// <summary>
 	/// DPM自有関数Class
 	/// </summary>
-	public class DPMUtility:CommonUtility
+	public partial class DPMUtility:CommonUtility
 	{
 		#region Constant
 

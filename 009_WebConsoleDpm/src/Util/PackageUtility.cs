@@ -21,8 +21,6 @@ using Caltetix.Dpm.Model;
 using log4net;
 using System.Globalization;
 using WebConsole.Common.Util;
-using Caltetix.Dpm.Service;
-using Caltetix.Dpm.WebAPI;
 
 namespace WebConsole.Dpm.Util
 {

@@ -57,6 +57,22 @@ namespace WebConsole.Dpm.Util
         }
 
         /// <summary>
+        /// The user's profile (pages that declare their own Profile read this one as base.Profile).
+        /// </summary>
+        protected ProfileCommon Profile
+        {
+            get { return (ProfileCommon)Context.Profile; }
+        }
+
+        /// <summary>
+        /// The application object of this request (pages cast it to ASP.global_asax).
+        /// </summary>
+        protected HttpApplication ApplicationInstance
+        {
+            get { return Context.ApplicationInstance; }
+        }
+
+        /// <summary>
         /// Recomputed on every read and never cached, so it follows changes to the active server or
         /// account type within the session.
         /// </summary>
@@ -96,7 +112,8 @@ namespace WebConsole.Dpm.Util
                 case Authoritykind.Administrator:
                     accountValue = 4;
                     break;
-                case Authoritykind.Operator:
+                // The middle tier is the power user (Operator names the general user elsewhere).
+                case Authoritykind.PowerUser:
                     accountValue = 8;
                     break;
                 case Authoritykind.User:

@@ -7,7 +7,6 @@
  */
 using log4net;
 using Caltetix.Dpm;
-using WebConsole.Common.Resource;
 using WebConsole.Common.Serialize;
 using WebConsole.Common.Util;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using Caltetix.Dpm;
 using Caltetix.Dpm.Model;
-using Caltetix.Dpm.Service;
 using WebConsole.Dpm.Business;
 
 namespace WebConsole.Dpm.Util

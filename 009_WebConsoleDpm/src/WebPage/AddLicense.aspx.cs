@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using Caltetix.Dpm;
 using WebConsole.Common.Serialize;
 using WebConsole.Dpm.Util;
-using WebConsole.Plugin.Management;
 
 namespace WebConsole.Dpm.WebPage
 {

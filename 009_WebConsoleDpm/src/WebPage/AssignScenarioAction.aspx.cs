@@ -93,7 +93,7 @@ namespace WebConsole.Dpm.WebPage
 
             Hashtable dataSerializer = new Hashtable();
 
-            string caption = Message.DPM.Global.Title_ApplyScenario;
+            string caption = Resources.Message.DPM.Global.Title_ApplyScenario;
 
             // コンピュータIDを取得する
             string computerIDs = Request["extensionData"];

@@ -13,7 +13,6 @@ using System.Collections.Generic;
 using System.Web;
 using Caltetix.Dpm;
 using Caltetix.Dpm.Model;
-using PublicModule.Util;
 using Resources;
 using Resources.Message.DPM;
 using WebConsole.Common.Serialize;

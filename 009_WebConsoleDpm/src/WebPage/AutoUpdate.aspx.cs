@@ -1,9 +1,6 @@
 using System;
 using System.Web;
-using WebConsole.Resource;
-using WebConsole.Resource.Logic;
 using WebConsole.Common.Serialize;
-using WebConsole.Resource.Model;
 using WebConsole.Dpm.Util;
 
 namespace WebConsole.Dpm.WebPage

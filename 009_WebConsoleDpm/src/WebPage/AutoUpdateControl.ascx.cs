@@ -6,7 +6,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using WebConsole.Dpm.Util;
-using WebConsole.Dpm.WebControl;
 using WebConsole.Dpm.WebPage;
 
 namespace WebConsole.Dpm.WebPage

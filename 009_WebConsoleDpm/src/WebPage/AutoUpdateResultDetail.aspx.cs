@@ -1,10 +1,7 @@
 using System;
 using System.Web;
 using System.Web.UI;
-using WebConsole.Resource;
-using WebConsole.Resource.Logic;
 using WebConsole.Common.Serialize;
-using WebConsole.Resource.Model;
 using WebConsole.Dpm.Util;
 
 namespace WebConsole.Dpm.WebPage

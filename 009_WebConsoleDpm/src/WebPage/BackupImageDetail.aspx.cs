@@ -2,7 +2,6 @@ using System;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using WebConsole.Resource.Logic;
 using WebConsole.Dpm.Util;
 
 namespace WebConsole.Dpm.WebPage

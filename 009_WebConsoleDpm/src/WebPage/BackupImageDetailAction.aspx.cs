@@ -16,7 +16,6 @@ using Caltetix.Dpm.Model;
 using WebConsole.Common.Util;
 using WebConsole.Common.Serialize;
 using WebConsole.Dpm.Util;
-using WebConsole.Dpm.General;
 using Resources;
 
 namespace WebConsole.Dpm.WebPage

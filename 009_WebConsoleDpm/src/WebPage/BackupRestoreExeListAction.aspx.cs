@@ -105,7 +105,7 @@ namespace WebConsole.Dpm.WebPage
             // client which of the two forms it got.
             if (string.IsNullOrEmpty(Request["from"]))
             {
-                string uri = DPMUtility.GetNodepath(Request["id"], title, "javascript:void(0);");
+                SSCMenu uri = DPMUtility.GetNodepath(Request["id"], title, "javascript:void(0);");
                 serializerData.Add("nodepath", uri);
                 serializerData.Add("from", false);
             }
@@ -129,7 +129,7 @@ namespace WebConsole.Dpm.WebPage
                                                     "Resource/Computer/ComputerDetail.aspx", "Resource/Computer/Action/ComputerDetailAction.aspx");
                 // Breadcrumb order is parent node, then the computer (linking to its detail page),
                 // then this page's title, which is a dead link.
-                string parentNodepath = DPMUtility.GetNodepath(Request["parentID"], ComputerUtility.GetComputerDisplayName(computerInfo), actionName, title, "javascript:void(0);");
+                SSCMenu parentNodepath = DPMUtility.GetNodepath(Request["parentID"], ComputerUtility.GetComputerDisplayName(computerInfo), actionName, title, "javascript:void(0);");
                 
                 serializerData.Add("nodepath", parentNodepath);
                 serializerData.Add("from", true);

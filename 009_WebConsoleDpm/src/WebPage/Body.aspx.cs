@@ -2,8 +2,6 @@ using System;
 using System.Web;
 using System.Web.UI;
 using WebConsole.Dpm.Util;
-using WebConsole.Plugin.Resource;
-using WebConsole.Plugin.Management;
 using Resources;
 
 namespace WebConsole.Dpm.WebPage

@@ -13,7 +13,6 @@ namespace WebConsole.Dpm.WebPage
     using WebConsole.Dpm.Business;
     using WebConsole.Common.Serialize;
     using WebConsole.Common.Plugins;
-    using WebConsole.Common.L10N;
     using WebConsole.Common.Util;
 
     /// <summary>
@@ -39,9 +38,9 @@ namespace WebConsole.Dpm.WebPage
         /// <summary>
         /// Profileオブジェクトを取得する。
         /// </summary>
-        protected new ASP.ProfileCommon Profile
+        protected new ProfileCommon Profile
         {
-            get { return (ASP.ProfileCommon)this.Context.Profile; }
+            get { return (ProfileCommon)this.Context.Profile; }
         }
 
         /// <summary>

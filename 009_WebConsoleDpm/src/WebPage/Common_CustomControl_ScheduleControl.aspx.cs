@@ -9,7 +9,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using WebConsole.Common.Cache;
 using WebConsole.Dpm.Util;
 using Caltetix.Dpm.Model;
 using Caltetix.Dpm;

@@ -76,7 +76,7 @@ namespace WebConsole.Dpm.WebPage
             if (curServer != null)
             {
                 ip = curServer.IP;
-                port = curServer.Port;
+                port = curServer.Port.ToString();
             }
 
             IAccountInfo account = new AccountInfo();

@@ -16,7 +16,6 @@ namespace WebConsole.Dpm.WebPage
     using System.Web;
     using Caltetix.Dpm;
     using Caltetix.Dpm.Model;
-    using WebConsole.Common.Exceptions;
     using WebConsole.Common.Serialize;
     using WebConsole.Common.Util;
     using WebConsole.Dpm.Business;

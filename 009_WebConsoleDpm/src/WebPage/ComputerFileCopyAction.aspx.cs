@@ -18,7 +18,6 @@ using Resources;
 using WebConsole.Common.Serialize;
 using WebConsole.Common.Util;
 using WebConsole.Dpm.WebPage;
-using WebConsole.Dpm.WebHandle;
 
 namespace WebConsole.Dpm.WebPage
 {
@@ -276,7 +275,7 @@ namespace WebConsole.Dpm.WebPage
 
             // GetComputerInfo must run before this call, because it sets the access-right fields
             // on the same object that is sent here.
-            IComputerFileInfo result = DpmAPIManager.GetAPI(Session.SessionID).Remote.ExecFileSystem(computerinfor);
+            int result = DpmAPIManager.GetAPI(Session.SessionID).Remote.ExecFileSystem(computerinfor);
 
             //Json transform
             Response.Write(JsonSerializer.Instance.ToJson(jsonHash));

@@ -26,7 +26,6 @@ using Resources;
 using WebConsole.Dpm.Util;
 using System.Threading;
 using System.Security.Principal;
-using WebConsole.Common.Log;
 using WebConsole.Dpm.Business;
 
 namespace WebConsole.Dpm.WebPage

@@ -14,16 +14,13 @@ using System.Linq;
 using System.Text;
 using Caltetix.Dpm;
 using WebConsole.Common.Serialize;
-using WebConsole.Dpm.Base;
 using WebConsole.Dpm.Util;
 using Caltetix.Dpm.Model;
 using WebConsole.Dpm.Business;
 using System.Web;
 using System.Web.Security;
-using Caltetix.Dpm.Common;
 using System.Collections;
 using log4net;
-using WebConsole.Dpm.Service;
 using WebConsole.Common.Util;
 using WebConsole.Dpm.WebPage;
 namespace WebConsole.Dpm.WebPage

@@ -15,7 +15,6 @@ using Resources;
 using WebConsole.Common.Serialize;
 using WebConsole.Common.Util;
 using WebConsole.Dpm.WebPage;
-using WebConsole.Dpm.WebHandle;
 
 using Caltetix.Dpm;
 using Caltetix.Dpm.Model;
@@ -66,7 +65,7 @@ namespace WebConsole.Dpm.WebPage
 
             Hashtable jsonHash = new Hashtable();
 
-            string caption = Message.DPM.Global.Title_PowerSchedule;
+            string caption = Resources.Message.DPM.Global.Title_PowerSchedule;
 
             string extensionData = Request["extensionData"];
             if (string.IsNullOrEmpty(extensionData))

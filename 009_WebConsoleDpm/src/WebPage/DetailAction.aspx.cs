@@ -40,9 +40,9 @@ namespace WebConsole.Dpm.WebPage
         /// <summary>
         /// Profileオブジェクトを取得する。
         /// </summary>
-        protected new ASP.ProfileCommon Profile
+        protected new ProfileCommon Profile
         {
-            get { return (ASP.ProfileCommon)this.Context.Profile; }
+            get { return (ProfileCommon)this.Context.Profile; }
         }
 
         /// <summary>

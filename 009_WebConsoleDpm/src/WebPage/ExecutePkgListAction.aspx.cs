@@ -11,7 +11,6 @@ using System;
 using System.Collections;
 
 using Caltetix.Dpm.Model;
-using WebConsole.Common.Exceptions;
 using WebConsole.Common.Serialize;
 using WebConsole.Dpm.Business;
 using WebConsole.Dpm.Util;

@@ -22,7 +22,6 @@ using WebConsole.Common.Serialize;
 using WebConsole.Common.Util;
 using Resources;
 using WebConsole.Dpm.Util;
-using WebConsole.Common.Log;
 using WebConsole.Dpm.Business;
 
 namespace WebConsole.Dpm.WebPage
@@ -155,11 +154,11 @@ namespace WebConsole.Dpm.WebPage
             // returned.
             if (ProductManager.Instance.ManifestInfo.IsDraviriaEdtion())
             {
-                caption = Message.DPM.Global.Title_HotFixList;
+                caption = Resources.Message.DPM.Global.Title_HotFixList;
             }
             else
             {
-                caption = Message.DPM.Global.Title_HotFixApplicationList;
+                caption = Resources.Message.DPM.Global.Title_HotFixApplicationList;
             }
 
 

@@ -16,7 +16,6 @@ using System.Threading;
 using Caltetix.Dpm;
 using Caltetix.Dpm.Business;
 using Caltetix.Dpm.Model;
-using WebConsole.Common.Exceptions;
 using WebConsole.Common.Serialize;
 using WebConsole.Common.Util;
 using WebConsole.Dpm.Business;
@@ -101,7 +100,7 @@ namespace WebConsole.Dpm.WebPage
             logger.DebugFormat("Enter : {0} :: ResponseTables", pageName);
 
             SummaryCount summaryCount = null;      
-            DpmServerIdentifier selectedServer = DpmAPIManager.GetAPI(this.Session.SessionID).ActiveDpmServer;
+            IDpmManagerInfo selectedServer = DpmAPIManager.GetAPI(this.Session.SessionID).ActiveDpmServer;
             
             // When GetTrialPeriod returns -2, no summary is fetched and the table is built from
             // null. InitSummaryTable repeats the same test, so the null list is never

@@ -14,7 +14,6 @@ using WebConsole.Dpm.Business;
 using WebConsole.Dpm.Util;
 using WebConsole.Common.Serialize;
 using WebConsole.Common.Util;
-using WebConsole.Common.Exception;
 using Caltetix.Dpm;
 using Caltetix.Dpm.Model;
 using log4net;
@@ -125,7 +124,7 @@ namespace WebConsole.Dpm.WebPage
             if (string.IsNullOrEmpty(CMPUuidMacIPStr))
             {
                 logger.Error("computerID is null");
-                throw new Caltetix.Dpm.InternalOperationException((int)Message.DPM.InternalDefine.ExceptionInternalDefine.CMP_02_GENERAL_003);
+                throw new Caltetix.Dpm.InternalOperationException(7890);
             }
 
             // Example: "u1:m1:i1" splits into three parts and passes. A MAC written with colons,
@@ -135,7 +134,7 @@ namespace WebConsole.Dpm.WebPage
             if (CMPIdentifires.Length != 3)
             {
                 logger.Error("uuidMacIP is wrong");
-                throw new Caltetix.Dpm.InternalOperationException((int)Message.DPM.InternalDefine.ExceptionInternalDefine.CMP_02_GENERAL_003);
+                throw new Caltetix.Dpm.InternalOperationException(7890);
             }
 
             return CMPIdentifires;
@@ -159,7 +158,7 @@ namespace WebConsole.Dpm.WebPage
                 if (string.IsNullOrEmpty(strParams))
                 {
                     logger.Error("Parameter is null");
-                    throw new Caltetix.Dpm.InternalOperationException((int)Message.DPM.InternalDefine.ExceptionInternalDefine.CMP_02_GENERAL_003);
+                    throw new Caltetix.Dpm.InternalOperationException(7890);
                 }
 
                 string[] CMPIdentifires = strParams.Split(':');

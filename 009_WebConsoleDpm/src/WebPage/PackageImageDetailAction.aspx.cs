@@ -18,7 +18,6 @@ using System.Web.UI.WebControls;
 using Caltetix.Dpm.Model;
 using WebConsole.Dpm.Util;
 using Caltetix.Dpm;
-using Caltetix.Dpm.IService;
 using WebConsole.Common.Serialize;
 using WebConsole.Common.Util;
 using log4net;

@@ -80,7 +80,7 @@ namespace WebConsole.Dpm.WebPage
             TableMultiPageSortDelegate tableViewDelegate = CreateAutoUpdateTableViewDelegate;
             // The handler is registered under the same id that ResponseAutoUpdateResultLog uses,
             // so later table requests for this id come back to CreateAutoUpdateTableViewDelegate.
-            DPMUtility.SaveTableViewHandler("AutoUpdateListTable", tableViewDelegate);
+            DPMUtility.SaveTableViewHandler("AutoUpdateListTable", tableViewDelegate, null);
 
             // 表示件数コンボボックス情報を初期化
             serializerData.Add("DisplayCountCombBox", DPMUtility.CreateDisplayCountCombBox("displayCountCombBox"));
@@ -131,7 +131,7 @@ namespace WebConsole.Dpm.WebPage
             string ID = "AutoUpdateListTable";
 
             TableParameters tableParam = new TableParameters(ID,
-                DPMUtility.GetTableDisplayCount(Request["maxRow"]));
+                DPMUtility.GetTableDisplayCount(Request["maxRow"]), 1, 0, true);
             int totalCount = 0;
 
             // リストテーブルビュー情報作成

@@ -9,9 +9,7 @@ using log4net;
 using ASP;
 using Caltetix.Dpm;
 using WebConsole.Common;
-using WebConsole.Dpm.Guard;
 using WebConsole.Dpm.Util;
-using WebConsole.Dpm.UICompornent;
 
 namespace WebConsole.Dpm.WebPage
 {

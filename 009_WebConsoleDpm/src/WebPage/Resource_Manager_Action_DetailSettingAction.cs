@@ -10,10 +10,8 @@ using Caltetix.Dpm;
 using Caltetix.Dpm.Model;
 using System.Collections;
 using WebConsole.Common;
-using WebConsole.Common.AppConstant;
 using WebConsole.Common.Util;
 using WebConsole.Common.Serialize;
-using WebConsole.Common.Resource;
 using WebConsole.Dpm.Util;
 using System.Web.SessionState;
 

@@ -549,7 +549,7 @@ namespace WebConsole.Dpm.WebPage
                     List<string> index = new List<string>();
                     // All six stored filters go to GetImageList in one call; the date filters are
                     // passed as the raw strings the user entered.
-                    imageList = Manager.GetAPI(this.Session.SessionID).Package.GetImageList(packageSearchConditions.ImageKind,packageSearchConditions.OsID,packageSearchConditions.PackageKind,packageSearchConditions.StartDate,packageSearchConditions.EndDate,packageSearchConditions.ComputerName,ref index);
+                    imageList = Manager.GetAPI(this.Session.SessionID).Package.GetImageList(packageSearchConditions.ImageKind,packageSearchConditions.OsID,packageSearchConditions.PackageKind,packageSearchConditions.StartDate,packageSearchConditions.EndDate,packageSearchConditions.ComputerName,out index);
 
                     // コンフィグメニューの取得
                     SSCMenu configurationMenu = CustomConfigManager.Instance.CreateMenuByLicense("Resource", "PackageList", "Configuration", CurrentLicenseValue, Messages.ResourceManager);
@@ -592,7 +592,7 @@ namespace WebConsole.Dpm.WebPage
                     this.Session["PackageListAction_SearchConditions"] = packageSearchConditions;
 
                     List<string> messageIndex = new List<string>();
-                    imageList = Manager.GetAPI(this.Session.SessionID).Package.GetImageList(packageSearchConditions.ImageKind, packageSearchConditions.OsID, packageSearchConditions.PackageKind, packageSearchConditions.StartDate, packageSearchConditions.EndDate, packageSearchConditions.ComputerName, ref messageIndex);
+                    imageList = Manager.GetAPI(this.Session.SessionID).Package.GetImageList(packageSearchConditions.ImageKind, packageSearchConditions.OsID, packageSearchConditions.PackageKind, packageSearchConditions.StartDate, packageSearchConditions.EndDate, packageSearchConditions.ComputerName, out messageIndex);
                     returnTableList = InitPackageListTable(imageList, paramTableParameters);
                     // Set explicitly after building the table, so a new search always shows page
                     // 1.
@@ -623,7 +623,7 @@ namespace WebConsole.Dpm.WebPage
                     }
 
                     List<string> refreshIndex = new List<string>();
-                    imageList = Manager.GetAPI(this.Session.SessionID).Package.GetImageList(packageSearchConditions.ImageKind, packageSearchConditions.OsID, packageSearchConditions.PackageKind, packageSearchConditions.StartDate, packageSearchConditions.EndDate, packageSearchConditions.ComputerName, ref refreshIndex);
+                    imageList = Manager.GetAPI(this.Session.SessionID).Package.GetImageList(packageSearchConditions.ImageKind, packageSearchConditions.OsID, packageSearchConditions.PackageKind, packageSearchConditions.StartDate, packageSearchConditions.EndDate, packageSearchConditions.ComputerName, out refreshIndex);
                     returnTableList = InitPackageListTable(imageList, paramTableParameters);
                     // paramTableParameters was just built with page 1, so this branch also lands
                     // on the first page.

@@ -3,11 +3,8 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Resources;
-using WebConsole.Resource.Logic;
 using WebConsole.Common.Serialize;
-using WebConsole.Resource.Model;
 using WebConsole.Dpm.Util;
-using WebConsole.Resource.CustomConfig;
 
 namespace WebConsole.Dpm.WebPage
 {

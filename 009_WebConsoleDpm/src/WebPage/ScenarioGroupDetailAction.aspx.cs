@@ -365,7 +365,7 @@ namespace WebConsole.Dpm.WebPage
                     string sParentID = Request["id"];
 
                     // Root is ScenarioGroup.
-                    SSCTree subTree = ScenarioUtility.GetSubScenarioGroupTree(sParentID, false);
+                    List<SSCTreeNode> subTree = ScenarioUtility.GetSubScenarioGroupTree(sParentID, false);
                     dataSerializer.Add("subTree", subTree);
 
                     logger.InfoFormat("Exit : {0}.Page_Load", this.GetType().Name);

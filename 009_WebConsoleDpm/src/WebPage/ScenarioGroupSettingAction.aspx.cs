@@ -10,7 +10,6 @@ using System;
 using System.Collections;
 using Caltetix.Dpm;
 using Caltetix.Dpm.Model;
-using PublicModule.Util;
 using WebConsole.Common.Serialize;
 using WebConsole.Common.Util;
 using WebConsole.Dpm.Util;
