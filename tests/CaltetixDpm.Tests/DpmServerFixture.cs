@@ -17,8 +17,8 @@ namespace CaltetixDpm.Tests
     /// </summary>
     public sealed class DpmServerFixture : IDisposable
     {
+        /// <summary>The product manifest as it ships: the trial edition.</summary>
         public const string TrialManifest = "Implementation-Title: Web Console\nVersion-Name: Trial\nProduct-Type: ENTERPRISE_TRIAL\n";
-        public const string EnterpriseManifest = "Implementation-Title: Web Console\nVersion-Name: Enterprise\nProduct-Type: ENTERPRISE\n";
 
         private readonly Process _server;
 
@@ -62,7 +62,7 @@ namespace CaltetixDpm.Tests
                 + "<Account><ID>2</ID><UserName>viewer</UserName><Password>viewer</Password><Authority>ReadOnly</Authority>"
                 + "<Description /><IsBuiltinUser>false</IsBuiltinUser><IsLdap>false</IsLdap></Account>"
                 + "</UserDb>");
-            File.WriteAllText(Path.Combine(Dir, "manifest.mf"), EnterpriseManifest);
+            File.WriteAllText(Path.Combine(Dir, "manifest.mf"), TrialManifest);
 
             DpmAPIManager.Configure(new DpmRepository
             {
@@ -71,13 +71,6 @@ namespace CaltetixDpm.Tests
                 UserDbFilePath = UserDb,
                 ManifestFilePath = Path.Combine(Dir, "manifest.mf")
             });
-        }
-
-        /// <summary>Writes the manifest and has ProductManager read it again.</summary>
-        public void SetManifest(string text)
-        {
-            File.WriteAllText(Path.Combine(Dir, "manifest.mf"), text);
-            ProductManager.Instance.Reload();
         }
 
         /// <summary>
