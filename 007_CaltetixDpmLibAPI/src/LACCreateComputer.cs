@@ -49,6 +49,9 @@ namespace Caltetix.Dpm.LibAPI
                 this._computerInfo = (IComputerInfo)ResourceFactory.CreateObject(typeof(IComputerInfo));
                 this._computerAttachInfo = new ComputerAttachInfo();
                 this._computerInfo.MachineInfo.FullGroupPath = ConnTunnel.ReadUTF8();
+                // The group is given by its path only; GroupId "-1" says so to AddComputer, as the
+                // CSV import does (an unset GroupId cannot be sent).
+                this._computerInfo.MachineInfo.GroupId = "-1";
                 this._computerInfo.MachineInfo.HostName = ConnTunnel.ReadUTF8();
                 this._computerInfo.MachineInfo.ComputerName = ConnTunnel.ReadUTF8();
                 // The kernel info is built from an empty first argument and the next string read,

@@ -11,7 +11,6 @@
 using System;
 using System.Collections.Generic;
 using Caltetix.Dpm.Model;
-using WebAPIInterface;
 
 namespace Caltetix.Dpm.LibAPI
 {

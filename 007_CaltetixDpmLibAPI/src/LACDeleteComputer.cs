@@ -8,7 +8,6 @@
 using System.Web;
 using Caltetix.Dpm.Model;
 using WebConsole.Common.Util;
-using WebConsole.Common.Interface;
 namespace Caltetix.Dpm.LibAPI
 {
 	/// <summary>

@@ -11,7 +11,6 @@ using System.Web;
 using Caltetix.Dpm.Model;
 using WebConsole.Common.Util;
 using System.IO;
-using WebConsole.Common.Interface;
 namespace Caltetix.Dpm.LibAPI
 {
 	/// <summary>

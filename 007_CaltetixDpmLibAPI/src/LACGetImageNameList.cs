@@ -74,7 +74,7 @@ namespace Caltetix.Dpm.LibAPI
             DpmLog.LibAPI.Debug( ResourceMessages.GetMessageFromResource(ResourceMessages.ENTER));
 
             // イメージ情報取得
-            imageList = DpmAPIManager.GetAPI(SessionID).Package.GetImageList(this.sendImageType, "_ALLOS_", this.sendPackageType, "", "", "", ref imageNamelist);
+            imageList = DpmAPIManager.GetAPI(SessionID).Package.GetImageList(this.sendImageType, "_ALLOS_", this.sendPackageType, "", "", "", out imageNamelist);
             _webResult = 0;
 
             DpmLog.LibAPI.Debug( ResourceMessages.GetMessageFromResource( ResourceMessages.LEAVE));

@@ -18,7 +18,7 @@ namespace Caltetix.Dpm.LibAPI
         private int _webResult;
         private LicenseInfo[] licenses;
         /// <summary>
-        /// Both counters are filled through the ref parameters of GetRegisterLicense in Exec.
+        /// Both counters are filled through the out parameters of GetRegisterLicense in Exec.
         /// </summary>
         int licensesCount;
         int computerCount;
@@ -35,7 +35,7 @@ namespace Caltetix.Dpm.LibAPI
             // path.
             if(ProductManager.Instance.ManifestInfo.IsEnterpriseEdtion() && !ProductManager.Instance.ManifestInfo.IsTrialEdtion())
             {
-                licenses = DpmAPIManager.GetAPI(SessionID).License.GetRegisterLicense(ref licensesCount, ref computerCount);
+                licenses = DpmAPIManager.GetAPI(SessionID).License.GetRegisterLicense(out licensesCount, out computerCount);
                 _webResult = 0;
             }
             else

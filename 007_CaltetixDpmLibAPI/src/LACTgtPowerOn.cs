@@ -43,7 +43,7 @@ namespace Caltetix.Dpm.LibAPI
         {
            DpmLog.LibAPI.Debug(ResourceMessages.GetMessageFromResource(ResourceMessages.ENTER));
             // 対象コンピュータ電源ONを実行
-            DpmAPIManager apiManager = DpmAPIManager.GetAPI(this.SessionID);
+            IDpmAPI apiManager = DpmAPIManager.GetAPI(this.SessionID);
             apiManager.Power.PowerOn(_computerIdentifierList);
 
             _webResult = 0;

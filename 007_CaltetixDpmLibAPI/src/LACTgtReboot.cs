@@ -38,7 +38,7 @@ namespace Caltetix.Dpm.LibAPI
         {
            DpmLog.LibAPI.Debug(ResourceMessages.GetMessageFromResource(ResourceMessages.ENTER));
           // 対象コンピュータ再起動を実行
-            DpmAPIManager apiManager = DpmAPIManager.GetAPI(this.SessionID);
+            IDpmAPI apiManager = DpmAPIManager.GetAPI(this.SessionID);
                   apiManager.Power.Reboot(_computerIdentifier);
             _webResult = 0;
             DpmLog.LibAPI.Debug(ResourceMessages.GetMessageFromResource(ResourceMessages.LEAVE));

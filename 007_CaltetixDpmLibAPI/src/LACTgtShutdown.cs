@@ -43,7 +43,7 @@ namespace Caltetix.Dpm.LibAPI
         {
            DpmLog.LibAPI.Debug(ResourceMessages.GetMessageFromResource(ResourceMessages.ENTER));
             // 対象コンピュータシャットダウンを実行
-            DpmAPIManager apiManager = DpmAPIManager.GetAPI(this.SessionID);
+            IDpmAPI apiManager = DpmAPIManager.GetAPI(this.SessionID);
             apiManager.Power.PowerOff(_computerIdentifierList);
 
             _webResult = 0;

@@ -516,8 +516,10 @@ namespace DpmServer
                 var r = GetScn(w);
                 if (db.Scn(r["Name"], false) != null) Store.Fail("scenario " + r["Name"] + " already exists");
                 if (string.IsNullOrEmpty(r["Name"])) Store.Fail("the scenario name is empty");
-                if (r.I("GroupId") != 0 && db.SGrp(r.I("GroupId")) == null) Store.Fail("scenario group " + r["GroupId"] + " not found");
-                db.Scenarios.Add(r.Set("Group", r.I("GroupId")).Set("UpdateTime", Store.Now));
+                // LibAPI names the group only (GroupId -1): it is looked up by name.
+                var sg = r.I("GroupId") >= 0 ? db.SGrp(r.I("GroupId")) : db.ScenarioGroups.FirstOrDefault(x => string.Equals(x["Name"], r["GroupName"], StringComparison.OrdinalIgnoreCase));
+                if (r.I("GroupId") != 0 && sg == null) Store.Fail("scenario group " + (r.I("GroupId") < 0 ? r["GroupName"] : r["GroupId"]) + " not found");
+                db.Scenarios.Add(r.Set("Group", sg == null ? 0 : sg.I("Id")).Set("UpdateTime", Store.Now));
             };
             New[33] = (w, cn) =>
             {
