@@ -14,6 +14,7 @@ using System.Web;
 using System.Web.Security;
 using log4net;
 using WebConsole.Common.Util;
+using WebConsole.Dpm;
 using WebConsole.Dpm.Business;
 using WebConsole.Dpm.Util;
 using System.Security.Principal;

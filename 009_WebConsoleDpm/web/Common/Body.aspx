@@ -1,0 +1,23 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="WebConsole.Dpm.WebPage.Common_Body" %>
+<!DOCTYPE html>
+<html>
+<head><title>Body</title></head>
+<body>
+<form method="post" action="<%= ResolveUrl("~/Common/MainPage/BodyAction.aspx") %>" target="detail">
+<p><label>action <select name="action"><option>RefreshTree</option><option>delayLoad</option></select></label></p>
+<p><label>id <input type="text" name="id" /></label></p>
+<p><label>treeNodeId <input type="text" name="treeNodeId" /></label></p>
+<p><label>expandnodes <input type="text" name="expandnodes" /></label></p>
+<p><label>currenttorootnodes <input type="text" name="currenttorootnodes" /></label></p>
+<p><label>selectedId <input type="text" name="selectedId" /></label></p>
+<p><input type="submit" value="Load tree" /></p>
+</form>
+<form method="post" action="<%= ResolveUrl("~/Common/MainPage/Action/DetailAction.aspx") %>" target="detail">
+<p><label>id <input type="text" name="id" /></label>
+<label>requestUrl <input type="text" name="requestUrl" value="1" /></label>
+<label>requestActionUrl <input type="text" name="requestActionUrl" /></label></p>
+<p><input type="submit" value="Open detail" /></p>
+</form>
+<iframe name="detail" width="100%" height="400"></iframe>
+</body>
+</html>

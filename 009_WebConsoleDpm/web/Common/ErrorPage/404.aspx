@@ -1,0 +1,8 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="WebConsole.Dpm.WebPage.Common_ErrorPage_404" %>
+<!DOCTYPE html>
+<html>
+<head><title>404</title></head>
+<body>
+<h1>404</h1>
+</body>
+</html>

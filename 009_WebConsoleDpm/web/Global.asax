@@ -1,0 +1,1 @@
+<%@ Application Language="C#" ClassName="WebConsoleApplication" Inherits="ASP.global_asax" %>

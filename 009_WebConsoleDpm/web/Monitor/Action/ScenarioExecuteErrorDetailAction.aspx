@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="WebConsole.Dpm.WebPage.Monitor_Action_ScenarioExecuteErrorDetailAction" %>

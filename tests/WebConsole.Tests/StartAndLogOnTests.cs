@@ -1,0 +1,120 @@
+// Jobs W0-W10 of the web console through HTTP, as a browser runs them. The shipped manifest is the
+// trial edition and the management-server stand-in answers the trial check as expired, so log-on
+// with the builtin account is refused (7908): the jobs behind log-on are tried as far as that lets
+// them, and answer as the console answers a caller without log-on.
+using Xunit;
+
+[Collection("WebConsole")]
+public class StartAndLogOnTests
+{
+    private const string LogInPage = "Login.aspx";
+    private const string LoginAction = "Common/MainPage/Action/LoginAction.aspx";
+
+    private readonly WebConsoleFixture web;
+
+    public StartAndLogOnTests(WebConsoleFixture web)
+    {
+        this.web = web;
+    }
+
+    // W0: the application starts (Global), the log-in page opens with the resources its script
+    // reads, and the main page sends a browser without log-on to the log-in page.
+    [Fact]
+    public void W0_LogInPageOpensAndMainPageWantsLogOn()
+    {
+        Browser browser = web.NewBrowser();
+        Reply login = browser.Get(LogInPage);
+        Assert.Equal(200, login.Status);
+        Assert.Contains("\"Button_Login\":\"Login\"", login.Body);
+        Assert.Contains("action=\"/" + LoginAction + "\"", login.Body);
+
+        Reply main = browser.Get("Default.aspx");
+        Assert.Equal(302, main.Status);
+        Assert.Equal("/Login.aspx?ReturnUrl=%2fDefault.aspx", main.Location);
+    }
+
+    // W1: the builtin account reaches the trial check, which refuses it; a wrong password is
+    // refused before it. Either way no forms ticket is given and the main page stays closed.
+    [Theory]
+    [InlineData("admin", "7908")]
+    [InlineData("wrong", "7878")]
+    public void W1_LogOnIsRefused(string password, string errorCode)
+    {
+        Browser browser = web.NewBrowser();
+        browser.Get(LogInPage);
+        Reply reply = browser.Post(LoginAction, "action=login&username=admin&password=" + password, LogInPage);
+        Assert.Equal(500, reply.Status);
+        Assert.Equal(errorCode, reply.ErrorCode);
+        Assert.Null(browser.Cookie(".DPMCONSOLEAUTH"));
+        Assert.Equal(302, browser.Get("Default.aspx").Status);
+    }
+
+    // W2: taking over a session follows a log-on that found the user logged on elsewhere; after
+    // the refused log-on the session holds no user, so listing the logged-on users is refused.
+    [Fact]
+    public void W2_TakeOverAfterRefusedLogOnIsRefused()
+    {
+        Browser browser = web.NewBrowser();
+        browser.Get(LogInPage);
+        Assert.Equal("7908", browser.Post(LoginAction, "action=login&username=admin&password=admin", LogInPage).ErrorCode);
+        Reply reply = browser.Post(LoginAction, "action=loginagain&username=admin&password=admin", LogInPage);
+        Assert.Equal(500, reply.Status);
+        Assert.Equal("7907", reply.ErrorCode);
+    }
+
+    // W3: log-out (from a browser form) ends the session and answers the log-in page's URL.
+    [Fact]
+    public void W3_LogOutAnswersTheLogInUrl()
+    {
+        Browser browser = web.NewBrowser();
+        browser.Get(LogInPage);
+        Reply reply = browser.Post(LoginAction, "action=logout");
+        Assert.Equal(500, reply.Status);
+        Assert.Equal("/Login.aspx", reply["loginUrl"]);
+    }
+
+    // W4: the log-in page sends the browser's time-zone offset; an offset that is no number is
+    // reported as an error of that action.
+    [Theory]
+    [InlineData("-540", 200, "")]
+    [InlineData("x", 500, "Common_Login_Action_inittimezone")]
+    public void W4_TimeZoneOffsetFromLogInPage(string offset, int status, string body)
+    {
+        Browser browser = web.NewBrowser();
+        browser.Get(LogInPage);
+        Reply reply = browser.Post(LoginAction, "action=inittimezone&offsetvalue=" + offset, LogInPage);
+        Assert.Equal(status, reply.Status);
+        Assert.Contains(body, reply.Body);
+    }
+
+    // W4-W10 behind log-on, and the error path they share: an Ajax call from a console page
+    // without a forms ticket logs the session out and gets the log-in URL.
+    [Theory]
+    [InlineData("Common/MainPage/Action/TopAction.aspx", "action=inittimezone&offsetvalue=-540")]      // W4
+    [InlineData("Common/MainPage/Action/TopAction.aspx", "PerspectiveName=Monitor")]                   // W5
+    [InlineData("Common/MainPage/BodyAction.aspx", "action=RefreshTree")]                               // W6
+    [InlineData("Common/MainPage/Action/DetailAction.aspx", "id=00000001&requestUrl=1")]                // W7
+    [InlineData("Common/TableAction/TableMultiPageAction.aspx", "tableviewid=t&currentpage=2&maxrows=20")] // W8
+    [InlineData("Common/FolderTreeAction/GetFolderTreeDataAction.aspx", "id=0&type=folder&path=&filter=")] // W9
+    [InlineData("Common/GuardParameterAction/CheckGuardParameterAction.aspx", "action=submit&password=admin")] // W10
+    public void JobsBehindLogOnAnswerTheLogInUrl(string page, string form)
+    {
+        Browser browser = web.NewBrowser();
+        browser.Get(LogInPage);
+        Reply reply = browser.Post(page, form, "Default.aspx");
+        Assert.Equal(500, reply.Status);
+        Assert.Equal("/Login.aspx", reply["loginUrl"]);
+    }
+
+    // An Ajax call made from the log-in page is let through the ticket check; the page's
+    // authorization then sends it to the log-in page instead.
+    [Fact]
+    public void AjaxFromLogInPageIsSentToLogIn()
+    {
+        Browser browser = web.NewBrowser();
+        browser.Get(LogInPage);
+        Reply reply = browser.Post("Common/MainPage/Action/TopAction.aspx", "PerspectiveName=Monitor", LogInPage);
+        Assert.Equal(302, reply.Status);
+        Assert.StartsWith("/Login.aspx?ReturnUrl=", reply.Location);
+    }
+}

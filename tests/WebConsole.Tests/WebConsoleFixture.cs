@@ -1,0 +1,247 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Web.Script.Serialization;
+using Xunit;
+
+/// <summary>
+/// The web console as a browser reaches it: a copy of 009_WebConsoleDpm/web (built bin/ included)
+/// in a temporary folder, its manager settings pointing at the management-server stand-in
+/// (stubs/DpmServer) on a free loopback port, served by the ASP.NET host (stubs/WebHost, xsp4's
+/// options) on another free loopback port. Shared by every test class of the "WebConsole"
+/// collection; each test opens its own <see cref="Browser"/> (its own session).
+/// </summary>
+public sealed class WebConsoleFixture : IDisposable
+{
+    private readonly List<Process> processes = new List<Process>();
+
+    /// <summary>Root of the served copy of the site.</summary>
+    public string SiteDir { get; private set; }
+
+    public string BaseUrl { get; private set; }
+
+    public int DpmServerPort { get; private set; }
+
+    public WebConsoleFixture()
+    {
+        try
+        {
+            StartUp();
+        }
+        catch
+        {
+            Dispose();
+            throw;
+        }
+    }
+
+    private void StartUp()
+    {
+        string repo = AppDomain.CurrentDomain.BaseDirectory;
+        while (!File.Exists(Path.Combine(repo, "DPM.sln")))
+        {
+            repo = Path.GetDirectoryName(repo.TrimEnd(Path.DirectorySeparatorChar));
+        }
+        string temp = Path.Combine(Path.GetTempPath(), "webconsole-" + Guid.NewGuid().ToString("N"));
+        SiteDir = Path.Combine(temp, "web");
+        Copy(Path.Combine(repo, "009_WebConsoleDpm", "web"), SiteDir);
+
+        DpmServerPort = FreePort();
+        string managerDb = Path.Combine(SiteDir, "App_Data", "ManagerDb.xml");
+        File.WriteAllText(managerDb, File.ReadAllText(managerDb).Replace("<Port>26500</Port>", "<Port>" + DpmServerPort + "</Port>"));
+        string server = Path.Combine(repo, "stubs", "DpmServer", "bin", "Debug", "net48");
+        Start(Path.Combine(server, "DpmServer.exe"), "--port " + DpmServerPort + " --data \"" + Path.Combine(server, "dpmserver.xml") + "\"", null);
+
+        // ASP.NET compiles the pages under $TMPDIR; it goes with the copy.
+        string aspnetTemp = Path.Combine(temp, "aspnet");
+        Directory.CreateDirectory(aspnetTemp);
+        int port = FreePort();
+        Start(Path.Combine(repo, "stubs", "WebHost", "bin", "Debug", "net48", "WebHost.exe"),
+            "--address 127.0.0.1 --port " + port + " --root \"" + SiteDir + "\" --nonstop", aspnetTemp);
+        BaseUrl = "http://127.0.0.1:" + port + "/";
+
+        // The first request starts the application and compiles the log-in page.
+        Assert.Equal(200, NewBrowser().Get("Login.aspx").Status);
+    }
+
+    public Browser NewBrowser()
+    {
+        return new Browser(BaseUrl);
+    }
+
+    public void Dispose()
+    {
+        foreach (Process p in processes)
+        {
+            try
+            {
+                if (!p.HasExited)
+                {
+                    p.Kill();
+                    p.WaitForExit(5000);
+                }
+            }
+            catch (InvalidOperationException)
+            {
+            }
+        }
+        if (SiteDir != null && Directory.Exists(Path.GetDirectoryName(SiteDir)))
+        {
+            Directory.Delete(Path.GetDirectoryName(SiteDir), true);
+        }
+    }
+
+    /// <summary>Runs a program under Mono and waits until it prints that it listens.</summary>
+    private void Start(string exe, string args, string tmpDir)
+    {
+        ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + exe + "\" " + args)
+        {
+            UseShellExecute = false,
+            RedirectStandardOutput = true,
+            RedirectStandardError = true
+        };
+        info.EnvironmentVariables["MONO_IOMAP"] = "all";
+        if (tmpDir != null)
+        {
+            info.EnvironmentVariables["TMPDIR"] = tmpDir;
+        }
+        ManualResetEventSlim listening = new ManualResetEventSlim();
+        Process p = Process.Start(info);
+        processes.Add(p);
+        p.OutputDataReceived += (s, e) =>
+        {
+            if (e.Data != null && e.Data.Contains(" listening on "))
+            {
+                listening.Set();
+            }
+        };
+        p.ErrorDataReceived += (s, e) => { };
+        p.BeginOutputReadLine();
+        p.BeginErrorReadLine();
+        if (!listening.Wait(TimeSpan.FromSeconds(60)))
+        {
+            throw new TimeoutException(Path.GetFileName(exe) + " did not start");
+        }
+    }
+
+    private static void Copy(string from, string to)
+    {
+        Directory.CreateDirectory(to);
+        foreach (string file in Directory.GetFiles(from))
+        {
+            File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
+        }
+        foreach (string dir in Directory.GetDirectories(from))
+        {
+            if (Path.GetFileName(dir) != "Logs")
+            {
+                Copy(dir, Path.Combine(to, Path.GetFileName(dir)));
+            }
+        }
+    }
+
+    private static int FreePort()
+    {
+        using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+        {
+            socket.Bind(new IPEndPoint(IPAddress.Loopback, 0));
+            return ((IPEndPoint)socket.LocalEndPoint).Port;
+        }
+    }
+}
+
+[CollectionDefinition("WebConsole")]
+public class WebConsoleCollection : ICollectionFixture<WebConsoleFixture>
+{
+}
+
+/// <summary>
+/// One browser: keeps its cookies (session, forms ticket), follows no redirect, and sends Ajax
+/// requests as the console's script does (X-Prototype-Version header, the page as referrer).
+/// </summary>
+public sealed class Browser
+{
+    private readonly HttpClient client;
+    private readonly string baseUrl;
+
+    public CookieContainer Cookies { get; private set; }
+
+    public Browser(string baseUrl)
+    {
+        this.baseUrl = baseUrl;
+        Cookies = new CookieContainer();
+        client = new HttpClient(new HttpClientHandler { CookieContainer = Cookies, AllowAutoRedirect = false });
+        client.Timeout = TimeSpan.FromSeconds(180);
+    }
+
+    public Reply Get(string path)
+    {
+        return Send(new HttpRequestMessage(HttpMethod.Get, baseUrl + path));
+    }
+
+    /// <summary>A form post; <paramref name="fromPage"/> set makes it an Ajax call from that page.</summary>
+    public Reply Post(string path, string form, string fromPage = null)
+    {
+        HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, baseUrl + path);
+        request.Content = new StringContent(form, Encoding.UTF8, "application/x-www-form-urlencoded");
+        if (fromPage != null)
+        {
+            request.Headers.Add("X-Prototype-Version", "1.6.0.3");
+            request.Headers.Add("X-Requested-With", "XMLHttpRequest");
+            request.Headers.Referrer = new Uri(baseUrl + fromPage);
+        }
+        return Send(request);
+    }
+
+    /// <summary>The cookie the browser holds under <paramref name="name"/>, or null.</summary>
+    public string Cookie(string name)
+    {
+        Cookie c = Cookies.GetCookies(new Uri(baseUrl))[name];
+        return c == null || c.Value.Length == 0 ? null : c.Value;
+    }
+
+    private Reply Send(HttpRequestMessage request)
+    {
+        using (HttpResponseMessage response = client.SendAsync(request).Result)
+        {
+            return new Reply
+            {
+                Status = (int)response.StatusCode,
+                Location = response.Headers.Location == null ? null : response.Headers.Location.OriginalString,
+                Body = response.Content.ReadAsStringAsync().Result
+            };
+        }
+    }
+}
+
+public sealed class Reply
+{
+    public int Status;
+    public string Location;
+    public string Body;
+
+    /// <summary>The body read as JSON (objects become dictionaries, arrays object[]).</summary>
+    public object Json()
+    {
+        return new JavaScriptSerializer().DeserializeObject(Body);
+    }
+
+    /// <summary>Value of <paramref name="key"/> in a JSON object body.</summary>
+    public object this[string key]
+    {
+        get { return ((IDictionary<string, object>)Json())[key]; }
+    }
+
+    /// <summary>The error code of the console's error reply (a JSON array of error entries).</summary>
+    public string ErrorCode
+    {
+        get { return (string)((IDictionary<string, object>)((object[])Json()).First())["ErrorCode"]; }
+    }
+}
