@@ -155,7 +155,7 @@ namespace WebHost
                             r.ContentType = h[1];
                             break;
                         default:
-                            r.AddHeader(h[0], h[1]);
+                            r.Headers.Add(h[0], h[1]); // Add, not AddHeader: several Set-Cookie lines must all reach the client
                             break;
                     }
                 }
