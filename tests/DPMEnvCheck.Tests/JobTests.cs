@@ -107,9 +107,11 @@ namespace DPMEnvCheck.Tests
         {
             // Ctrl+C is typed into a terminal: Mono raises Console.CancelKeyPress only when the
             // console is a terminal, so the start script runs under script(1)'s pseudo-terminal.
+            // `exec` replaces script's $SHELL (dash where SHELL is unset), which would die of the
+            // Ctrl+C itself.
             string runDir = Path.Combine(Path.GetTempPath(), "dpmenvcheck-tests-e2");
             bool sent = false;
-            string console = Run(Start(runDir, "script", "-qfec \"bash '" + StartScript() + "'\" /dev/null"), (p, line) =>
+            string console = Run(Start(runDir, "script", "-qfec \"exec bash '" + StartScript() + "'\" /dev/null"), (p, line) =>
             {
                 if (!sent && line.Contains("Checking network communication"))
                 {
