@@ -4,6 +4,7 @@
 set -uo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
+export LANG="${LANG:-C.UTF-8}"   # the WinPE logs hold Japanese text
 dotnet build DPM.sln -nologo -v q -clp:ErrorsOnly || exit 1
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
 rm -rf TestResults && mkdir -p TestResults
