@@ -6,7 +6,7 @@ cd "$(dirname "$0")"
 export MONO_IOMAP=all
 export LANG="${LANG:-C.UTF-8}"   # the WinPE logs hold Japanese text
 dotnet build DPM.sln -nologo -v q -clp:ErrorsOnly || exit 1
-runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
+runner=~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe
 rm -rf TestResults && mkdir -p TestResults
 status=0
 for dll in tests/*/bin/Debug/net48/*.Tests.dll; do

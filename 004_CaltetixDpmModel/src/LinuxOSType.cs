@@ -12,7 +12,7 @@ namespace Caltetix.Dpm.Model
             RHEL6 = 0,
             ///<summary>RHEL7</summary>
             RHEL7 = 1,
-        /// <summary>Red Hat x86_64</summary>
-        redhat_x86_64 = 2
-    }
+            ///<summary>Red Hat x86_64</summary>
+            redhat_x86_64 = 2
+        }
 }

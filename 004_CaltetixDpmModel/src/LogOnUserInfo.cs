@@ -1,5 +1,5 @@
 /*
- * One user logged on to the console: session id, client IP, logon time, session object, user
+ * One user logged on to the console: account id, client IP, logon time, session object, user
  * name and password, whether LDAP authenticated the user, and the user's authority.
  */
 using System;
@@ -36,7 +36,7 @@ namespace Caltetix.Dpm.Model
         }
 
         /// <summary>
-        /// Id (session id)
+        /// Account id (the ID of the account that logged on)
         /// </summary>
         public string ID
         {

@@ -17,7 +17,7 @@ namespace Caltetix.Dpm.Model
        /// DPMエージェントLinux版
        /// </summary>
        Linux=1,
-        /// <summary>Unknown</summary>
-        UNKNOW = Unknown
+       /// <summary>Unknown</summary>
+       UNKNOW = Unknown
     }
 }

@@ -223,12 +223,6 @@ namespace DPMEnvCheck
             strNowTime4Report = dtNow.ToString("yyyy/MM/dd HH:mm:ss");//レポートの時間
 
             String procFolderPath = AppDomain.CurrentDomain.BaseDirectory;
-            // Adds a trailing directory separator when BaseDirectory lacks one, so the path
-            // concatenations below stay well formed.
-            if (!procFolderPath.EndsWith(Path.DirectorySeparatorChar.ToString()))
-            {
-                procFolderPath += Path.DirectorySeparatorChar;
-            }
             // The report goes in EnvReport\<timestamp> next to the executable, and the logs go one
             // level deeper in Log.
             string rptfolderPath = Path.Combine(procFolderPath, "EnvReport", nowTime4Folder); 

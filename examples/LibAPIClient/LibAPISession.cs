@@ -115,11 +115,6 @@ namespace LibAPIClient
             return (b[0] << 24) | (b[1] << 16) | (b[2] << 8) | b[3];
         }
 
-        public long Int64()
-        {
-            return ((long)Int() << 32) | (uint)Int();
-        }
-
         public bool Bool()
         {
             return Take(1)[0] != 0;
@@ -131,22 +126,10 @@ namespace LibAPIClient
             return Encoding.UTF8.GetString(Take((b[0] << 8) | b[1]));
         }
 
-        public string BigUtf()
-        {
-            return Encoding.UTF8.GetString(Take(Int()));
-        }
-
         public List<string> Strings()
         {
             List<string> values = new List<string>();
             for (int n = Int(); n > 0; n--) values.Add(Utf());
-            return values;
-        }
-
-        public List<string> BigStrings()
-        {
-            List<string> values = new List<string>();
-            for (int n = Int(); n > 0; n--) values.Add(BigUtf());
             return values;
         }
     }

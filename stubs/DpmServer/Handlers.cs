@@ -83,6 +83,9 @@ namespace DpmServer
             if (s == 9 && error || s == 2 && stop || s == 8 && wol) c.Set("State", 0).Set("ErrorCode", "").Set("ErrorMessage", "").Set("ErrorDetail", "");
             if (finish) c.Set("Done", false);
         }
+        /// <summary>The phases of the computer's scenario (one per kind bit), and the one it is in.</summary>
+        int Phases(Rec c) { return Math.Max(1, Convert.ToString(Store.Kind(db.Scn(c["Scenario"], false)), 2).Count(b => b == '1')); }
+        static int Phase(Rec c, int prog, int phases) { return Math.Min(phases, prog * phases / 100 + (c.I("State") == 1 ? 1 : 0)); }
         void AddComputer(Wire w, Rec r)
         {
             var g = db.Grp(r.I("GroupId")) ?? db.GrpByPath(r["GroupPath"]);
@@ -179,7 +182,7 @@ namespace DpmServer
                 var g = db.GrpOrFail(r.I("Id"));
                 db.CheckName(db.Groups, "Parent", g.I("Parent"), r["Name"], g);
                 foreach (var k in r.V.Keys.Where(k => k != "Two" && k != "Id" && !k.EndsWith("Reflect"))) g[k] = r[k];
-                var net = NET.Split(new[] { ' ', ':' }, StringSplitOptions.RemoveEmptyEntries).Where((x, i) => i % 2 == 1);
+                var net = Wire.Tokens(NET).Select(t => t[1]);
                 if (r.I("NetReflect") != 0) foreach (var c in db.Cmps(g.I("Id"), r.I("NetReflect") == (int)ReflectSign.SubordinateCMPReflect)) foreach (var k in net) c[k] = g[k];
                 if (r.I("TimeReflect") != 0) foreach (var c in db.Cmps(g.I("Id"), r.I("TimeReflect") == (int)ReflectSign.SubordinateCMPReflect)) foreach (var k in g.V.Keys.Where(k => k.StartsWith("Au"))) c[k] = g[k];
                 w.W(0);
@@ -188,7 +191,7 @@ namespace DpmServer
             {
                 var g = db.GrpOrFail(w.I32());
                 var ids = new HashSet<int>(db.SubGrps(g.I("Id"), true).Select(x => x.I("Id"))) { g.I("Id") };
-                DelCheck(db.Computers.Where(c => ids.Contains(c.I("Group"))));
+                DelCheck(db.Cmps(g.I("Id"), true));
                 db.Computers.RemoveAll(c => ids.Contains(c.I("Group")));
                 db.Groups.RemoveAll(x => ids.Contains(x.I("Id")));
             };
@@ -303,14 +306,14 @@ namespace DpmServer
                     w.T(c == null ? q[0] : c["Uuid"]).T(c == null ? q[1] : c["Macs"]).W(c == null ? 1 : 0).T(c == null ? "The computer is not registered." : "");
                     if (c == null) continue;
                     var st = Store.Status(c);
-                    int prog = db.Progress(c), phases = Math.Max(1, Convert.ToString(Store.Kind(db.Scn(c["Scenario"], false)), 2).Count(b => b == '1'));
+                    int prog = db.Progress(c), phases = Phases(c);
                     w.W(c.I("Id")).W(c.I("Group")).T(db.GrpName(c)).T(db.GrpPath(c)).T(c["Name"]).T(c["Host"]).WB(c["Name"] != "").W((int)st).W(0).T("");
                     if (mode != 0) w.T(st.ToString()).W((int)Store.ScnStatus(c)).T(Store.ScnStatus(c).ToString());
                     w.W(c.I("AuStatus")).W((int)Store.Power(c)).WB(c.B("Agent"));
                     if (mode != 0) w.W(c.B("Service") ? 1 : 0).W((int)Store.SnrAu(c));
                     w.Put("S:Ips S:Ipv6 S:Model S:Serial i:Arch i:OsType S:OsName S:OsVersion S:OsLanguage S:ServicePack S:SpVersion i:AgentType S:Updated S:Scenario S:KernelName S:KernelDispName" + NET + "T(U):Apps T(U):Hotfixes", c);
                     if (mode == 0) continue;
-                    w.W(prog).W(c.I("ScenarioSchedule")).T(c["ScheduleTime"]).W(prog).W(Math.Min(phases, prog * phases / 100 + (c.I("State") == 1 ? 1 : 0))).W(phases).W(prog).W(100);
+                    w.W(prog).W(c.I("ScenarioSchedule")).T(c["ScheduleTime"]).W(prog).W(Phase(c, prog, phases)).W(phases).W(prog).W(100);
                     w.Put("b:ComputerSchedule b:Timing" + EXEC + WD7 + WDT, c);
                 }
             };
@@ -476,7 +479,7 @@ namespace DpmServer
             {
                 int id = w.I32();
                 var ids = new HashSet<int>(db.SubSGrps(id, true).Select(x => x.I("Id"))) { id };
-                var l = db.Scenarios.Where(s => ids.Contains(s.I("Group"))).ToList();
+                var l = db.Scns(id, true).ToList();
                 if (l.Any(db.Running)) Store.Fail("a scenario of the group is being executed");
                 l.ForEach(s => db.Computers.Where(c => c["Scenario"] == s["Name"]).ToList().ForEach(c => c["Scenario"] = ""));
                 db.Scenarios.RemoveAll(l.Contains);
@@ -632,8 +635,8 @@ namespace DpmServer
                     w.T(q[0]).T(q[1]).W(c == null ? 1 : 0).T(c == null ? "The computer is not registered." : "");
                     if (c == null) continue;
                     var f = db.FileLogs.FirstOrDefault(x => x["CallBack"] == q[2]) ?? new Rec();
-                    int prog = db.Progress(c), phases = Math.Max(1, Convert.ToString(Store.Kind(db.Scn(c["Scenario"], false)), 2).Count(b => b == '1'));
-                    w.T(c["Scenario"]).W(c.I("OldStatus")).W((int)Store.ScnStatus(c)).W(Math.Min(phases, prog * phases / 100 + (c.I("State") == 1 ? 1 : 0))).W(phases).W(prog).W(100)
+                    int prog = db.Progress(c), phases = Phases(c);
+                    w.T(c["Scenario"]).W(c.I("OldStatus")).W((int)Store.ScnStatus(c)).W(Phase(c, prog, phases)).W(phases).W(prog).W(100)
                      .WU32(c["PackageMessage"]).W(f.I("Status")).W(f.I("ErrorCode")).T(f["Detail"]).T(c["RunImage"]).WU32(f["Result"]);
                 }
             };
@@ -650,7 +653,7 @@ namespace DpmServer
             Old[40] = (w, cn) => db.Logs.Clear();
             New[303] = (w, cn) =>
             {
-                var a = Enumerable.Range(0, w.I32()).Select(i => w.S()).ToList();
+                var a = w.Ss();
                 int type = int.Parse(a[0]), items = int.Parse(a[1]);
                 cn.AuCursor = a.Count >= 4 ? int.Parse(a[3]) : type == (int)AutoUpdateLogRequestKind.NEXT_PAGE ? cn.AuCursor + items : 1;
                 var l = Page(Enumerable.Reverse(db.AuLogs), cn.AuCursor, type == (int)AutoUpdateLogRequestKind.EXPORT ? 0 : items).ToList();
@@ -719,7 +722,7 @@ namespace DpmServer
             };
             New[314] = (w, cn) =>
             {
-                var a = Enumerable.Range(0, w.I32()).Select(i => w.S()).ToList();
+                var a = w.Ss();
                 int type = int.Parse(a[1]), items = int.Parse(a[2]), begin = a.Count == 5 ? int.Parse(a[3]) : 1, key = a.Count >= 4 ? int.Parse(a[a.Count - 1]) : 0;
                 var st = db.Registered.Select(c => new { c, s = db.ClientPackages.Where(p => p.I("Computer") == c.I("Id") && p["Id"] == a[0]).Select(p => p.I("Installed")).DefaultIfEmpty(Store.Power(c) == PowerStatus.Unknown ? (int)PackageInstalledStatusKind.Unknown : (int)PackageInstalledStatusKind.NotInstall).First() }).ToList();
                 Func<PackageInstalledStatusKind, int> n = k => st.Count(x => x.s == (int)k);

@@ -11,6 +11,7 @@
  *   --save  write the store back to this file after every change
  */
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -142,7 +143,7 @@ namespace DpmServer
         class Conn
         {
             public string LockId;
-            public System.Collections.Generic.List<string> Polling;
+            public List<string> Polling;
             public int AuCursor;
         }
     }

@@ -78,10 +78,20 @@ namespace DpmServer
         static bool Eq(string a, string b) { return string.Equals(a, b, StringComparison.OrdinalIgnoreCase); }
         public static void Fail(string text) { throw new DpmError(1, text); }
 
+        // ---- group trees (computer groups and scenario groups) ----
+        static string PathIn(List<Rec> l, Rec g) { var p = g == null ? null : l.FirstOrDefault(x => x.I("Id") == g.I("Parent")); return g == null ? "" : p == null ? g["Name"] : PathIn(l, p) + "\\" + g["Name"]; }
+        static IEnumerable<Rec> Below(List<Rec> l, int id, bool all)
+        {
+            foreach (var g in l.Where(x => x.I("Parent") == id).ToList())
+            {
+                yield return g;
+                if (all) foreach (var s in Below(l, g.I("Id"), true)) yield return s;
+            }
+        }
         // ---- computer groups (id 0 is the root, -1 holds the new, unregistered computers) ----
         public Rec Grp(int id) { return Groups.FirstOrDefault(g => g.I("Id") == id); }
         public Rec GrpOrFail(int id) { var g = Grp(id); if (g == null) Fail("group " + id + " not found"); return g; }
-        public string Path(Rec g) { var p = g == null ? null : Grp(g.I("Parent")); return g == null ? "" : p == null ? g["Name"] : Path(p) + "\\" + g["Name"]; }
+        public string Path(Rec g) { return PathIn(Groups, g); }
         public Rec GrpByPath(string path)
         {
             Rec g = null;
@@ -93,14 +103,7 @@ namespace DpmServer
             }
             return g;
         }
-        public IEnumerable<Rec> SubGrps(int id, bool all)
-        {
-            foreach (var g in Groups.Where(x => x.I("Parent") == id).ToList())
-            {
-                yield return g;
-                if (all) foreach (var s in SubGrps(g.I("Id"), true)) yield return s;
-            }
-        }
+        public IEnumerable<Rec> SubGrps(int id, bool all) { return Below(Groups, id, all); }
         /// <summary>Computers directly in the group, or in it and all groups below it.</summary>
         public IEnumerable<Rec> Cmps(int gid, bool all)
         {
@@ -170,15 +173,8 @@ namespace DpmServer
             return s;
         }
         public Rec SGrp(int id) { return ScenarioGroups.FirstOrDefault(g => g.I("Id") == id); }
-        public string SPath(Rec g) { var p = g == null ? null : SGrp(g.I("Parent")); return g == null ? "" : p == null ? g["Name"] : SPath(p) + "\\" + g["Name"]; }
-        public IEnumerable<Rec> SubSGrps(int id, bool all)
-        {
-            foreach (var g in ScenarioGroups.Where(x => x.I("Parent") == id).ToList())
-            {
-                yield return g;
-                if (all) foreach (var s in SubSGrps(g.I("Id"), true)) yield return s;
-            }
-        }
+        public string SPath(Rec g) { return PathIn(ScenarioGroups, g); }
+        public IEnumerable<Rec> SubSGrps(int id, bool all) { return Below(ScenarioGroups, id, all); }
         public IEnumerable<Rec> Scns(int gid, bool all)
         {
             var ids = new HashSet<int> { gid };

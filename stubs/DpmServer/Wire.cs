@@ -26,7 +26,7 @@ namespace DpmServer
         public Encoding Enc = Encoding.GetEncoding("ISO-8859-1");
         public bool Old;   // the current request is an old-API one (reply strings are s32)
 
-        public Wire(Stream s, Socket k = null) { inp = s; sock = k; }
+        public Wire(Stream s, Socket k) { inp = s; sock = k; }
 
         public byte[] Raw(int n)
         {
@@ -50,7 +50,7 @@ namespace DpmServer
         {
             var m = new MemoryStream();
             var b = new byte[4096];
-            while (sock != null && sock.Poll(idleMs * 1000, SelectMode.SelectRead) && sock.Available > 0)
+            while (sock.Poll(idleMs * 1000, SelectMode.SelectRead) && sock.Available > 0)
                 m.Write(b, 0, inp.Read(b, 0, Math.Min(b.Length, sock.Available)));
             return m.ToArray();
         }
@@ -74,7 +74,7 @@ namespace DpmServer
         public byte[] Take() { var b = Out.ToArray(); Out.SetLength(0); return b; }
 
         // ---- schema walk ----
-        static IEnumerable<string[]> Tokens(string schema)
+        internal static IEnumerable<string[]> Tokens(string schema)
         {
             return schema.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(t => t.Split(':'));
         }

@@ -163,7 +163,4 @@ export SERVICECONTROLLER_STATE_FILE="$run/services.list"
 export NETSH_CONFIG="$run/netsh.conf"
 export DHCP_PROBE_FILE="$run/dhcp-probe.txt"
 export MONO_IOMAP=all
-set +e
 mono DPMEnvCheck.exe
-rc=$?
-exit $rc

@@ -16,8 +16,8 @@
  *
  * A list or dictionary property without a setter is filled through the collection its getter
  * returns. Locations: a file path, "file://path", or "~/path" (relative to the application's
- * base directory, which under ASP.NET is the web application's root). Only what the web
- * console uses is here: no constructor arguments, factories, AOP or config-section locations.
+ * base directory, which under ASP.NET is the web application's root). No constructor arguments,
+ * factories, AOP or config-section locations.
  */
 using System;
 using System.Collections;
@@ -156,24 +156,13 @@ namespace Spring.Context.Support
             {
                 return Convert(element.InnerText, targetType);
             }
-            switch (child.LocalName)
+            if (child.LocalName == "list" || child.LocalName == "dictionary")
             {
-                case "value":
-                    return Convert(child.InnerText, targetType);
-                case "ref":
-                    return GetObject(child.HasAttribute("object") ? child.GetAttribute("object") : child.GetAttribute("local"));
-                case "object":
-                    return Create(child);
-                case "null":
-                    return null;
-                case "list":
-                case "dictionary":
-                    object collection = Activator.CreateInstance(ConcreteCollectionType(targetType, child.LocalName));
-                    Fill(collection, targetType, child);
-                    return collection;
-                default:
-                    throw new InvalidOperationException("Unsupported element <" + child.LocalName + ">");
+                object collection = Activator.CreateInstance(ConcreteCollectionType(targetType, child.LocalName));
+                Fill(collection, targetType, child);
+                return collection;
             }
+            return ItemValue(child, targetType);
         }
 
         private void Fill(object collection, Type declaredType, XmlElement element)
@@ -208,7 +197,7 @@ namespace Spring.Context.Support
             }
         }
 
-        /// <summary>Value of one list item element (&lt;value&gt;, &lt;ref&gt;, &lt;object&gt;, &lt;null/&gt;).</summary>
+        /// <summary>Value of one element (&lt;value&gt;, &lt;ref&gt;, &lt;object&gt;, &lt;null/&gt;) in a list or property.</summary>
         private object ItemValue(XmlElement item, Type elementType)
         {
             switch (item.LocalName)
@@ -222,7 +211,7 @@ namespace Spring.Context.Support
                 case "null":
                     return null;
                 default:
-                    throw new InvalidOperationException("Unsupported list element <" + item.LocalName + ">");
+                    throw new InvalidOperationException("Unsupported element <" + item.LocalName + ">");
             }
         }
 

@@ -1,5 +1,5 @@
 /*
- * Stand-in for the management server's two WinPE peers (the lead may fold it into stubs/DpmServer):
+ * Stand-in for the management server's two WinPE peers:
  *  - BootNic (TCP 26502): answers a machine's TRY packet with ACK and the job's operation type.
  *  - backup/restore, "Bkressvc" (TCP 26501): answers CMDENQ with the job (OPINFO: command, disks,
  *    image names, CIFS account, password and share) or with a scenario ERROR, takes the client's

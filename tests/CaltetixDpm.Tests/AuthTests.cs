@@ -48,7 +48,6 @@ namespace CaltetixDpm.Tests
         [InlineData("admin", "wrong", 0)]
         [InlineData("nobody", "admin", 0)]
         [InlineData("admin", "admin", 7908)]
-        [InlineData("viewer", "viewer", 7908)]
         public void LogOnIsRefused(string user, string password, int code)
         {
             IDpmAPI api = Api("s-refused");

@@ -13,18 +13,16 @@ namespace CaltetixDpm.Tests
     /// Starts the management-server stand-in (stubs/DpmServer) on a free loopback port and configures
     /// DpmAPIManager the way the web console's Global does, with files in a temporary folder: the
     /// log4net configuration, the manager settings pointing at the stand-in, a user DB holding the
-    /// builtin account and a read-only user, and the product manifest.
+    /// builtin account, and the product manifest.
     /// </summary>
     public sealed class DpmServerFixture : IDisposable
     {
         /// <summary>The product manifest as it ships: the trial edition.</summary>
-        public const string TrialManifest = "Implementation-Title: Web Console\nVersion-Name: Trial\nProduct-Type: ENTERPRISE_TRIAL\n";
+        private const string TrialManifest = "Implementation-Title: Web Console\nVersion-Name: Trial\nProduct-Type: ENTERPRISE_TRIAL\n";
 
         private readonly Process _server;
 
         public string Dir { get; private set; }
-
-        public string UserDb { get { return Path.Combine(Dir, "users.xml"); } }
 
         public DpmServerFixture()
         {
@@ -55,12 +53,11 @@ namespace CaltetixDpm.Tests
                 + "<Name>DeploymentManager(Windows/Linux)</Name><IP>127.0.0.1</IP><Port>" + port + "</Port>"
                 + "<Password></Password><TimeOut>20</TimeOut></ManagerInfo>"
                 + "<EnvironmentInfo><Update>true</Update><UpdateInterval>900</UpdateInterval></EnvironmentInfo></Configuration>");
-            File.WriteAllText(UserDb,
+            string userDb = Path.Combine(Dir, "users.xml");
+            File.WriteAllText(userDb,
                 "<UserDb>"
                 + "<Account><ID>1</ID><UserName>admin</UserName><Password>admin</Password><Authority>Administrator</Authority>"
                 + "<Description>builtin</Description><IsBuiltinUser>true</IsBuiltinUser><IsLdap>false</IsLdap></Account>"
-                + "<Account><ID>2</ID><UserName>viewer</UserName><Password>viewer</Password><Authority>ReadOnly</Authority>"
-                + "<Description /><IsBuiltinUser>false</IsBuiltinUser><IsLdap>false</IsLdap></Account>"
                 + "</UserDb>");
             File.WriteAllText(Path.Combine(Dir, "manifest.mf"), TrialManifest);
 
@@ -68,7 +65,7 @@ namespace CaltetixDpm.Tests
             {
                 LogFilePath = Path.Combine(Dir, "log4net.config"),
                 ManagerDbFilePath = Path.Combine(Dir, "manager.xml"),
-                UserDbFilePath = UserDb,
+                UserDbFilePath = userDb,
                 ManifestFilePath = Path.Combine(Dir, "manifest.mf")
             });
         }

@@ -4,8 +4,7 @@
 // them, and answer as the console answers a caller without log-on.
 using Xunit;
 
-[Collection("WebConsole")]
-public class StartAndLogOnTests
+public class StartAndLogOnTests : IClassFixture<WebConsoleFixture>
 {
     private const string LogInPage = "Login.aspx";
     private const string LoginAction = "Common/MainPage/Action/LoginAction.aspx";

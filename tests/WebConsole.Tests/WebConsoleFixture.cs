@@ -15,8 +15,8 @@ using Xunit;
 /// The web console as a browser reaches it: a copy of 009_WebConsoleDpm/web (built bin/ included)
 /// in a temporary folder, its manager settings pointing at the management-server stand-in
 /// (stubs/DpmServer) on a free loopback port, served by the ASP.NET host (stubs/WebHost, xsp4's
-/// options) on another free loopback port. Shared by every test class of the "WebConsole"
-/// collection; each test opens its own <see cref="Browser"/> (its own session).
+/// options) on another free loopback port. Shared by the tests of StartAndLogOnTests; each test
+/// opens its own <see cref="Browser"/> (its own session).
 /// </summary>
 public sealed class WebConsoleFixture : IDisposable
 {
@@ -26,8 +26,6 @@ public sealed class WebConsoleFixture : IDisposable
     public string SiteDir { get; private set; }
 
     public string BaseUrl { get; private set; }
-
-    public int DpmServerPort { get; private set; }
 
     public WebConsoleFixture()
     {
@@ -53,11 +51,11 @@ public sealed class WebConsoleFixture : IDisposable
         SiteDir = Path.Combine(temp, "web");
         Copy(Path.Combine(repo, "009_WebConsoleDpm", "web"), SiteDir);
 
-        DpmServerPort = FreePort();
+        int serverPort = FreePort();
         string managerDb = Path.Combine(SiteDir, "App_Data", "ManagerDb.xml");
-        File.WriteAllText(managerDb, File.ReadAllText(managerDb).Replace("<Port>26500</Port>", "<Port>" + DpmServerPort + "</Port>"));
+        File.WriteAllText(managerDb, File.ReadAllText(managerDb).Replace("<Port>26500</Port>", "<Port>" + serverPort + "</Port>"));
         string server = Path.Combine(repo, "stubs", "DpmServer", "bin", "Debug", "net48");
-        Start(Path.Combine(server, "DpmServer.exe"), "--port " + DpmServerPort + " --data \"" + Path.Combine(server, "dpmserver.xml") + "\"", null);
+        Start(Path.Combine(server, "DpmServer.exe"), "--port " + serverPort + " --data \"" + Path.Combine(server, "dpmserver.xml") + "\"", null);
 
         // ASP.NET compiles the pages under $TMPDIR; it goes with the copy.
         string aspnetTemp = Path.Combine(temp, "aspnet");
@@ -157,11 +155,6 @@ public sealed class WebConsoleFixture : IDisposable
     }
 }
 
-[CollectionDefinition("WebConsole")]
-public class WebConsoleCollection : ICollectionFixture<WebConsoleFixture>
-{
-}
-
 /// <summary>
 /// One browser: keeps its cookies (session, forms ticket), follows no redirect, and sends Ajax
 /// requests as the console's script does (X-Prototype-Version header, the page as referrer).
@@ -171,13 +164,13 @@ public sealed class Browser
     private readonly HttpClient client;
     private readonly string baseUrl;
 
-    public CookieContainer Cookies { get; private set; }
+    private readonly CookieContainer cookies;
 
     public Browser(string baseUrl)
     {
         this.baseUrl = baseUrl;
-        Cookies = new CookieContainer();
-        client = new HttpClient(new HttpClientHandler { CookieContainer = Cookies, AllowAutoRedirect = false });
+        cookies = new CookieContainer();
+        client = new HttpClient(new HttpClientHandler { CookieContainer = cookies, AllowAutoRedirect = false });
         client.Timeout = TimeSpan.FromSeconds(180);
     }
 
@@ -203,7 +196,7 @@ public sealed class Browser
     /// <summary>The cookie the browser holds under <paramref name="name"/>, or null.</summary>
     public string Cookie(string name)
     {
-        Cookie c = Cookies.GetCookies(new Uri(baseUrl))[name];
+        Cookie c = cookies.GetCookies(new Uri(baseUrl))[name];
         return c == null || c.Value.Length == 0 ? null : c.Value;
     }
 

@@ -43,7 +43,7 @@ namespace WebConsole.Common.Serialize
         expanded = Expand,
         IsAllExpand = Expand,
         expanded_delay = Expand,
-        UnLoaded = Expand,          // set where the children were just added (ScenarioUtility.2 sets EXPanded there)
+        UnLoaded = Expand,          // set where the children were just added
         // Children held but closed:
         collapsed = Collapse,
         IsCollapse = Collapse,
