@@ -27,6 +27,15 @@ public sealed class WebConsoleFixture : IDisposable
 
     public string BaseUrl { get; private set; }
 
+    /// <summary>The stand-in's store, written back after every change.</summary>
+    public string StorePath { get; private set; }
+
+    /// <summary>The stand-in's store as it stands now.</summary>
+    public System.Xml.Linq.XDocument Store()
+    {
+        return System.Xml.Linq.XDocument.Load(StorePath);
+    }
+
     public WebConsoleFixture()
     {
         try
@@ -50,12 +59,15 @@ public sealed class WebConsoleFixture : IDisposable
         string temp = Path.Combine(Path.GetTempPath(), "webconsole-" + Guid.NewGuid().ToString("N"));
         SiteDir = Path.Combine(temp, "web");
         Copy(Path.Combine(repo, "009_WebConsoleDpm", "web"), SiteDir);
+        BehindTrialCheck(repo);
 
         int serverPort = FreePort();
         string managerDb = Path.Combine(SiteDir, "App_Data", "ManagerDb.xml");
         File.WriteAllText(managerDb, File.ReadAllText(managerDb).Replace("<Port>26500</Port>", "<Port>" + serverPort + "</Port>"));
         string server = Path.Combine(repo, "stubs", "DpmServer", "bin", "Debug", "net48");
-        Start(Path.Combine(server, "DpmServer.exe"), "--port " + serverPort + " --data \"" + Path.Combine(server, "dpmserver.xml") + "\"", null);
+        StorePath = Path.Combine(temp, "store.xml");
+        File.Copy(Path.Combine(server, "dpmserver.xml"), StorePath);
+        Start(Path.Combine(server, "DpmServer.exe"), "--port " + serverPort + " --data \"" + StorePath + "\" --save \"" + StorePath + "\"", null);
 
         // ASP.NET compiles the pages under $TMPDIR; it goes with the copy.
         string aspnetTemp = Path.Combine(temp, "aspnet");
@@ -72,6 +84,45 @@ public sealed class WebConsoleFixture : IDisposable
     public Browser NewBrowser()
     {
         return new Browser(BaseUrl);
+    }
+
+    /// <summary>
+    /// A browser behind the trial check (which stays in force: log-on through LoginAction answers
+    /// 7908): the test page runs the steps the log-in action runs once Auth.LogOn has passed, as
+    /// <paramref name="user"/> (admin, or the fixture's "power" and "reader", password "pw").
+    /// </summary>
+    public Browser NewBrowserBehindCheck(string user = "admin")
+    {
+        Browser browser = NewBrowser();
+        browser.Get(LogInPage);
+        Reply reply = browser.Post(CheckPage, "username=" + user + "&password=" + (user == "admin" ? "admin" : "pw"));
+        Assert.True(reply.Status == 200, reply.Body);
+        return browser;
+    }
+
+    private const string LogInPage = "Login.aspx";
+
+    private const string CheckPage = "BehindTrialCheck.aspx";
+
+    /// <summary>
+    /// Puts the test page into the copy, lets it be reached before log-on in the copy's web.config,
+    /// and adds a power user and a read-only user to the copy's user store.
+    /// </summary>
+    private void BehindTrialCheck(string repo)
+    {
+        File.Copy(Path.Combine(repo, "tests", "WebConsole.Tests", "site", CheckPage), Path.Combine(SiteDir, CheckPage));
+        string config = Path.Combine(SiteDir, "web.config");
+        File.WriteAllText(config, File.ReadAllText(config).Replace("</configuration>",
+            "<location path=\"" + CheckPage + "\"><system.web><authorization><allow users=\"*\" /></authorization></system.web></location></configuration>"));
+        string userDb = Path.Combine(SiteDir, "App_Data", "UserDb.xml");
+        string users = "";
+        string[][] added = { new[] { "00000002", "power", "PowerUser" }, new[] { "00000003", "reader", "ReadOnly" } };
+        foreach (string[] u in added)
+        {
+            users += "<Account><ID>" + u[0] + "</ID><UserName>" + u[1] + "</UserName><Password>pw</Password><Authority>" + u[2]
+                + "</Authority><Description /><IsBuiltinUser>false</IsBuiltinUser><IsLdap>false</IsLdap></Account>";
+        }
+        File.WriteAllText(userDb, File.ReadAllText(userDb).Replace("</UserDb>", users + "</UserDb>"));
     }
 
     public void Dispose()
