@@ -27,7 +27,8 @@ using WebConsole.Dpm.Business;
 
 namespace WebConsole.Dpm.Util
 {
-    public class SSCPage : Page
+    // Util/SSCPage.2.cs is a partial part holding GetWebServerVersionString.
+    public partial class SSCPage : Page
     {
         /// <summary>
         /// Shared by all instances. pageName is always "SSCPage", even in derived pages, because it
@@ -96,6 +97,8 @@ namespace WebConsole.Dpm.Util
             IDpmManagerInfo activeServer = DpmAPIManager.GetAPI(HttpContext.Current.Session.SessionID).ActiveDpmServer;
             switch (activeServer.DpmType)
             {
+                // The server's kind (Windows/Linux, under any of its names) counts as Standard.
+                case DpmKind.WinLinux:
                 case DpmKind.Standard:
                     productValue = 1;
                     break;
@@ -535,24 +538,6 @@ namespace WebConsole.Dpm.Util
                 return CreatePageValidator();
             }
             return CustomConfigManager.Instance.CreatePageValidator(GetPagePath() + accessory, Resources.Messages.ResourceManager);
-        }
-
-        /// <summary>
-        /// Reloads product information on every call before reading the manifest, and returns an
-        /// empty string when there is no manifest. The result reads as vendor, then "Version:",
-        /// then version name and version.
-        /// </summary>
-        protected string GetWebServerVersionString()
-        {
-            string version = string.Empty;
-            ProductManager.Instance.Reload();
-            Manifest manifest = ProductManager.Instance.ManifestInfo;
-            if (manifest != null)
-            {
-                string format = "{0} Version: {1} {2}";
-                version = string.Format(format, manifest.Vendor, manifest.VersionName, manifest.Version);
-            }
-            return version;
         }
 
         /// <summary>

@@ -3,6 +3,7 @@
 <html>
 <head><title>Top</title></head>
 <body>
+<p><%= HttpUtility.HtmlEncode(GetWebServerVersionString()) %></p>
 <form method="post" action="<%= ResolveUrl("~/Common/MainPage/Action/TopAction.aspx") %>">
 <p><label>PerspectiveName <select name="PerspectiveName"><option>Resource</option><option>Management</option><option>Monitor</option></select></label>
 <input type="submit" value="Switch" /></p>
