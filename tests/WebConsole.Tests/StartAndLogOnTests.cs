@@ -1,7 +1,7 @@
-// Jobs W0-W10 of the web console through HTTP, as a browser runs them. The shipped manifest is the
+// Jobs W0-W4 of the web console through HTTP, as a browser runs them. The shipped manifest is the
 // trial edition and the management-server stand-in answers the trial check as expired, so log-on
-// with the builtin account is refused (7908): the jobs behind log-on are tried as far as that lets
-// them, and answer as the console answers a caller without log-on.
+// with the builtin account is refused (7908); the jobs behind log-on are tested behind the check
+// (MainFrameTests), and here only as the console answers a caller without log-on.
 using Xunit;
 
 public class StartAndLogOnTests : IClassFixture<WebConsoleFixture>
@@ -86,21 +86,15 @@ public class StartAndLogOnTests : IClassFixture<WebConsoleFixture>
         Assert.Contains(body, reply.Body);
     }
 
-    // W4-W10 behind log-on, and the error path they share: an Ajax call from a console page
-    // without a forms ticket logs the session out and gets the log-in URL.
-    [Theory]
-    [InlineData("Common/MainPage/Action/TopAction.aspx", "action=inittimezone&offsetvalue=-540")]      // W4
-    [InlineData("Common/MainPage/Action/TopAction.aspx", "PerspectiveName=Monitor")]                   // W5
-    [InlineData("Common/MainPage/BodyAction.aspx", "action=RefreshTree")]                               // W6
-    [InlineData("Common/MainPage/Action/DetailAction.aspx", "id=00000001&requestUrl=1")]                // W7
-    [InlineData("Common/TableAction/TableMultiPageAction.aspx", "tableviewid=t&currentpage=2&maxrows=20")] // W8
-    [InlineData("Common/FolderTreeAction/GetFolderTreeDataAction.aspx", "id=0&type=folder&path=&filter=")] // W9
-    [InlineData("Common/GuardParameterAction/CheckGuardParameterAction.aspx", "action=submit&password=admin")] // W10
-    public void JobsBehindLogOnAnswerTheLogInUrl(string page, string form)
+    // The jobs behind log-on (W5-W10, tested behind the check in MainFrameTests) share this error
+    // path: an Ajax call from a console page without a forms ticket logs the session out and gets
+    // the log-in URL.
+    [Fact]
+    public void ActionWithoutLogOnAnswersTheLogInUrl()
     {
         Browser browser = web.NewBrowser();
         browser.Get(LogInPage);
-        Reply reply = browser.Post(page, form, "Default.aspx");
+        Reply reply = browser.Post("Common/MainPage/Action/TopAction.aspx", "PerspectiveName=Monitor", "Default.aspx");
         Assert.Equal(500, reply.Status);
         Assert.Equal("/Login.aspx", reply["loginUrl"]);
     }
