@@ -444,13 +444,14 @@ namespace WebConsole.Dpm.WebPage {
 
 		/// <summary>
 		/// 絶対パスとその末尾にマウントされたフォルダが同一物理フォルダを指している場合に、正規化されたパスに変換する
+		/// A path that is not absolute on this host (a drive path of the manager on Linux) is kept as given.
 		/// </summary>
 		private void GetFormatFolders(ref string backupFolder, ref string originalImageFolder, ref string imageFolder) {
 			if (!string.IsNullOrEmpty(backupFolder)) {
 				try {
 					try {
 						DirectoryInfo dir = new DirectoryInfo(backupFolder);
-						backupFolder = dir.FullName;
+						backupFolder = Path.IsPathRooted(backupFolder) ? dir.FullName : backupFolder;
 					} catch (Exception ex) {
 						logger.WarnFormat("{0}.Execute : failed to get BKFolderPath({1}).\n{2}", this.GetType().Name, backupFolder, ex);
 					}
@@ -462,7 +463,7 @@ namespace WebConsole.Dpm.WebPage {
 				try {
 					try {
 						DirectoryInfo dir = new DirectoryInfo(originalImageFolder);
-						originalImageFolder = dir.FullName;
+						originalImageFolder = Path.IsPathRooted(originalImageFolder) ? dir.FullName : originalImageFolder;
 					} catch (Exception ex) {
 						logger.WarnFormat("{0}.Execute : failed to get original PHOFolderPath({1}).\n{2}", this.GetType().Name, originalImageFolder, ex);
 					}
@@ -474,7 +475,7 @@ namespace WebConsole.Dpm.WebPage {
 				try {
 					try {
 						DirectoryInfo dir = new DirectoryInfo(imageFolder);
-						imageFolder = dir.FullName;
+						imageFolder = Path.IsPathRooted(imageFolder) ? dir.FullName : imageFolder;
 					} catch (Exception ex) {
 						logger.WarnFormat("{0}.Execute : failed to get PHOFolderPath({1}).\n{2}", this.GetType().Name, imageFolder, ex);
 					}
