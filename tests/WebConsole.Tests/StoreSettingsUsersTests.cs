@@ -1,0 +1,325 @@
+// Jobs W50-W55 of the web console through HTTP behind the trial check (which stays in force): the
+// image and package store, auto-update results, manager settings, users, licences and the error
+// pages, each from its action's `action` values as the view page's form sends them, against the
+// management-server stand-in, asserting on the JSON or file the console builds and on what the
+// stand-in's store, UserDb.xml and the profile file hold afterwards.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Text;
+using System.Xml.Linq;
+using Xunit;
+
+public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
+{
+    private const string Main = "Default.aspx";
+
+    private readonly WebConsoleFixture web;
+
+    public StoreSettingsUsersTests(WebConsoleFixture web)
+    {
+        this.web = web;
+        // An LDAP account in the site copy's user store; AuthManager reads the store once, at the
+        // first log-on, which comes after this.
+        string userDb = UserDbPath;
+        string users = File.ReadAllText(userDb);
+        if (!users.Contains("<UserName>ldap</UserName>"))
+        {
+            File.WriteAllText(userDb, users.Replace("</UserDb>", "<Account><ID>00000009</ID><UserName>ldap</UserName><Password>pw</Password>"
+                + "<Authority>PowerUser</Authority><Description /><IsBuiltinUser>false</IsBuiltinUser><IsLdap>true</IsLdap></Account></UserDb>"));
+        }
+    }
+
+    private string UserDbPath
+    {
+        get { return Path.Combine(web.SiteDir, "App_Data", "UserDb.xml"); }
+    }
+
+    // W50: the package list and its search, a package's and a backup image's detail, a package's
+    // install status with its CSV, package execution results with their search and detail, and the
+    // file-operation results with their CSV; a result detail asked without its index is refused.
+    [Fact]
+    public void W50_ImageAndPackageStore()
+    {
+        Browser browser = Open();
+        const string list = "Resource/View/Action/PackageListAction.aspx";
+        Assert.Equal(new[] { "7-Zip", "KB5005565", "office01.img", "rhel7" }, Texts(browser.Post(list, "action=show&id=v", Main), "packagelisttable", 0));
+        Assert.Equal(new[] { "office01.img" }, Texts(browser.Post(list, "action=RefreshList&id=v&imageTypeSelect=2&packageDisplayOSSelect=&packageDisplayTypeSelect=0&Search_DateStartDate=&Search_DateEndDate=&computername=", Main), "packagelisttable", 0));
+
+        Reply package = browser.Post("Resource/View/Action/PackageImageDetailAction.aspx", "action=show&id=v&packageid=" + Base64("KB5005565"), Main);
+        Assert.Equal("Hotfix", Texts(package, "baseinformationtable", 1)[2]);
+        Reply backup = browser.Post("Resource/View/Action/BackupImageDetailAction.aspx",
+            "action=show&id=v&packageid=" + Base64("office01.img") + "&packagename=" + Base64("office01.img"), Main);
+        Assert.Equal("pc-office-01", Texts(backup, "originBaseTable", 1)[0]);
+        Assert.Equal(new[] { "7-Zip", "KB5005565" }, Texts(backup, "packageTable", 0));
+        Assert.Equal(new[] { "1", "2" }, Texts(backup, "diskTable", 0));
+
+        const string status = "Resource/View/Action/PackageInstallStatusAction.aspx";
+        Reply installed = browser.Post(status, "action=show&id=v&packageid=" + Base64("7-Zip"), Main);
+        Assert.Equal(new[] { "7-Zip", "3", "0", "2", "0", "1" }, Texts(installed, "baseinformationtable", 1));
+        Assert.Equal(new[] { "pc-office-01", "pc-office-02", "pc-sales-01" }, Texts(installed, "PackageInstallStatusListTable", 1));
+        Assert.Contains("\"Sales\",\"pc-sales-01\",\"00:16:3E:00:00:03\",\"Unknown\"", Export(browser, status, "&packageid=" + Base64("7-Zip")));
+
+        Browser results = Open();
+        const string executed = "Resource/View/Action/PackageExecuteResultListAction.aspx";
+        Assert.Equal(new[] { "KB5005565", "7-Zip" }, Texts(results.Post(executed, "action=show&id=v", Main), "packagelisttable", 3));
+        Assert.Equal(new[] { "KB5005565" }, Texts(results.Post(executed, "action=RefreshList&id=v&packageName=KB&packageDisplayTypeSelect=0&macAddr=&Search_DateStartDate=&Search_DateEndDate=", Main), "packagelisttable", 3));
+        const string detail = "Resource/View/Action/PackageExecuteResultDetailAction.aspx";
+        Assert.Equal("Package 7-Zip was applied to pc-office-01.", results.Post(detail, "id=v&PackageIndex=2", Main)["DetialInfo"]);
+        Assert.Equal(500, results.Post(detail, "id=v", Main).Status);
+
+        const string files = "Resource/View/Action/FileOperationExecuteResultViewAction.aspx";
+        Reply operations = results.Post(files, "action=show&id=v&maxRow=20", Main);
+        Assert.Equal(new[] { "Finish", "Error" }, Texts(operations, "loglisttable", 0));
+        Assert.Equal(new[] { "2" }, Texts(operations, "baseinformationtable", 1));
+        Assert.Contains("\"Error\",\"2024/01/09 10:05:00\"", Export(results, files));
+    }
+
+    // W51: the auto-update results, one result's detail, their CSV, the log count setting (a count
+    // out of range is replaced by the default), the auto-update control's lists and deleting the
+    // results.
+    [Fact]
+    public void W51_AutoUpdateResults()
+    {
+        Browser browser = Open();
+        const string view = "Resource/View/Action/AutoUpdateResultViewAction.aspx";
+        Reply results = browser.Post(view, "action=show&id=v&maxRow=20", Main);
+        Assert.Equal(new[] { "pc-office-02", "pc-office-01" }, Texts(results, "AutoUpdateListTable", 2));
+        string detailId = (string)Cell(Rows(results, "AutoUpdateListTable")[0], 4)["onclick"];
+        detailId = detailId.Split('\'')[1];
+        Assert.Equal("The computer is not powered on.",
+            browser.Post("Resource/View/Action/AutoUpdateResultDetailAction.aspx", "id=v&Detail=" + detailId, Main)["DetialInfo"]);
+        Assert.Contains("\"pc-office-01\",\"00-16-3E-00-00-01\",\"Applied: KB5005565\"", Export(browser, view));
+        Assert.Contains("auHoursCombBoxFrom", browser.Post("Common/CustomControl/Action/AutoUpdateControlAction.aspx", "", Main).Body);
+
+        const string count = "Resource/View/Action/AULogNumberSettingAction.aspx";
+        Assert.Equal("100", browser.Post(count, "action=show&id=v", Main)["MaxNumber"]);
+        Assert.Equal(200, browser.Post(count, "action=submit&id=v&MaxNumber=1", Main).Status);
+        Assert.Equal("1", (string)web.Store().Root.Element("Settings").Attribute("AuResultMaxNum"));
+        Assert.Single(web.Store().Root.Element("AuLogs").Elements());
+        browser.Post(count, "action=submit&id=v&MaxNumber=0", Main);
+        Assert.Equal("10000", (string)web.Store().Root.Element("Settings").Attribute("AuResultMaxNum"));
+
+        Assert.Equal(200, browser.Post(view, "action=delete&id=v&maxRow=20", Main).Status);
+        Assert.Empty(web.Store().Root.Element("AuLogs").Elements());
+        Assert.Empty(Rows(browser.Post(view, "action=refresh&id=v&maxRow=20", Main), "AutoUpdateListTable"));
+    }
+
+    // W52: the manager's detail settings (a backup folder inside the image folder is refused), the
+    // package web servers (a repeated ID is refused) added, edited, shown and deleted, the download
+    // settings, the guard parameters and the manager server detail of this web site.
+    [Fact]
+    public void W52_ManagerSettings()
+    {
+        Browser browser = Open();
+        const string detail = "Resource/Manager/Action/DetailSettingAction.aspx";
+        Assert.Equal(@"C:\Deploy\Pho", browser.Post(detail, "action=show&id=v", Main)["PHOFolderPath"]);
+        Reply nested = browser.Post(detail, "action=checkbackupfolder&id=v&backupfolder=" + Uri.EscapeDataString(@"C:\Deploy\Pho2\bk")
+            + "&imagefolder=" + Uri.EscapeDataString(@"C:\Deploy\Pho2"), Main);
+        Assert.Contains("cannot be a sub-folder", nested.Body);
+        Assert.Equal(200, browser.Post(detail, "action=submit&id=v&sharefolderBK=" + Uri.EscapeDataString(@"C:\Deploy\Backup")
+            + "&sharefolderPHO=" + Uri.EscapeDataString(@"C:\Deploy\Pho2") + "&ipAddressCombBox=127.0.0.1&clientservicecheckbox=useclientservice"
+            + "&hardwareset=90&linuxinstall=150&ErrorStopReboot=1&remotepoweroninterval=4&remotepowerontimeout=12&execcount=6"
+            + "&selectdhcp=true&selectdhcptype=0&selectautoosdep=false", Main).Status);
+        XElement set = web.Store().Root.Element("DetailSet");
+        Assert.Equal(@"C:\Deploy\Backup", (string)set.Attribute("BKFolderPath"));
+        Assert.Equal(@"C:\Deploy\Pho2", (string)set.Attribute("PHOFolderPath"));
+        Assert.Equal("90", (string)set.Attribute("HW"));
+
+        const string server = "Resource/Manager/Action/PackageWebServerSettingAction.aspx";
+        Assert.Equal("add", browser.Post(server, "action=add&id=v", Main)["Actiontype"]);
+        browser.Post(server, "action=submit_add&id=v&ServerID=SRV2&ServerURL=http://192.0.2.7/pkg&Port=8080&UserAuthorize-checkBox=1"
+            + "&UserName=dl&Password=secret&proxyUse-checkBox=1", Main);
+        Reply repeated = browser.Post(server, "action=submit_add&id=v&ServerID=srv2&ServerURL=http://192.0.2.8/pkg&Port=80", Main);
+        Assert.Equal(500, repeated.Status);
+        Assert.Contains("already exists", repeated.Body);
+        browser.Post(server, "action=submit_edit&id=v&ServerID=SRV2&ServerURL=http://192.0.2.9/pkg&Port=8081&autodownloadobject-checkBox=1", Main);
+        Assert.Equal("http://192.0.2.9/pkg",
+            Texts(browser.Post("Resource/Manager/Action/PackageWebServerDetailAction.aspx", "action=show&id=v&ServerName=SRV2", Main), "baseinformationtable", 1)[1]);
+        const string download = "Resource/Manager/Action/DownloadSettingAction.aspx";
+        Assert.Equal(new[] { "SRV1", "SRV2" }, Texts(browser.Post(download, "action=show&id=v&serverMaxRow=20", Main), "ServerListTable", 1));
+        Assert.Contains("http://192.0.2.9/pkg^8081^SRV2^true^dl^secret^true^false", (string)web.Store().Root.Element("Download").Attribute("Servers"));
+
+        browser.Post(download, "action=submit&id=v&AutoDownload=true&Date=Everyday&Time=4&Address=192.0.2.1&Port=3128", Main);
+        browser.Post(download, "action=delete&id=v&Servers=SRV1", Main);
+        browser.Post("Resource/Manager/Action/PackageWebServerDetailAction.aspx", "action=delete&id=v&ServerName=SRV2", Main);
+        XElement downloads = web.Store().Root.Element("Download");
+        Assert.Equal("", (string)downloads.Attribute("Servers"));
+        Assert.Equal("Daily|4|192.0.2.1|3128", string.Join("|", new[] { "Frequency", "Time", "ProxyIP", "ProxyPort" }.Select(a => (string)downloads.Attribute(a))));
+
+        const string guard = "Resource/Manager/Action/GuardParameterSettingAction.aspx";
+        string[] guarded = { "AddComputer", "DeleteComputer", "AddGroup", "DeleteGroup", "CreateScenario", "UpdateScenario", "DeleteScenario",
+            "ApplyScenario", "ReleaseScenario", "ExecuteScenario", "StopScenario", "PowerOnShutdown", "PackageDownloadSetting", "AuOptionSetting", "AuTimeSetting" };
+        browser.Post(guard, "action=submit&id=v&" + string.Join("&", guarded.Select(g => g + "=" + (g == "AddComputer" ? "EXCLAMATION" : "NO"))), Main);
+        XElement settings = web.Store().Root.Element("Settings");
+        Assert.Equal("1|0|0", (string)settings.Attribute("GuardAddComputer") + "|" + (string)settings.Attribute("GuardDeleteComputer") + "|" + (string)settings.Attribute("GuardOnOff"));
+        Assert.Equal(1, browser.Post(guard, "action=show&id=v", Main)["AddComputer"]);
+
+        Reply site = browser.Post("Management/ManagerServer/Action/ManagerServerDetailAction.aspx", "action=show&id=v", Main);
+        Assert.Contains("\"text\":\"" + new Uri(web.BaseUrl).Authority + "\"", site.Body);
+    }
+
+    // W53: an administrator adds (a doubled name is refused), edits, lists and deletes a user;
+    // the added user logs on behind the check and changes its own password and notice setting; a
+    // read-only user is refused the user list.
+    [Fact]
+    public void W53_Users()
+    {
+        Browser admin = Open();
+        const string setting = "Management/User/Action/UserSettingAction.aspx";
+        Assert.Equal(200, admin.Post(setting, "action=submit_add&id=v&username=dave&userpassword=pw&userpermission=3&userdescription=Ops", Main).Status);
+        Assert.Equal("7879", admin.Post(setting, "action=submit_add&id=v&username=dave&userpassword=x&userpermission=1", Main).ErrorCode);
+        Assert.Equal("Ops", admin.Post(setting, "action=edit&id=v&username=dave", Main)["description"]);
+        admin.Post(setting, "action=submit_edit&id=v&username=dave&userpassword=&userpermission=3&userdescription=Night+shift", Main);
+        Assert.Equal("pw|3|Night shift", Account("dave", "Password", "Authority", "Description"));
+        const string list = "Management/User/Action/UserListAction.aspx";
+        Assert.Contains("dave", Texts(admin.Post(list, "action=show&id=v&MAXRow=20", Main), "userListtable", 0));
+
+        Browser dave = Open("dave");
+        const string password = "Management/User/Action/ChangePasswordAction.aspx";
+        Assert.Equal(true, dave.Post(password, "action=show&id=v", Main)["showNoticeDialog"]);
+        Assert.Equal(500, dave.Post(password, "action=submit&changepasswordcheckbox=change&oldpassword=wrong&newpassword=pw2&shownoticecheckbox=show", Main).Status);
+        Assert.Equal(200, dave.Post(password, "action=submit&changepasswordcheckbox=change&oldpassword=pw&newpassword=pw2&displaycounts=10,30", Main).Status);
+        Assert.Equal("pw2", Account("dave", "Password"));
+        Assert.Equal("false|10, 30", Profile("dave"));
+        Assert.Equal("10, 30", dave.Post(password, "action=show&id=v", Main)["displaycounts"]);
+
+        admin.Post(list, "action=delete&id=v&username=dave,&MAXRow=20", Main);
+        Assert.Null(Account("dave", "Password"));
+        Assert.Null(Profile("dave"));
+
+        Assert.Equal("7907", Open("reader").Post(list, "action=show&id=v&MAXRow=20", Main).ErrorCode);
+    }
+
+    // W53, the password change of an LDAP account: the console refuses it (7865) and the account
+    // keeps its password.
+    [Fact]
+    public void W53_LdapAccountPasswordChangeIsRefused()
+    {
+        Reply reply = Open("ldap").Post("Management/User/Action/ChangePasswordAction.aspx",
+            "action=submit&changepasswordcheckbox=change&oldpassword=pw&newpassword=pw2&shownoticecheckbox=show", Main);
+        Assert.Equal("7865", reply.ErrorCode);
+        Assert.Equal("pw", Account("ldap", "Password"));
+    }
+
+    // W54: the licence list is empty; registering a key is refused by the stand-in (an empty key
+    // by the console first), deleting one answers the still empty list, and log-on still meets the
+    // trial check.
+    [Fact]
+    public void W54_LicencesAreRefused()
+    {
+        Browser browser = Open();
+        const string list = "Management/License/Action/LicenseListAction.aspx";
+        Assert.Empty(Rows(browser.Post(list, "action=show&id=v&MAXRow=20", Main), "licenseListTable"));
+        const string add = "Management/License/Action/AddLicenseAction.aspx";
+        Reply refused = browser.Post(add, "action=submit&id=v&licensekey=ABCD-EFGH-1234", Main);
+        Assert.Equal("4", refused.ErrorCode);
+        Assert.Contains("cannot be registered", refused.Body);
+        Assert.Equal("7896", browser.Post(add, "action=submit&id=v&licensekey=", Main).ErrorCode);
+        Assert.Empty(Rows(browser.Post(list, "action=delete&id=v&selected=ABCD-EFGH-1234&MAXRow=20", Main), "licenseListTable"));
+
+        Browser other = web.NewBrowser();
+        other.Get("Login.aspx");
+        Assert.Equal("7908", other.Post("Common/MainPage/Action/LoginAction.aspx", "action=login&username=admin&password=admin", "Login.aspx").ErrorCode);
+    }
+
+    // W55: the 401, 403 and 404 pages; a CSV import whose row lacks a computer name is refused,
+    // the 500 page shows that error with the export link, and the export hands over the error's
+    // detail as CSV.
+    [Fact]
+    public void W55_ErrorPagesAndErrorDetailExport()
+    {
+        Browser browser = Open();
+        foreach (string code in new[] { "401", "403", "404" })
+        {
+            Reply page = browser.Get("Common/ErrorPage/" + code + ".aspx");
+            Assert.Equal(200, page.Status);
+            Assert.Contains("<h1>" + code + "</h1>", page.Body);
+        }
+
+        string error = Upload(browser, "Resource/View/Action/ComputerInfoImportAction.aspx",
+            "Version: 1.0\r\nHost,Name,Group,MAC,IP,Kernel,KernelName,UUID\r\n,pc-new,\\Office,00-16-3e-00-00-55,192.168.0.55,--,--,--\r\n");
+        Assert.Contains("Resource_ComputerInfoImport_Action_checkimportcondition", error);
+        Reply shown = browser.Get("Common/ErrorPage/500.aspx?error=" + Uri.EscapeDataString(error));
+        Assert.Contains("The operation failed.", shown.Body);
+        Assert.Contains("Utility.exportErrorDetail()", shown.Body);
+        Reply export = browser.Get("Common/ErrorPage/500.aspx?action=exportErrorDetail");
+        Assert.Contains(",pc-new,\\Office,00-16-3e-00-00-55", export.Body);
+        Assert.Contains("No computer name.", export.Body);
+    }
+
+    /// <summary>A browser behind the check as <paramref name="user"/>, on the main page.</summary>
+    private Browser Open(string user = "admin")
+    {
+        Browser browser = web.NewBrowserBehindCheck(user);
+        Assert.Equal(200, browser.Get(Main).Status);
+        return browser;
+    }
+
+    /// <summary>The CSV an action's PrepareExportData, QueryIsExportReady and export steps give.</summary>
+    private static string Export(Browser browser, string action, string form = "")
+    {
+        browser.Post(action, "action=PrepareExportData&id=v" + form, Main);
+        Assert.Equal(true, browser.Post(action, "action=QueryIsExportReady&id=v" + form, Main)["dataisready"]);
+        return browser.Post(action, "action=export&id=v" + form, Main).Body;
+    }
+
+    /// <summary>A file posted as the import dialog's form posts it, in the browser's session.</summary>
+    private string Upload(Browser browser, string path, string csv)
+    {
+        using (HttpClient client = new HttpClient(new HttpClientHandler { UseCookies = false }))
+        {
+            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, web.BaseUrl + path);
+            request.Headers.Add("Cookie", "ASP.NET_SessionId=" + browser.Cookie("ASP.NET_SessionId") + "; .DPMCONSOLEAUTH=" + browser.Cookie(".DPMCONSOLEAUTH"));
+            MultipartFormDataContent form = new MultipartFormDataContent();
+            form.Add(new StringContent("checkimportcondition"), "\"action\"");
+            form.Add(new StringContent("Utf8"), "\"fileEncoding\"");
+            form.Add(new ByteArrayContent(Encoding.UTF8.GetBytes(csv)), "\"file\"", "\"computers.csv\"");
+            request.Content = form;
+            return client.SendAsync(request).Result.Content.ReadAsStringAsync().Result;
+        }
+    }
+
+    /// <summary>The named fields of an account in the site's UserDb.xml joined by "|", or null.</summary>
+    private string Account(string user, params string[] fields)
+    {
+        XElement account = XDocument.Load(UserDbPath).Root.Elements("Account").FirstOrDefault(a => (string)a.Element("UserName") == user);
+        return account == null ? null : string.Join("|", fields.Select(f => (string)account.Element(f)));
+    }
+
+    /// <summary>NoticeDialog and DisplayCounts of a user's profile in the site's profile file, or null.</summary>
+    private string Profile(string user)
+    {
+        XElement profile = XDocument.Load(Path.Combine(web.SiteDir, "App_Data", "Data", "DpmProfile.xml")).Root.Element("Profiles")
+            .Elements("ProfileData").FirstOrDefault(p => (string)p.Element("UserName") == user);
+        return profile == null ? null : (string)profile.Element("ProfileProperties").Element("NoticeDialog") + "|" + (string)profile.Element("ProfileProperties").Element("DisplayCounts");
+    }
+
+    /// <summary>A name as the console's links carry it (Base64), escaped for a form.</summary>
+    private static string Base64(string text)
+    {
+        return Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes(text)));
+    }
+
+    private static object[] Rows(Reply reply, string table)
+    {
+        return (object[])((IDictionary<string, object>)((IDictionary<string, object>)reply[table])["tableModel"])["rows"];
+    }
+
+    private static IDictionary<string, object> Cell(object row, int column)
+    {
+        return (IDictionary<string, object>)((object[])((IDictionary<string, object>)row)["cells"])[column];
+    }
+
+    /// <summary>The texts of one column of a table in the reply.</summary>
+    private static string[] Texts(Reply reply, string table, int column)
+    {
+        return Rows(reply, table).Select(r =>
+        {
+            object text;
+            return Cell(r, column).TryGetValue("text", out text) ? (string)text : null;
+        }).ToArray();
+    }
+}
