@@ -258,11 +258,18 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
         return browser;
     }
 
-    /// <summary>The CSV an action's PrepareExportData, QueryIsExportReady and export steps give.</summary>
+    /// <summary>
+    /// The CSV an action's PrepareExportData, QueryIsExportReady (polled, as the page's script
+    /// polls while the data is prepared in the background) and export steps give.
+    /// </summary>
     private static string Export(Browser browser, string action, string form = "")
     {
         browser.Post(action, "action=PrepareExportData&id=v" + form, Main);
-        Assert.Equal(true, browser.Post(action, "action=QueryIsExportReady&id=v" + form, Main)["dataisready"]);
+        for (int i = 0; !true.Equals(browser.Post(action, "action=QueryIsExportReady&id=v" + form, Main)["dataisready"]); i++)
+        {
+            Assert.True(i < 60, action + " did not get its export ready");
+            System.Threading.Thread.Sleep(500);
+        }
         return browser.Post(action, "action=export&id=v" + form, Main).Body;
     }
 
