@@ -13,9 +13,9 @@ namespace CaltetixDpmLibAPI.Tests
     /// </summary>
     public class JobTests : IClassFixture<LibAPIHost>
     {
-        private const string Uuid1 = "4C4C4544-0031-3010-8051-B7C04F4D3031", Mac1 = "00:16:3E:00:00:01";
-        private const string Uuid2 = "4C4C4544-0031-3010-8051-B7C04F4D3032", Mac2 = "00:16:3E:00:00:02";
-        private const string Uuid3 = "4C4C4544-0031-3010-8051-B7C04F4D3033", Mac3 = "00:16:3E:00:00:03";
+        private const string Uuid1 = "4C4C4544-0031-3010-8051-B7C04F4D3031", Mac1 = "00-16-3E-00-00-01";
+        private const string Uuid2 = "4C4C4544-0031-3010-8051-B7C04F4D3032", Mac2 = "00-16-3E-00-00-02";
+        private const string Uuid3 = "4C4C4544-0031-3010-8051-B7C04F4D3033", Mac3 = "00-16-3E-00-00-03";
 
         private readonly LibAPIHost _host;
 
