@@ -34,10 +34,12 @@ public class ConsoleRulesTests
     [Theory]
     [InlineData(ScheduleUtility.Schedule_Daily, "0930032024011500000000", "09:30 Interval:3 Start:2024/01/15")]
     [InlineData(ScheduleUtility.Schedule_Weekly, "0930101000020240115" + "20241231", "09:30 Mon,Wed Start:2024/01/15 End:2024/12/31")]
-    [InlineData(ScheduleUtility.Schedule_Monthly_Day, "093015000000000000202401000000", "09:30 Every month: 15 Start:2024/01")]
+    [InlineData(ScheduleUtility.Schedule_Monthly_Day, "093015000000000000202401000000", "09:30 Every month: 15th Start:2024/01")]
+    [InlineData(ScheduleUtility.Schedule_Monthly_Day, "093021000000000000202401000000", "09:30 Every month: 21st Start:2024/01")]
     [InlineData(ScheduleUtility.Schedule_Monthly_Day, "093099000000000000202401202412", "09:30 Every month: last day Start:2024/01 End:2024/12")]
     [InlineData(ScheduleUtility.Schedule_Monthly_DayOfWeek, "093095000000000000202401000000", "09:30 Last week Friday Start:2024/01")]
-    [InlineData(ScheduleUtility.Schedule_Monthly_DayOfWeek, "093021000000000000202401000000", "09:30 Week 2 Monday Start:2024/01")]
+    [InlineData(ScheduleUtility.Schedule_Monthly_DayOfWeek, "093021000000000000202401000000", "09:30 Week 2nd Monday Start:2024/01")]
+    [InlineData(ScheduleUtility.Schedule_Monthly_DayOfWeek, "093043000000000000202401000000", "09:30 Week 4th Wednesday Start:2024/01")]
     public void ScheduleTimeBecomesScheduleText(int kind, string scheduleTime, string text)
     {
         ComputerInfo computer = new ComputerInfo();

@@ -10,7 +10,7 @@ namespace WebConsole.Dpm.Util
     /// <summary>
     /// implement ScheduleUtility Class.
     /// </summary>
-    public class ScheduleUtility
+    public partial class ScheduleUtility
     {
         /// <summary>
         /// Schedule_None and Schedule_Once share the value 0, so a zero schedule with a non-empty
@@ -343,90 +343,6 @@ namespace WebConsole.Dpm.Util
             }
 
             return obj;
-        }
-
-        /// <summary>
-        /// Get Schedule Content
-        /// </summary>
-        public static string GetScheduleContent(ScheduleObject obj, IComputerInfo computerInfo)
-        {
-            StringBuilder sb = new StringBuilder();
-
-            // Because && binds tighter than ||, this is (no schedule and no time) or a null
-            // object.
-            if (computerInfo.ScenarioSchedule == Schedule_None && string.IsNullOrEmpty(computerInfo.ScheduleTime) || obj == null)
-            {
-                sb.Append(Resources.Messages.Text_ScheduleNone);
-                return sb.ToString();
-            }
-
-
-
-            switch (computerInfo.ScenarioSchedule)
-            {
-                case Schedule_Once:
-                    sb.Append((obj as OnceSchedule).strTime);
-                    break;
-                case Schedule_Daily:
-                    sb.Append((obj as DaySchedule).strTime).Append(" ").Append(Resources.Messages.Text_Interval).Append(":").Append((obj as DaySchedule).strIntervalDay);
-                    sb.Append(Resources.Messages.Text_Schedule_Day).Append(" ").Append(Resources.Messages.Text_Start).Append(":").Append((obj as DaySchedule).strStartDay);
-                    if (!(obj as DaySchedule).strEndDay.Equals(string.Empty))
-                    {
-                        sb.Append(" ").Append(Resources.Messages.Text_End).Append(":").Append((obj as DaySchedule).strEndDay);
-                    }
-                    break;
-                case Schedule_Weekly:
-                    sb.Append((obj as WeekSchedule).strTime).Append(" ").Append(GetWeekDates(obj as WeekSchedule)).Append(" ");
-                    sb.Append(Resources.Messages.Text_Start).Append(":").Append((obj as WeekSchedule).strStartDay);
-                    if (!(obj as WeekSchedule).strEndDay.Equals(string.Empty))
-                    {
-                        sb.Append(" ").Append(Resources.Messages.Text_End).Append(":").Append((obj as WeekSchedule).strEndDay);
-                    }
-                    break;
-                case Schedule_Monthly_Day:
-                    sb.Append((obj as MonthDaySchedule).strTime).Append(" ");
-                    // Day "99" is the end-of-month marker and is shown as text rather than a day
-                    // number.
-                    if ((obj as MonthDaySchedule).strEveryMonth == "99")
-                    {
-                        sb.Append(Resources.Messages.Text_EveryMonth).Append(Resources.Messages.Text_EndOfMonth);
-                    }
-                    else
-                    {
-                        sb.Append(Resources.Messages.Text_EveryMonth).Append((obj as MonthDaySchedule).strEveryMonth).Append(Resources.Messages.Text_EveryMonthDay);
-                    }
-
-                    sb.Append(" ").Append(Resources.Messages.Text_Start).Append(":").Append((obj as MonthDaySchedule).strStartMonth);
-                    if (!(obj as MonthDaySchedule).strEndMonth.Equals(string.Empty))
-                    {
-                        sb.Append(" ").Append(Resources.Messages.Text_End).Append(":").Append((obj as MonthDaySchedule).strEndMonth);
-                    }
-                    break;
-                case Schedule_Monthly_DayOfWeek:
-                    sb.Append((obj as MonthWeekSchedule).strTime).Append(" ");
-                    if ((obj as MonthWeekSchedule).strWeekNo.Equals(Schedule_Monthly_DayOfWeek_LastWeek))
-                    {
-                        sb.Append(Resources.Messages.Text_LastWeek);
-                    }
-                    else
-                    {
-                        sb.Append(Resources.Messages.Text_MonthWeek).Append((obj as MonthWeekSchedule).strWeekNo);
-                    }
-                    // strWeekDay is "1" to "7" for Monday to Sunday; any other value renders as
-                    // empty text.
-                    sb.Append(" ").Append(GetWeekDate((obj as MonthWeekSchedule).strWeekDay)).Append(" ");
-                    sb.Append(Resources.Messages.Text_Start).Append(":").Append((obj as MonthWeekSchedule).strStartMonth);
-                    if (!(obj as MonthWeekSchedule).strEndMonth.Equals(string.Empty))
-                    {
-                        sb.Append(" ").Append(Resources.Messages.Text_End).Append(":").Append((obj as MonthWeekSchedule).strEndMonth);
-                    }
-                    break;
-                default:
-                    sb.Append(Resources.Messages.Text_ScheduleNone);
-                    break;
-            }
-
-            return sb.ToString();
         }
 
         /// <summary>

@@ -11,7 +11,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Caltetix.Dpm;
 using Caltetix.Dpm.Model;
-using PublicModule.Util;
 using WebConsole.Common.Serialize;
 using WebConsole.Common.Util;
 using WebConsole.Dpm.Util;

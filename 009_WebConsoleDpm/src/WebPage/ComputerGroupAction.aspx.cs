@@ -178,7 +178,7 @@ namespace WebConsole.Dpm.WebPage
                 case "deletedirectgroup":
                     // Request["selected"] is a comma-separated id list; for "a,b" both groups go
                     // to DeleteGroup in a single call.
-                    string[] groups = Request["selected"].Split(',');
+                    string[] groups = Request["selected"].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                     if (groups.Length > 0)
                     {
                         List<string> ids = groups.ToList<string>();

@@ -126,7 +126,7 @@ namespace WebConsole.Dpm.WebPage
         private void DeleteSelectedGroups()
         {
             logger.DebugFormat("Enter : {0}.DeleteSelectedGroups", GetType().Name);
-            string[] selectedIds = Request["selected"].Split(',');
+            string[] selectedIds = Request["selected"].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             IList<String> groupIdList = selectedIds.ToList<String>();
             bool DelNewCMP = false;
             if (selectedIds.Length <= 0)

@@ -8,14 +8,20 @@
 <p><label>action <select name="action"><option>submit_addgroup</option><option>submit_adddirectgroup</option><option>submit_editgroup</option><option>editgroup</option><option>addgroup</option><option>adddirectgroup</option></select></label></p>
 <p><label>auApplayTimingCombBox <input type="text" name="auApplayTimingCombBox" /></label></p>
 <p><label>auHoursCombBox <input type="text" name="auHoursCombBox" /></label></p>
+<p><label>auHoursCombBoxFrom <input type="text" name="auHoursCombBoxFrom" /></label></p>
+<p><label>auHoursCombBoxTo <input type="text" name="auHoursCombBoxTo" /></label></p>
 <p><label>AUReflect <input type="text" name="AUReflect" /></label></p>
+<p><label>AULogOffWait <input type="text" name="AULogOffWait" /></label></p>
+<p><label>AUlogOnNoExecute <input type="text" name="AUlogOnNoExecute" /></label></p>
 <p><label>auRetryCountCombBox <input type="text" name="auRetryCountCombBox" /></label></p>
 <p><label>auRetryIntervalCombBox <input type="text" name="auRetryIntervalCombBox" /></label></p>
 <p><label>autoUpdateCombBox <input type="text" name="autoUpdateCombBox" /></label></p>
 <p><label>autoUpdateReflectAllowed <input type="text" name="autoUpdateReflectAllowed" /></label></p>
 <p><label>autoUpdateTimeCombBox <input type="text" name="autoUpdateTimeCombBox" /></label></p>
 <p><label>defaultgateway <input type="text" name="defaultgateway" /></label></p>
+<p><label>ExecuteTimeCheckbox <input type="text" name="ExecuteTimeCheckbox" /></label></p>
 <p><label>GroupDetailEdit <input type="text" name="GroupDetailEdit" /></label></p>
+<p><label>GroupId <input type="text" name="GroupId" /></label></p>
 <p><label>GroupName <input type="text" name="GroupName" /></label></p>
 <p><label>id <input type="text" name="id" /></label></p>
 <p><label>networkReflect <input type="text" name="networkReflect" /></label></p>
