@@ -35,8 +35,6 @@ namespace Caltetix.Dpm.Model
         Unknown = 0,
         /// <summary>No status</summary>
         None = NoStatus,
-        /// <summary>Unknown</summary>
-        STATUSKINDERROR = Unknown,
         /// <summary>Scenario running</summary>
         ExecutingEvent = SnrExecution,
         /// <summary>Scenario running</summary>
@@ -106,6 +104,8 @@ namespace Caltetix.Dpm.Model
         /// <summary>Download failed</summary>
         DownloadError = DownloadFailed,
         /// <summary>Apply completed</summary>
-        ApplyCompleted = 24
+        ApplyCompleted = 24,
+        /// <summary>Status kind error (no status of the kinds above); not NoStatus, which an idle computer has</summary>
+        STATUSKINDERROR = 25
     }
 }
