@@ -66,7 +66,17 @@ namespace DpmServer
             var r = s.Copy();
             var g = db.SGrp(s.I("Group"));
             r.Set("GroupId", s.I("Group")).Set("GroupName", g == null ? "" : g["Name"]).Set("GroupPath", db.SPath(g));
-            w.Put(SCN, r, "", full);
+            w.Put(SCN, Packages(r), "", full);
+        }
+        /// <summary>A scenario lists the packages the server holds: update packages (hot fixes,
+        /// service packs) with their default parameter, and the others with their create kind too.</summary>
+        Rec Packages(Rec r)
+        {
+            var l = db.Images.Where(i => i.I("Type") == (int)ImageKind.Package).ToList();
+            Func<Rec, bool> upd = i => i.I("PackageType") == (int)PackageKind.HotFix || i.I("PackageType") == (int)PackageKind.ServicePack;
+            r["Hotfix"] = string.Join("|", l.Where(upd).Select(i => i["Name"] + "^" + i["CustomParameter"]));
+            r["Application"] = string.Join("|", l.Where(i => !upd(i)).Select(i => i["Name"] + "^" + i["CustomParameter"] + "^" + i.I("CreateKind")));
+            return r;
         }
         /// <summary>A scenario sent by AddScenarioInfo/UpdateScenarioInfo: the SCN layout in request
         /// form (008's ScenarioInfoSendProtocol), parameter strings with an i32 length.</summary>
@@ -513,7 +523,7 @@ namespace DpmServer
             };
             New[30] = (w, cn) => { w.I32(); w.I32(); PutScn(w, db.Scn(w.S()), true); };
             New[35] = (w, cn) => { w.I32(); var n = w.S(); Cmp(w); PutScn(w, db.Scn(n), false); };
-            New[36] = (w, cn) => { w.I32(); w.Put(SCN, db.DefaultScenario, "", false); };
+            New[36] = (w, cn) => { w.I32(); w.Put(SCN, Packages(db.DefaultScenario.Copy()), "", false); };
             New[32] = (w, cn) =>
             {
                 var r = GetScn(w);
