@@ -804,7 +804,7 @@ namespace WebConsole.Dpm.WebPage
                         diskInfo.PartitionNum = ComputerIDNum[1];
                     }
 
-                    string[] flag = ComputerIDNum[1].Split('-');
+                    string[] flag = diskInfo.PartitionNum.Split('-');
                     if (flag[0].Equals("a", StringComparison.OrdinalIgnoreCase))
                     {
                         if (flag[1].Equals("f", StringComparison.OrdinalIgnoreCase))
@@ -1417,8 +1417,13 @@ namespace WebConsole.Dpm.WebPage
             FileInfo fileInfo;
             try
             {
-                fileInfo = new FileInfo(fileName);
-                fileName = fileInfo.FullName;
+                // A path of the management server (C:\...) is not rooted on Linux, where FullName
+                // would put the web server's working folder in front of it.
+                if (Path.IsPathRooted(fileName))
+                {
+                    fileInfo = new FileInfo(fileName);
+                    fileName = fileInfo.FullName;
+                }
             }
             catch (Exception ex)
             {
