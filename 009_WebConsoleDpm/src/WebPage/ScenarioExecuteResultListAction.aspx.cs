@@ -114,7 +114,7 @@ namespace WebConsole.Dpm.WebPage
             Hashtable serializerData = new Hashtable();
             IDpmManagerInfo remote = DpmAPIManager.GetAPI(this.Session.SessionID).ActiveDpmServer;
             // The tree node ID points to the group that holds the computer, on the active server.
-            string tnId = DPMUtility.CreateTreeNodeId(remote.ID, computerInfo.MachineInfo.GroupName, TreeNodeType.ComputerGroup);
+            string tnId = DPMUtility.CreateTreeNodeId(remote.ID, computerInfo.MachineInfo.GroupId, TreeNodeType.ComputerGroup);
             serializerData.Add("treenodeid", tnId);
             serializerData.Add("computername", computerInfo.MachineInfo.ComputerName);
             // The extension data is built from the computer's UUID and primary MAC, not from the
