@@ -168,6 +168,29 @@ public class ScenarioJobsTests : IClassFixture<WebConsoleFixture>
         Assert.Single(web.Store().Root.Element("Scenarios").Elements(), x => (string)x.Attribute("Name") == "W42");
     }
 
+    // W42 with a backup: the image file (a path of the management server, with the computer name
+    // added) and two disks go to the server and come back through the edit dialog; the seed's
+    // backup scenario, whose disk is given by its number alone, opens in the dialog too.
+    [Fact]
+    public void W42_BackupScenarioComesBackThroughTheEditDialog()
+    {
+        Browser b = Console("Resource", Setting);
+        AddScenario(b, "2", "W42-bk", "&SetSelectBackupRestoreAllowed=1&selectbackuprestore=0&backupimagefile=" + Uri.EscapeDataString(@"C:\Deploy\Image\w42.lbr")
+            + "&computername=1&diskNum=" + Uri.EscapeDataString("1&2#3,2&1") + "&selectcopyimage=1&numberofbackupgenerations=2&createverifydatacheckbox=1&comment=two");
+        XElement stored = Scenario("W42-bk");
+        Assert.Equal(@"C:\Deploy\Image\w42_|COMPNAME|.lbr", (string)stored.Attribute("ImageFileName"));
+        Assert.Equal("1[2,3]|2[1]", (string)stored.Attribute("BackupDisk"));
+
+        Reply loaded = Ok(b.Post(Setting, "action=editscenario&id=" + B64Form("W42-bk") + "&parentID=" + Node("2", "SG"), "Default.aspx"));
+        Assert.Equal(@"C:\Deploy\Image\w42.lbr", loaded["ImageFileName"]);
+        Assert.Equal("true", loaded["computerFlag"]);
+        Assert.Equal(2, loaded["storesBackupFileNumber"]);
+        Assert.Equal(new[] { new[] { "1", "2,3" }, new[] { "2", "1" } }, Rows(loaded, "DiskTable").Select(r => Texts(r).Take(2).ToArray()));
+
+        Reply seed = Ok(b.Post(Setting, "action=editscenario&id=" + B64Form("Backup-Office") + "&parentID=" + Node("2", "SG"), "Default.aspx"));
+        Assert.Equal("1", Texts(Rows(seed, "DiskTable").Single())[0]);
+    }
+
     // W43: a scenario's detail lists the two computers it is assigned to; it moves to another group
     // (moving it to its own group is refused) and is deleted there, which unassigns the computers.
     [Fact]
@@ -233,8 +256,8 @@ public class ScenarioJobsTests : IClassFixture<WebConsoleFixture>
         }
     }
 
-    // W45: the results list shows the logs, exports them as CSV once the export is ready, and
-    // deletes them all.
+    // W45: the results list shows the logs, exports them as CSV once the export is ready, opens a
+    // logged computer's group node, and deletes the logs all.
     [Fact]
     public void W45_ExecutionResultsListExportDelete()
     {
@@ -255,6 +278,10 @@ public class ScenarioJobsTests : IClassFixture<WebConsoleFixture>
         Assert.Equal("\"Kind\",\"Date/time\",\"Scenario name\",\"Computer name\",\"IP address\",\"MAC address\"", csv[0].TrimEnd('\r'));
         Assert.Equal(count + 1, csv.Length);
         Assert.Contains(csv, l => l.StartsWith("\"Start\",\"2024/01/09 20:00:00\",\"Backup-Office\",\"pc-office-01\""));
+
+        Reply computer = Ok(b.Post(ResultList, "action=GetComputerDetail&macaddress=" + Uri.EscapeDataString(Office02Mac), "Default.aspx"));
+        Assert.Equal("pc-office-02", computer["computername"]);
+        Assert.Equal(Uri.UnescapeDataString(Node("1", "CG")), computer["treenodeid"]);
 
         Reply deleted = Ok(b.Post(ResultList, "action=deleteLog&id=40000002", "Default.aspx"));
         Assert.Empty(Rows(deleted, "loglisttable"));
