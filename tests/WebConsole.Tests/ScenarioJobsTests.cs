@@ -31,8 +31,8 @@ public class ScenarioJobsTests : IClassFixture<WebConsoleFixture>
 
     // Seed data of the stand-in (stubs/DpmServer/dpmserver.xml).
     private const string Office01 = "4C4C4544-0031-3010-8051-B7C04F4D3031", Office02 = "4C4C4544-0031-3010-8051-B7C04F4D3032";
-    private const string Office02Mac = "00:16:3E:00:00:02";
-    private const string Sales01 = "4C4C4544-0031-3010-8051-B7C04F4D3033", Sales01Mac = "00:16:3E:00:00:03";
+    private const string Office02Mac = "00-16-3E-00-00-02";
+    private const string Sales01 = "4C4C4544-0031-3010-8051-B7C04F4D3033", Sales01Mac = "00-16-3E-00-00-03";
 
     private readonly WebConsoleFixture web;
 

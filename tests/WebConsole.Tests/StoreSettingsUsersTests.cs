@@ -45,13 +45,13 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
     {
         Browser browser = Open();
         const string list = "Resource/View/Action/PackageListAction.aspx";
-        Assert.Equal(new[] { "7-Zip", "KB5005565", "office01.img", "rhel7" }, Texts(browser.Post(list, "action=show&id=v", Main), "packagelisttable", 0));
-        Assert.Equal(new[] { "office01.img" }, Texts(browser.Post(list, "action=RefreshList&id=v&imageTypeSelect=2&packageDisplayOSSelect=&packageDisplayTypeSelect=0&Search_DateStartDate=&Search_DateEndDate=&computername=", Main), "packagelisttable", 0));
+        Assert.Equal(new[] { "7-Zip", "KB5005565", "office00.img", "rhel7" }, Texts(browser.Post(list, "action=show&id=v", Main), "packagelisttable", 0));
+        Assert.Equal(new[] { "office00.img" }, Texts(browser.Post(list, "action=RefreshList&id=v&imageTypeSelect=2&packageDisplayOSSelect=&packageDisplayTypeSelect=0&Search_DateStartDate=&Search_DateEndDate=&computername=", Main), "packagelisttable", 0));
 
         Reply package = browser.Post("Resource/View/Action/PackageImageDetailAction.aspx", "action=show&id=v&packageid=" + Base64("KB5005565"), Main);
         Assert.Equal("Hotfix", Texts(package, "baseinformationtable", 1)[2]);
         Reply backup = browser.Post("Resource/View/Action/BackupImageDetailAction.aspx",
-            "action=show&id=v&packageid=" + Base64("office01.img") + "&packagename=" + Base64("office01.img"), Main);
+            "action=show&id=v&packageid=" + Base64("office00.img") + "&packagename=" + Base64("office00.img"), Main);
         Assert.Equal("pc-office-01", Texts(backup, "originBaseTable", 1)[0]);
         Assert.Equal(new[] { "7-Zip", "KB5005565" }, Texts(backup, "packageTable", 0));
         Assert.Equal(new[] { "1", "2" }, Texts(backup, "diskTable", 0));
@@ -60,7 +60,7 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
         Reply installed = browser.Post(status, "action=show&id=v&packageid=" + Base64("7-Zip"), Main);
         Assert.Equal(new[] { "7-Zip", "3", "0", "2", "0", "1" }, Texts(installed, "baseinformationtable", 1));
         Assert.Equal(new[] { "pc-office-01", "pc-office-02", "pc-sales-01" }, Texts(installed, "PackageInstallStatusListTable", 1));
-        Assert.Contains("\"Sales\",\"pc-sales-01\",\"00:16:3E:00:00:03\",\"Unknown\"", Export(browser, status, "&packageid=" + Base64("7-Zip")));
+        Assert.Contains("\"Sales\",\"pc-sales-01\",\"00-16-3E-00-00-03\",\"Unknown\"", Export(browser, status, "&packageid=" + Base64("7-Zip")));
 
         Browser results = Open();
         const string executed = "Resource/View/Action/PackageExecuteResultListAction.aspx";

@@ -11,6 +11,10 @@ using System.Threading;
 using System.Web.Script.Serialization;
 using Xunit;
 
+// Each test class starts its own site and stand-in under Mono; run one class at a time so that
+// start-up and page compilation do not run out of time on a busy machine.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 /// <summary>
 /// The web console as a browser reaches it: a copy of 009_WebConsoleDpm/web (built bin/ included)
 /// in a temporary folder, its manager settings pointing at the management-server stand-in
