@@ -23,9 +23,9 @@ namespace Caltetix.Dpm.Model
         BK = Backup,
         /// <summary>Check (Probe)</summary>
         CHK = Probe,
-        /// <summary>Image on a local disk</summary>
-        LocalDisk = 3,
-        /// <summary>Image on a local disk (LocalDisk)</summary>
+        /// <summary>Backup of the local disks (Backup)</summary>
+        LocalDisk = Backup,
+        /// <summary>Backup of the local disks (LocalDisk)</summary>
         Disk = LocalDisk,
         /// <summary>Image on the package server</summary>
         PServer = 4,

@@ -308,13 +308,14 @@ namespace Caltetix.Dpm.LibAPI
             string retFileName = string.Empty;
             if (!string.IsNullOrEmpty(fileName))
             {
-                FileInfo fInfo;
                 try
                 {
-                    // FileInfo.FullName normalizes the path. If it throws, the failure is only
-                    // logged and the unnormalized name is used.
-                    fInfo = new FileInfo(fileName);
-                    fileName = fInfo.FullName;
+                    // The name is a Windows path on the management server: Uri normalizes it as
+                    // FileInfo.FullName does on Windows (Mono's FileInfo takes it for a relative
+                    // path under the web host's folder); a share path is kept as given. If it
+                    // throws, the failure is only logged and the unnormalized name is used.
+                    Uri uri = new Uri(fileName);
+                    fileName = uri.IsUnc ? fileName : uri.LocalPath;
                 }
                 catch (Exception err)
                 {

@@ -149,7 +149,8 @@ namespace Caltetix.Dpm.LibAPI
             // This is the normalised upload folder with exactly one trailing separator, so the
             // prefix test below cannot match a sibling folder such as "upload2".
             string uploadDir = Path.GetFullPath(this.ServerPath + "upload").TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
-            string filePath = this.ServerPath + "upload" + filePathSrc.Substring(filePathSrc.LastIndexOf("/"));
+            // The client's path is the managed side's: cut at its last separator, '/' or '\'.
+            string filePath = this.ServerPath + "upload" + filePathSrc.Substring(filePathSrc.LastIndexOfAny(new[] { '/', '\\' }));
             string fullPath = Path.GetFullPath(filePath);
             if (!fullPath.StartsWith(uploadDir, StringComparison.OrdinalIgnoreCase)
                 || !string.Equals(Path.GetDirectoryName(fullPath).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, uploadDir, StringComparison.OrdinalIgnoreCase))

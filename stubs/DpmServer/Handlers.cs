@@ -311,7 +311,7 @@ namespace DpmServer
                     if (mode != 0) w.T(st.ToString()).W((int)Store.ScnStatus(c)).T(Store.ScnStatus(c).ToString());
                     w.W(c.I("AuStatus")).W((int)Store.Power(c)).WB(c.B("Agent"));
                     if (mode != 0) w.W(c.B("Service") ? 1 : 0).W((int)Store.SnrAu(c));
-                    w.Put("S:Ips S:Ipv6 S:Model S:Serial i:Arch i:OsType S:OsName S:OsVersion S:OsLanguage S:ServicePack S:SpVersion i:AgentType S:Updated S:Scenario S:KernelName S:KernelDispName" + NET + "T(U):Apps T(U):Hotfixes", c);
+                    w.Put("S:Ips S:Ipv6 S:Model S:Serial i:Arch i:OsType S:OsName S:OsVersion S:OsLanguage S:ServicePack S:SpVersion i:AgentType S:Updated S:Scenario S:KernelId S:KernelDispName" + NET + "T(U):Apps T(U):Hotfixes", c);
                     if (mode == 0) continue;
                     w.W(prog).W(c.I("ScenarioSchedule")).T(c["ScheduleTime"]).W(prog).W(Phase(c, prog, phases)).W(phases).W(prog).W(100);
                     w.Put("b:ComputerSchedule b:Timing" + EXEC + WD7 + WDT, c);
@@ -519,8 +519,8 @@ namespace DpmServer
                 var r = GetScn(w);
                 if (db.Scn(r["Name"], false) != null) Store.Fail("scenario " + r["Name"] + " already exists");
                 if (string.IsNullOrEmpty(r["Name"])) Store.Fail("the scenario name is empty");
-                // LibAPI names the group only (GroupId -1): it is looked up by name.
-                var sg = r.I("GroupId") >= 0 ? db.SGrp(r.I("GroupId")) : db.ScenarioGroups.FirstOrDefault(x => string.Equals(x["Name"], r["GroupName"], StringComparison.OrdinalIgnoreCase));
+                // LibAPI names the group only: by name (GroupId -1, its create) or by path (GroupId 0, its copy; "" is the root).
+                var sg = r.I("GroupId") > 0 ? db.SGrp(r.I("GroupId")) : db.ScenarioGroups.FirstOrDefault(x => string.Equals(r.I("GroupId") < 0 ? x["Name"] : db.SPath(x), r.I("GroupId") < 0 ? r["GroupName"] : Norm(r["GroupPath"]), StringComparison.OrdinalIgnoreCase));
                 if (r.I("GroupId") != 0 && sg == null) Store.Fail("scenario group " + (r.I("GroupId") < 0 ? r["GroupName"] : r["GroupId"]) + " not found");
                 db.Scenarios.Add(r.Set("Group", sg == null ? 0 : sg.I("Id")).Set("UpdateTime", Store.Now));
             };
@@ -697,13 +697,15 @@ namespace DpmServer
             New[343] = (w, cn) =>
             {
                 int type = w.I32(); string os = w.S(); int pt = w.I32(); string from = w.S(), to = w.S(), cmp = w.S();
-                var l = db.Images.Where(i => (type == 0 || i.I("Type") == type) && (pt == 0 || i.I("Type") != (int)ImageKind.Package || i.I("PackageType") == pt)
-                    && (os == "" || i.I("Type") != (int)ImageKind.Package || i["OsLanguages"] == "" || i.List("OsLanguages").Any(x => x.Split('^')[0] == os))
+                // "_ALLOS_" asks for every OS; the Absolute* kinds tell OS images apart, they select no package.
+                var l = db.Images.Where(i => (type == 0 || i.I("Type") == type) && (pt == 0 || pt >= (int)PackageKind.AbsoluteOS && pt <= (int)PackageKind.AbsoluteWIMOS || i.I("Type") != (int)ImageKind.Package || i.I("PackageType") == pt)
+                    && (os == "" || os == "_ALLOS_" || i.I("Type") != (int)ImageKind.Package || i["OsLanguages"] == "" || i.List("OsLanguages").Any(x => x.Split('^')[0] == os))
                     && (from == "" || string.CompareOrdinal(i["Created"], from) >= 0) && (to == "" || string.CompareOrdinal(i["Created"], to) <= 0)
                     && (cmp == "" || i.I("Type") != (int)ImageKind.Backup || string.Equals(i["ComputerName"], cmp, StringComparison.OrdinalIgnoreCase))).ToList();
                 w.W(l.Count);
                 l.ForEach(i => w.Put("S:Name S:Description i:Type S:Created i:BackupImageType", i));
-                w.Ts(l.Select(i => i["Name"]));
+                // The name list that follows is a list of its own (008 and LibAPI take its names for further images): none here.
+                w.W(0);
             };
             New[344] = (w, cn) =>
             {

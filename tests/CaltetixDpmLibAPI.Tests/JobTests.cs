@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Xml.Linq;
 using LibAPIClient;
 using Xunit;
 
@@ -94,6 +95,7 @@ namespace CaltetixDpmLibAPI.Tests
             Assert.Equal(0, c["error"]);
             Assert.Equal("pc-office-01", c["computer name"]);
             Assert.Equal("Office", c["group path"]);
+            Assert.Equal("K1", c["kernel id"]);
             Assert.Equal(new List<string> { "Office 2019", "7-Zip" }, c["applications"]);
             Assert.NotEqual(0, Computer(s, "4C4C4544-0000-0000-0000-000000000000", "00:00:00:00:00:00")["error"]);
         }
@@ -206,8 +208,21 @@ namespace CaltetixDpmLibAPI.Tests
             LibAPIReply created = s.Call(4, Req().Utf("PBackup-LibAPI"));
             Assert.Equal("PBackup-LibAPI", created.Utf());
             Assert.Equal("Backup", created.Utf());
+            // A backup into a Windows image folder keeps the folder as given and is stored as a backup (1).
+            LibAPIRequest backup = Req().Utf("Backup").Utf("Backup-LibAPI").Bool(false).Bool(false).Int(8).Utf("C:\\Deploy\\Image\\libapi").Bool(true).Bool(false).Bool(false)
+                .Utf("").Strings("1[1-f]").Bool(false).Bool(true).Int(0).Int(1).Bool(false);
+            s.Call(33, backup);
+            XElement stored = _host.Store().Descendants("Scenario").Single(e => (string)e.Attribute("Name") == "Backup-LibAPI");
+            Assert.Equal("C:\\Deploy\\Image\\libapi_|COMPNAME|.lbr", (string)stored.Attribute("ImageFileName"));
+            Assert.Equal("1", (string)stored.Attribute("SelectBackup"));
+            // A disk entry without its partitions is refused, with its message.
+            LibAPIRequest badDisk = Req().Utf("Backup").Utf("Backup-LibAPI2").Bool(false).Bool(false).Int(8).Utf("C:\\Deploy\\Image\\libapi2").Bool(false).Bool(false).Bool(false)
+                .Utf("").Strings("1").Bool(false).Bool(true).Int(0).Int(1).Bool(false);
+            Assert.Equal("7937: A disk entry is not in the form disk[partitions].", Assert.Throws<LibAPIException>(() => s.Call(33, badDisk)).Message);
             s.Call(35, Req().Utf("Deploy-Win10").Utf("Deploy-Copy").Utf("Deploy"));
-            Assert.Equal("Deploy-Copy", s.Call(4, Req().Utf("Deploy-Copy")).Utf());
+            LibAPIReply copy = s.Call(4, Req().Utf("Deploy-Copy"));
+            Assert.Equal("Deploy-Copy", copy.Utf());
+            Assert.Equal("Deploy", copy.Utf());
             s.Call(34, Req().Utf("Deploy-Copy").Utf("Deploy"));
             Assert.NotEqual(0, Error(s, 4, Req().Utf("Deploy-Copy")));
         }
@@ -247,11 +262,15 @@ namespace CaltetixDpmLibAPI.Tests
             LibAPIReply folder = s.Call(41, Req().Utf(Uuid1).Utf(Mac1).Utf("C:\\").Int(0));
             Assert.True(folder.Int() > 0);
             Assert.NotEmpty(folder.Utf());
-            // With the delete flag the handler stores the bytes under upload/ first.
-            LibAPIRequest copy = Req().Utf(Uuid1).Utf(Mac1).Utf("C:/work/setup.cmd").Utf("C:\\temp").Int(0)
+            // With the delete flag the handler stores the bytes under the site's upload/ first and
+            // sends the stored copy's path on.
+            LibAPIRequest copy = Req().Utf(Uuid1).Utf(Mac1).Utf("C:\\work\\setup2.cmd").Utf("C:\\temp").Int(0)
                 .Bool(false).Bool(true).Bool(false).Bool(true).Bool(true).Int(1).Bool(false).Utf("").Bool(false).Utf("").Utf("").Int(0).Int(0)
                 .Bytes(new byte[] { 0x65, 0x63, 0x68, 0x6f });
-            Assert.True(s.Call(42, copy).Int() > 0);
+            int callBack = s.Call(42, copy).Int();
+            Assert.True(callBack > 0);
+            XElement log = _host.Store().Descendants("Log").Single(e => (string)e.Attribute("CallBack") == callBack.ToString());
+            Assert.EndsWith("/upload/setup2.cmd C:\\temp", (string)log.Attribute("CmdLine"));
         }
 
         [Fact]
@@ -267,9 +286,14 @@ namespace CaltetixDpmLibAPI.Tests
                 .Bool(true).Bool(true).Utf("").Utf("").Utf("").Utf("").Utf("").Utf("").Utf("").Utf("").Utf("")
                 .Bool(false).Utf("").Utf("").Bool(false).Int(0).Bool(false).Strings("@base").Bool(false).Utf("/bin/sh").Strings();
             s.Call(47, parameters);
-            LibAPIReply names = s.Call(44, Req().Int(4).Int(1));
-            List<string> list = Enumerable.Range(0, names.Int()).Select(i => { string n = names.Utf(); names.Utf(); names.Int(); return n; }).ToList();
-            Assert.Contains("rhel9", list);
+            System.Func<int, List<string>> names = kind =>
+            {
+                LibAPIReply r = s.Call(44, Req().Int(kind).Int(1));
+                return Enumerable.Range(0, r.Int()).Select(i => { string n = r.Utf(); r.Utf(); r.Int(); return n; }).ToList();
+            };
+            // Each image once: OS images, and packages of every OS.
+            Assert.Equal(new List<string> { "rhel7", "rhel9" }, names(4));
+            Assert.Equal(new List<string> { "7-Zip", "KB5005565", "PKG-LIBAPI" }, names(1));
         }
 
         [Theory]

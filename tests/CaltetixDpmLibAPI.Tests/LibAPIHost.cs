@@ -5,6 +5,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using System.Xml.Linq;
 using LibAPIClient;
 
 namespace CaltetixDpmLibAPI.Tests
@@ -22,6 +23,14 @@ namespace CaltetixDpmLibAPI.Tests
 
         public string Url { get; private set; }
 
+        /// <summary>The stand-in's store, written back after every change.</summary>
+        public string StorePath { get; private set; }
+
+        public XDocument Store()
+        {
+            return XDocument.Load(StorePath);
+        }
+
         public LibAPIHost()
         {
             string output = AppDomain.CurrentDomain.BaseDirectory;
@@ -36,7 +45,6 @@ namespace CaltetixDpmLibAPI.Tests
                 File.Copy(file, copy);
             }
             Directory.CreateDirectory(Path.Combine(_dir, "bin"));
-            Directory.CreateDirectory(Path.Combine(_dir, "upload"));
             foreach (string dll in Directory.GetFiles(output, "*.dll"))
             {
                 if (!Path.GetFileName(dll).StartsWith("xunit") && !dll.EndsWith(".Tests.dll")) File.Copy(dll, Path.Combine(_dir, "bin", Path.GetFileName(dll)));
@@ -46,7 +54,8 @@ namespace CaltetixDpmLibAPI.Tests
             string managerDb = Path.Combine(_dir, "App_Data", "ManagerDb.xml");
             File.WriteAllText(managerDb, File.ReadAllText(managerDb).Replace("<Port>26500</Port>", "<Port>" + serverPort + "</Port>"));
             string server = Path.Combine(repo, "stubs", "DpmServer", "bin", config, "net48");
-            Run(Path.Combine(server, "DpmServer.exe"), "--port " + serverPort + " --data " + Path.Combine(server, "dpmserver.xml"), serverPort);
+            StorePath = _dir + ".store.xml";
+            Run(Path.Combine(server, "DpmServer.exe"), "--port " + serverPort + " --data " + Path.Combine(server, "dpmserver.xml") + " --save " + StorePath, serverPort);
 
             int webPort = FreePort();
             Run(Path.Combine(repo, "stubs", "WebHost", "bin", config, "net48", "WebHost.exe"), "--root " + _dir + " --port " + webPort, webPort);
@@ -98,6 +107,7 @@ namespace CaltetixDpmLibAPI.Tests
                 if (!p.HasExited) p.Kill();
             }
             Directory.Delete(_dir, true);
+            File.Delete(StorePath);
         }
     }
 }
