@@ -427,6 +427,8 @@ namespace DpmServer
                 else if (op == 0 || op == 8)
                 {
                     var share = db.Shares.FirstOrDefault(e => string.Equals(Norm(e["Path"]), src, StringComparison.OrdinalIgnoreCase));
+                    // A file the web console uploaded lies on this host (the manager's), outside the shares.
+                    if (share == null && System.IO.File.Exists(r["Src"])) share = new Rec().Set("Size", new System.IO.FileInfo(r["Src"]).Length);
                     string target = dest + "\\" + Leaf(src);
                     if (share == null) err = 1;
                     else if (at(target) != null && !r.B("Replace")) err = 3;
@@ -434,7 +436,7 @@ namespace DpmServer
                     {
                         db.Files.RemoveAll(f => f == at(target));
                         db.Files.Add(new Rec().Set("Computer", c.I("Id")).Set("Path", target).Set("Type", (int)FileType.File).Set("Size", share["Size"]).Set("Updated", Store.Now));
-                        result = "Copied " + src + " to " + target + (op == 8 ? "; executed " + target + " " + r["Parameter"] : "");
+                        result = "Copied " + src + " to " + target + (op == 8 || r.B("Execute") ? "; executed " + (r["ExecuteFileName"] == "" ? target : dest + "\\" + r["ExecuteFileName"]) + " " + r["Parameter"] : "");
                     }
                 }
                 else if (op == 1 || op == 4)
