@@ -1,0 +1,421 @@
+// Jobs W24-W38 of the web console (a computer's pages and their actions) through HTTP, from behind
+// the trial check, against the management-server stand-in; each asserts on the JSON the action
+// builds and on the stand-in's store afterwards. Tests share one store, so each one uses computers
+// of its own (added through the console) or seeded records no other test here changes.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Xml.Linq;
+using Xunit;
+
+public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
+{
+    private const string Detail = "Resource/Computer/Action/ComputerDetailAction.aspx";
+    private const string Setting = "Resource/Computer/Action/ComputerSettingAction.aspx";
+    private const string FileCopy = "Resource/Computer/Action/ComputerFileCopyAction.aspx";
+    private const string Import = "Resource/View/Action/ComputerInfoImportAction.aspx";
+
+    // Seeded computer pc-lab-01 (group Lab) with its disks, packages, hot-fixes and files.
+    private const string Lab01 = "4C4C4544-0031-3010-8051-B7C04F4D3035:00-16-3E-00-00-05";
+
+    private static readonly string LabNode = Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes("00000001_3_CG"));
+
+    private readonly WebConsoleFixture web;
+
+    public ComputerJobsTests(WebConsoleFixture web)
+    {
+        this.web = web;
+    }
+
+    // W24: the detail of a computer, its menus and table; refresh gives the same data again.
+    [Fact]
+    public void W24_ComputerDetailShowAndRefresh()
+    {
+        Browser b = Admin();
+        Reply show = Post(b, Detail, "action=show&extensionData=" + Lab01);
+        Assert.Equal("pc-lab-01", show["computerName"]);
+        Assert.Equal("Lab", show["groupName"]);
+        Assert.Contains("Resource-DeleteComputer", show.Body);
+        Assert.Contains(new[] { "", "00-16-3E-00-10-05" }, Rows(show["baseinformationtable"]), new RowComparer());
+        Reply refresh = Post(b, Detail, "action=refresh&extensionData=" + Lab01);
+        Assert.Equal(5, refresh["computerId"]);
+        Assert.Equal("7890", Post(b, Detail, "action=refresh").ErrorCode);
+    }
+
+    // W25: a computer added in a group is stored there and listed by the group's page; the same
+    // UUID and MAC again, or a read-only user, are refused.
+    [Fact]
+    public void W25_AddComputerIsListedInItsGroup()
+    {
+        Browser b = Admin();
+        Assert.Equal("Lab", Post(b, Setting, "action=add&GId=" + LabNode)["GroupName"]);
+        Reply added = Post(b, Setting, AddForm("add-25", 25));
+        Assert.Empty((object[])added["result"]);
+        XElement c = Computer("add-25");
+        Assert.Equal("3", (string)c.Attribute("Group"));
+        Assert.Equal("4C4C4544-0031-3010-8051-B7C04F4D3125", (string)c.Attribute("Uuid"));
+        Assert.Equal("00-16-3E-00-01-25", (string)c.Attribute("Macs"));
+        Assert.Contains("add-25", Post(b, "Resource/Computer/Action/ComputerGroupAction.aspx", "action=show&id=" + LabNode).Body);
+        Assert.Contains("already registered", Message(Post(b, Setting, AddForm("again-25", 25))));
+
+        Assert.Equal("7907", Post(Admin("reader"), Setting, AddForm("ro-26", 26)).ErrorCode);
+        Assert.Null(Computer("ro-26"));
+    }
+
+    // W25: several new computers at once, named from their IP and MAC; an entry without its IP
+    // refuses the whole batch.
+    [Fact]
+    public void W25_AddSeveralNewComputers()
+    {
+        Browser b = Admin();
+        string list = Ident(71) + ":192.168.1.71," + Ident(72) + ":192.168.1.72";
+        Reply init = Post(b, Setting, "action=addMultiNewComputer&extensionData=" + list);
+        Assert.Equal(list, init["IdentifyList"]);
+        Assert.Contains("PC-192_168_1_72(00-16-3E-00-01-72)", init.Body);
+
+        Assert.Equal("7896", Post(b, Setting, "action=submit_addMultiNewComputer&GroupId=" + LabNode + "&id=" + LabNode
+            + "&autoUpdateCombBox=RelyOn&UUID-MAC=" + Ident(73) + ":192.168.1.73," + Ident(74)).ErrorCode);
+        Assert.Null(Computer("PC-192_168_1_73(00-16-3E-00-01-73)", "Host"));
+
+        Reply added = Post(b, Setting, "action=submit_addMultiNewComputer&GroupId=" + LabNode + "&id=" + LabNode
+            + "&autoUpdateCombBox=RelyOn&UUID-MAC=" + list);
+        Assert.Equal(LabNode, added["id"]);
+        Assert.Equal("3", (string)Computer("PC-192_168_1_71(00-16-3E-00-01-71)", "Host").Attribute("Group"));
+        Assert.Equal("3", (string)Computer("PC-192_168_1_72(00-16-3E-00-01-72)", "Host").Attribute("Group"));
+    }
+
+    // W26: the edit form starts from the stored computer; the edit changes names, address, keys
+    // and network; editing is refused while the computer executes a scenario.
+    [Fact]
+    public void W26_EditComputer()
+    {
+        Browser b = AdminWith("edit", 27);
+        Reply form = Post(b, Setting, "action=edit&extensionData=" + Ident(27));
+        Assert.Equal("edit-27", form["DistinctName"]);
+        Assert.Equal("00-16-3E-00-01-27", form["MAC"]);
+        Assert.Equal(200, Post(b, Detail, "action=EditComputer&extensionData=" + Ident(27)).Status);
+
+        Reply edited = Post(b, Setting, "action=submit_edit&extensionData=" + Ident(27) + "&DistinctName=edit-28&MachineName=host-28"
+            + "&IpAddress=192.168.1.28&uuid=4C4C4544-0031-3010-8051-B7C04F4D3128&mac=00-16-3E-00-01-28&MACType=2"
+            + "&autoUpdateCombBox=RelyOn&selectnetwork=1&defaultgateway=192.168.1.1&subnetmask=255.255.255.0");
+        Assert.Equal(Ident(28), edited["extensionData"]);
+        XElement c = Computer("edit-28");
+        Assert.Equal("host-28", (string)c.Attribute("Host"));
+        Assert.Equal("00-16-3E-00-01-28", (string)c.Attribute("Macs"));
+        Assert.Equal("192.168.1.1", (string)c.Attribute("Gateway"));
+
+        Post(b, "Resource/Computer/Action/AssignScenarioAction.aspx", "action=submit_assign&ScenarioName=Deploy-Win10&extensionData=" + Ident(28));
+        Post(b, "Resource/Computer/Action/AssignScenarioAction.aspx", "action=executesnr&extensionData=" + Ident(28));
+        Reply refused = Post(b, Detail, "action=EditComputer&extensionData=" + Ident(28));
+        Assert.Equal(500, refused.Status);
+        Assert.Equal("Error: edit machine.", Message(refused));
+    }
+
+    // W27: a deleted computer leaves the store, and its detail can no longer be read.
+    [Fact]
+    public void W27_DeleteComputer()
+    {
+        Browser b = AdminWith("del", 29);
+        Assert.Equal(200, Post(b, Detail, "action=delete&extensionData=" + Ident(29)).Status);
+        Assert.Null(Computer("del-29"));
+        Assert.Equal("1", Post(b, Detail, "action=refresh&extensionData=" + Ident(29)).ErrorCode);
+        Assert.Equal("7890", Post(b, Detail, "action=delete").ErrorCode);
+    }
+
+    // W28: a scenario assigned to two computers and run on both; one computer gets its detail,
+    // several get defaults; a scenario that does not exist is refused.
+    [Fact]
+    public void W28_AssignScenarioToComputersAndRunIt()
+    {
+        Browser b = AdminWith("snr", 31, 32);
+        const string page = "Resource/Computer/Action/AssignScenarioAction.aspx";
+        string both = Ident(31) + "," + Ident(32);
+        Assert.Equal("snr-31", Post(b, page, "action=assign&extensionData=" + Ident(31))["ComputerName"]);
+        Assert.Equal("0", Post(b, page, "action=assign&extensionData=" + both)["ScenarioSchedule"]);
+
+        Assert.Contains("not found", Message(Post(b, page, "action=submit_assign&ScenarioName=NoSuch&extensionData=" + Ident(31))));
+        Assert.Equal("true", Post(b, page, "action=submit_assign&ScenarioName=Deploy-Win10&executeSnr=true&extensionData=" + both)["executeSnr"]);
+        Assert.Equal(200, Post(b, page, "action=executesnr&extensionData=" + both).Status);
+        foreach (string name in new[] { "snr-31", "snr-32" })
+        {
+            Assert.Equal("Deploy-Win10", (string)Computer(name).Attribute("Scenario"));
+            Assert.Equal("1", (string)Computer(name).Attribute("State"));
+        }
+    }
+
+    // W29: from the scenario side the dialog lists a group's computers and assigns the scenario to
+    // the chosen ones; a submit without a computer is refused.
+    [Fact]
+    public void W29_AssignScenarioFromScenario()
+    {
+        Browser b = AdminWith("from", 33, 34);
+        const string page = "Resource/Scenario/Action/AssignScenarioFromScenarioAction.aspx";
+        Assert.Contains("javascript:selectGroup();", Post(b, page, "action=assign&from=ScenarioGroup").Body);
+        List<string[]> machines = Rows(Post(b, page, "action=getmachines&group=" + LabNode)["machinetable"]);
+        Assert.Contains(machines, r => r[0] == "from-33");
+        Assert.Contains(machines, r => r[0] == "from-34");
+
+        foreach (int n in new[] { 33, 34 })
+        {
+            Assert.Equal(200, Post(b, page, "action=submit_assign&scenario=Backup-Office&machines=" + Ident(n)).Status);
+            Assert.Equal("Backup-Office", (string)Computer("from-" + n).Attribute("Scenario"));
+        }
+        Assert.Equal("7890", Post(b, page, "action=submit_assign&scenario=Backup-Office").ErrorCode);
+    }
+
+    // W30: one weekly power schedule set on two computers, then shown for one of them.
+    [Fact]
+    public void W30_PowerSchedule()
+    {
+        Browser b = AdminWith("pow", 35, 36);
+        const string page = "Resource/Computer/Action/ComputerPowerScheduleAction.aspx";
+        Assert.Equal(200, Post(b, page, "action=submit_powerschedule&extensionData=" + Ident(35) + "," + Ident(36)
+            + "&setScheduleAllowed=1&ScheduleControl_scheduletyperadio=week&ScheduleControl_moncheckbox=1&ScheduleControl_fricheckbox=1"
+            + "&ScheduleControl_datesetpoweronHour=8&ScheduleControl_datesetpoweronMinute=30&ScheduleControl_datesetshutdownHour=18"
+            + "&ScheduleControl_datesetshutdownMinute=0&ScheduleControl_forcedtoshutdowncheckbox2=1").Status);
+        foreach (string name in new[] { "pow-35", "pow-36" })
+        {
+            XElement c = Computer(name);
+            Assert.Equal("true", (string)c.Attribute("ComputerSchedule"));
+            Assert.Equal("true", (string)c.Attribute("Fri"));
+            Assert.Equal("0830", (string)c.Attribute("PoweronTime"));
+        }
+        Reply show = Post(b, page, "action=show&extensionData=" + Ident(36));
+        Assert.Equal("True", show["Weekday_Monday"]);
+        Assert.Equal("1800", show["Weekday_ShutDownTime"]);
+        Assert.Equal(true, show["Weekday_ForceShutDown"]);
+        Assert.Equal("7890", Post(b, page, "action=submit_powerschedule").ErrorCode);
+    }
+
+    // W31, W33: the disks, hot-fixes and applications the store holds for a computer, in the table
+    // each page builds; the hot-fix page refuses a request naming no computer.
+    [Theory]
+    [InlineData("DiskViewerAction", "action=show&showHide=false", "diskListTable", "Disk1|Disk2")]
+    [InlineData("HotFixServicePackAction", "action=show", "hotfixtable", "KB5005565|KB5006670")]
+    [InlineData("HotFixServicePackAction", "action=refresh", "apptable", "7-Zip|Office 2019")]
+    public void W31_W33_TablesOfComputer(string action, string form, string table, string firstColumn)
+    {
+        Browser b = Admin();
+        string page = "Resource/Computer/Action/" + action + ".aspx";
+        Assert.Equal(firstColumn.Split('|'), Rows(Post(b, page, form + "&extensionData=" + Lab01)[table]).Select(r => r[0]));
+        if (action.StartsWith("HotFix"))
+        {
+            Assert.Equal("7890", Post(b, page, "action=refresh").ErrorCode);
+        }
+    }
+
+    // W31: the partitions of the disks; a hidden one shows only when asked for.
+    [Fact]
+    public void W31_PartitionsHiddenUnlessAsked()
+    {
+        Browser b = Admin();
+        Reply visible = Post(b, "Resource/Computer/Action/DiskViewerAction.aspx", "action=show&showHide=false&extensionData=" + Lab01);
+        Assert.Equal(new[] { "155.00GB", "100.00GB", "1.00TB" }, Rows(visible["partitionListTable"]).Select(r => r[2]));
+        Reply all = Post(b, "Resource/Computer/Action/DiskViewerAction.aspx", "action=showorhide&showHide=true&extensionData=" + Lab01);
+        Assert.Equal(4, Rows(all["partitionListTable"]).Count);
+    }
+
+    // W32: packages applied to a computer and the ones not yet applied.
+    [Fact]
+    public void W32_PackagesOfComputer()
+    {
+        Reply show = Post(Admin(), "Resource/Computer/Action/ExecutePkgListAction.aspx", "action=show&extensionData=" + Lab01);
+        List<string[]> rows = Rows(show["packagelisttable"]);
+        Assert.Contains(new[] { "7-Zip", "7-Zip 19.00", "2024/01/08", "Apply" }, rows, new RowComparer());
+        Assert.Contains(rows, r => r[0] == "KB5005565" && r[3] == "Not apply");
+        Assert.Equal("7890", Post(Admin(), "Resource/Computer/Action/ExecutePkgListAction.aspx", "action=refresh").ErrorCode);
+    }
+
+    // W34: browse the drives and a folder of a computer, delete a file; deleting a file that is
+    // not there is recorded as a failed file operation.
+    [Fact]
+    public void W34_BrowseAndDeleteFiles()
+    {
+        Browser b = Admin();
+        const string page = "Resource/Computer/Action/ComputerFileSystemAction.aspx";
+        Reply init = Post(b, page, "action=init&path=&extensionData=" + Lab01);
+        Assert.Equal(new[] { "C:", "D:" }, Rows(init["filesystemtable"]).Select(r => r[0]));
+        List<string[]> temp = Rows(Post(b, page, "action=show&path=C:\\temp&extensionData=" + Lab01)["filesystemtable"]);
+        Assert.Contains(temp, r => r[0] == "setup.log");
+        Assert.Contains(temp, r => r[0] == "old.log");
+
+        Post(b, page, "action=deletefile&path=C:/temp&selected=C:/temp/old.log&extensionData=" + Lab01);
+        Assert.DoesNotContain(Files(), f => f.EndsWith("old.log"));
+        List<string[]> after = Rows(Post(b, page, "action=refreshafterdelete&path=C:/temp&extensionData=" + Lab01)["filesystemtable"]);
+        Assert.DoesNotContain(after, r => r[0] == "old.log");
+        Assert.Contains(after, r => r[0] == "setup.log");
+
+        Post(b, page, "action=deletefile&path=C:/temp&selected=C:/temp/none.log&extensionData=" + Lab01);
+        Assert.Contains(web.Store().Descendants("FileLogs").Elements(), l => ((string)l.Attribute("CmdLine")).Contains("none.log") && (string)l.Attribute("ErrorCode") == "1");
+    }
+
+    // W35: copy a file of the manager's share to a computer, and copy and run one; a run file
+    // named above its folder is refused.
+    [Fact]
+    public void W35_CopyAndRunFiles()
+    {
+        Browser b = Admin();
+        Assert.Equal("pc-lab-01", Post(b, FileCopy, "extensionData=" + Lab01)["computerName"]);
+        Post(b, FileCopy, "submit=1&SrcPath=C:\\Deploy\\Files\\readme.txt&DestPath=C:\\temp&extensionData=" + Lab01);
+        Assert.Contains("C:\\temp\\readme.txt", Files());
+
+        Assert.Equal("7947", Post(b, FileCopy, "submit=1&SrcPath=C:\\Deploy\\Files\\setup.exe&DestPath=C:\\temp&Execheckbox=1&ExecuteFileName=../setup.exe&extensionData=" + Lab01).ErrorCode);
+        Post(b, FileCopy, "submit=1&SrcPath=C:\\Deploy\\Files\\setup.exe&DestPath=C:\\temp&Execheckbox=1&ExecuteFileName=setup.exe&Parameter=/S&extensionData=" + Lab01);
+        Assert.Contains("C:\\temp\\setup.exe", Files());
+        Assert.Contains(web.Store().Descendants("FileLogs").Elements(), l => ((string)l.Attribute("Result")).EndsWith("executed C:\\temp\\setup.exe /S"));
+    }
+
+    // W36: a file uploaded to the web console, then copied from there to the computer; the same
+    // name again is refused unless replacing is asked for.
+    [Fact]
+    public void W36_UploadFileToComputer()
+    {
+        Browser b = Admin();
+        const string page = "Resource/Computer/Action/ComputerFileUpLoadAction.aspx";
+        Assert.Equal("OK", Upload(b, page, "action=fileupload&extensionData=" + Lab01, "tool36.bat", "echo 36").Body);
+        Assert.Equal("7934", Upload(b, page, "action=fileupload&extensionData=" + Lab01, "tool36.bat", "echo 36").ErrorCode);
+        Assert.Equal("OK", Upload(b, page, "action=fileupload&samenamefilecheckbox=1&extensionData=" + Lab01, "tool36.bat", "echo 36 again").Body);
+        Assert.Equal("echo 36 again", File.ReadAllText(Path.Combine(web.SiteDir, "upload", "tool36.bat")));
+
+        string path = (string)Post(b, FileCopy, "path=tool36.bat&extensionData=" + Lab01)["path"];
+        Post(b, FileCopy, "submit=1&DestPath=C:\\temp&SrcPath=" + Uri.EscapeDataString(path) + "&extensionData=" + Lab01);
+        Assert.Contains(web.Store().Descendants("File"), f => (string)f.Attribute("Path") == "C:\\temp\\tool36.bat" && (string)f.Attribute("Size") == "13");
+    }
+
+    // W37: the detail of each new (unregistered) computer, then both deleted; when none is left
+    // the answer points at the computer group list. An identifier without its IP is refused.
+    [Fact]
+    public void W37_NewComputers()
+    {
+        Browser b = Admin();
+        const string page = "Resource/Computer/Action/NewComputerDetailAction.aspx";
+        string node = Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes("00000001_00000011_NG"));
+        string groupList = Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes("00000001_00000001_CGS"));
+        string[] news = { "4C4C4544-0031-3010-8051-B7C04F4D3099:00-16-3E-00-00-99:192.168.0.99", "4C4C4544-0031-3010-8051-B7C04F4D3098:00-16-3E-00-00-98:192.168.0.98" };
+        Assert.Equal(200, b.Get("Resource/Computer/NewComputerList.aspx").Status);
+        foreach (string n in news)
+        {
+            Assert.Contains(new[] { "MAC address", n.Split(':')[1] }, Rows(Post(b, page, "action=show&extensionData=" + n)["baseinformationtable"]), new RowComparer());
+        }
+        Assert.Equal("7890", Post(b, page, "action=show&extensionData=" + Ident(99)).ErrorCode);
+
+        Assert.Equal(node, Post(b, page, "action=delete&id=" + node + "&extensionData=" + news[0])["parentid"]);
+        Assert.Equal(groupList, Post(b, page, "action=delete&id=" + node + "&extensionData=" + news[1])["parentid"]);
+        Assert.DoesNotContain(web.Store().Descendants("Computer"), c => (string)c.Attribute("Group") == "-1");
+    }
+
+    // W38: two computers imported from a CSV file land in the groups their paths name; the
+    // licence check answers that the (empty) licence count is exceeded, and the import goes on as
+    // the dialog confirms it. A line with a column missing, and a bad MAC address, are refused.
+    [Fact]
+    public void W38_ImportComputersFromCsv()
+    {
+        Browser b = Admin();
+        const string head = "Version: 1.0\nComputer name,Name,Group path,MAC address,IP address,Kernel ID,Kernel name,UUID\n";
+        Assert.True(((IDictionary<string, object>)Post(b, Import, "action=show").Json()).ContainsKey("nodepath"));
+        Assert.Equal("7834", Upload(b, Import, "action=checkimportcondition", "one.csv", head + "imp-40,imp-40,Lab,00-16-3e-00-01-40,192.168.1.40,--,--\n").ErrorCode);
+        Reply badMac = Upload(b, Import, "action=checkimportcondition", "one.csv", head + "imp-41,imp-41,Lab,00:16:3e:00:01:41,192.168.1.41,--,--,--\n");
+        Assert.Contains("\"Exception\"", badMac.Body);
+        Assert.Contains("Invalid MAC.", b.Post("Common/ErrorPage/500.aspx", "action=exportErrorDetail").Body);
+
+        Reply check = Upload(b, Import, "action=checkimportcondition&fileEncoding=Utf8", "two.csv", head
+            + "imp-42,inv-42,Lab,00-16-3e-00-01-42,192.168.1.42,--,--,4c4c4544-0031-3010-8051-b7c04f4d3142\n"
+            + "imp-43,inv-43,Office/Sales,00-16-3e-00-01-43,192.168.1.43,--,--,--\n");
+        Assert.Equal(true, check["inexcessoflicense"]);
+        Post(b, Import, "action=ExecuteImport");
+        Reply ready = null;
+        for (int i = 0; i < 50 && (ready == null || !ready.Body.Contains("true")); i++)
+        {
+            System.Threading.Thread.Sleep(200);
+            ready = Post(b, Import, "action=QueryIsImportReady");
+        }
+        Assert.Equal(true, ready["dataisready"]);
+        Assert.Equal("3", (string)Computer("inv-42").Attribute("Group"));
+        Assert.Equal("imp-43", (string)Computer("inv-43").Attribute("Host"));
+        Assert.Equal("2", (string)Computer("inv-43").Attribute("Group"));
+    }
+
+    private Browser Admin(string user = "admin")
+    {
+        // A browser opens the main page (its perspective, tree and detail pane) before any action.
+        Browser b = web.NewBrowserBehindCheck(user);
+        Assert.Equal(200, b.Get("Default.aspx").Status);
+        return b;
+    }
+
+    /// <summary>An admin's browser, with computers prefix-n added to group Lab for each n.</summary>
+    private Browser AdminWith(string prefix, params int[] numbers)
+    {
+        Browser b = Admin();
+        foreach (int n in numbers)
+        {
+            Assert.Empty((object[])Post(b, Setting, AddForm(prefix + "-" + n, n))["result"]);
+        }
+        return b;
+    }
+
+    private static Reply Post(Browser b, string page, string form)
+    {
+        return b.Post(page, form, "Default.aspx");
+    }
+
+    private static string Message(Reply r)
+    {
+        return (string)((IDictionary<string, object>)((object[])r.Json())[0])["Message"];
+    }
+
+    private static string Ident(int n)
+    {
+        return "4C4C4544-0031-3010-8051-B7C04F4D31" + n.ToString("00") + ":00-16-3E-00-01-" + n.ToString("00");
+    }
+
+    private static string AddForm(string name, int n)
+    {
+        return "action=submit_add&id=3&DistinctName=" + name + "&MachineName=" + name + "&mac=00-16-3E-00-01-" + n
+            + "&uuid=4C4C4544003130108051B7C04F4D31" + n + "&IpAddress=192.168.1." + n + "&autoUpdateCombBox=RelyOn";
+    }
+
+    private XElement Computer(string name, string field = "Name")
+    {
+        return web.Store().Descendants("Computer").FirstOrDefault(c => (string)c.Attribute(field) == name);
+    }
+
+    private IEnumerable<string> Files()
+    {
+        return web.Store().Descendants("File").Where(f => (string)f.Attribute("Computer") == "5").Select(f => (string)f.Attribute("Path"));
+    }
+
+    /// <summary>The cell texts of each row of a table view in the JSON.</summary>
+    private static List<string[]> Rows(object tableView)
+    {
+        var model = (IDictionary<string, object>)((IDictionary<string, object>)tableView)["tableModel"];
+        return ((object[])model["rows"]).Select(r => ((object[])((IDictionary<string, object>)r)["cells"])
+            .Select(c => { object t; return ((IDictionary<string, object>)c).TryGetValue("text", out t) && t != null ? (string)t : ""; }).ToArray()).ToList();
+    }
+
+    /// <summary>A multipart form post with one file, as the upload dialogs send it.</summary>
+    private Reply Upload(Browser b, string page, string form, string fileName, string content)
+    {
+        var data = new MultipartFormDataContent();
+        foreach (string[] kv in form.Split('&').Select(p => p.Split('=')))
+        {
+            data.Add(new StringContent(kv[1]), kv[0]);
+        }
+        data.Add(new ByteArrayContent(System.Text.Encoding.UTF8.GetBytes(content)), "file", fileName);
+        var request = new HttpRequestMessage(HttpMethod.Post, web.BaseUrl + page) { Content = data };
+        request.Headers.Add("Cookie", "ASP.NET_SessionId=" + b.Cookie("ASP.NET_SessionId") + "; .DPMCONSOLEAUTH=" + b.Cookie(".DPMCONSOLEAUTH"));
+        using (var client = new HttpClient(new HttpClientHandler { UseCookies = false }))
+        using (HttpResponseMessage response = client.SendAsync(request).Result)
+        {
+            return new Reply { Status = (int)response.StatusCode, Body = response.Content.ReadAsStringAsync().Result };
+        }
+    }
+
+    private sealed class RowComparer : IEqualityComparer<string[]>
+    {
+        public bool Equals(string[] x, string[] y) { return x.SequenceEqual(y); }
+        public int GetHashCode(string[] r) { return 0; }
+    }
+}
