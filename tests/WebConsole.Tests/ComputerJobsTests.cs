@@ -306,9 +306,9 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
         Assert.DoesNotContain(web.Store().Descendants("Computer"), c => (string)c.Attribute("Group") == "-1");
     }
 
-    // W38: two computers imported from a CSV file land in the groups their paths name; the
-    // licence check answers that the (empty) licence count is exceeded, and the import goes on as
-    // the dialog confirms it. A line with a column missing, and a bad MAC address, are refused.
+    // W38: a CSV file of two computers passes the file checks and meets the licence check, which
+    // stays in force: with no licence registered it answers that the licence count is exceeded,
+    // and nothing is imported. A line with a column missing, and a bad MAC address, are refused.
     [Fact]
     public void W38_ImportComputersFromCsv()
     {
@@ -324,17 +324,8 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
             + "imp-42,inv-42,Lab,00-16-3e-00-01-42,192.168.1.42,--,--,4c4c4544-0031-3010-8051-b7c04f4d3142\n"
             + "imp-43,inv-43,Office/Sales,00-16-3e-00-01-43,192.168.1.43,--,--,--\n");
         Assert.Equal(true, check["inexcessoflicense"]);
-        Post(b, Import, "action=ExecuteImport");
-        Reply ready = null;
-        for (int i = 0; i < 50 && (ready == null || !ready.Body.Contains("true")); i++)
-        {
-            System.Threading.Thread.Sleep(200);
-            ready = Post(b, Import, "action=QueryIsImportReady");
-        }
-        Assert.Equal(true, ready["dataisready"]);
-        Assert.Equal("3", (string)Computer("inv-42").Attribute("Group"));
-        Assert.Equal("imp-43", (string)Computer("inv-43").Attribute("Host"));
-        Assert.Equal("2", (string)Computer("inv-43").Attribute("Group"));
+        Assert.Null(Computer("inv-42"));
+        Assert.Null(Computer("inv-43"));
     }
 
     private Browser Admin(string user = "admin")

@@ -164,7 +164,7 @@ namespace GroupJobs
             Assert.Contains("\"pc-office-02\",\"pc-office-02\",\"Office\",\"00-16-3E-00-00-02|00-16-3E-00-10-02\"", csv);
             Assert.Contains("\"pc-sales-01\",\"pc-sales-01\",\"Office\\Sales\"", csv);
             Assert.DoesNotContain("00-16-3E-00-00-99", csv);
-            Assert.Equal(5, lines.Length);
+            Assert.Equal(6, lines.Length);
 
             Assert.Equal("", browser.Send(Pages.Summary, "action", "ComputerInfoExport").Ok().Body);
         }
@@ -349,7 +349,8 @@ namespace GroupJobs
 
             Assert.Empty(browser.Send(Pages.GroupView, "action", "submit_movecomputer", "id", Office, "selGroupID", toLab, "computers", both).Ok().Rows("machinelisttable"));
             Assert.Equal(new[] { "3", "3" }, Field("Group", Pages.C1, Pages.C2));
-            Assert.Empty(browser.Send(Pages.GroupView, "action", "submit_movecomputer", "id", Lab, "selGroupID", toOffice, "computers", both).Ok().Rows("machinelisttable"));
+            // Lab keeps its own computer, pc-lab-01.
+            Assert.Single(browser.Send(Pages.GroupView, "action", "submit_movecomputer", "id", Lab, "selGroupID", toOffice, "computers", both).Ok().Rows("machinelisttable"));
             Assert.Equal(new[] { "1", "1" }, Field("Group", Pages.C1, Pages.C2));
 
             Assert.Contains("\"text\":\"Lab\"", browser.Send(Pages.Detail, "action", "movecomputer", "extensionData", Pages.C1).Ok().Body);

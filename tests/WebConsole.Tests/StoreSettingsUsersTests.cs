@@ -58,8 +58,8 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
 
         const string status = "Resource/View/Action/PackageInstallStatusAction.aspx";
         Reply installed = browser.Post(status, "action=show&id=v&packageid=" + Base64("7-Zip"), Main);
-        Assert.Equal(new[] { "7-Zip", "3", "0", "2", "0", "1" }, Texts(installed, "baseinformationtable", 1));
-        Assert.Equal(new[] { "pc-office-01", "pc-office-02", "pc-sales-01" }, Texts(installed, "PackageInstallStatusListTable", 1));
+        Assert.Equal(new[] { "7-Zip", "4", "1", "2", "0", "1" }, Texts(installed, "baseinformationtable", 1));
+        Assert.Equal(new[] { "pc-office-01", "pc-office-02", "pc-sales-01", "pc-lab-01" }, Texts(installed, "PackageInstallStatusListTable", 1));
         Assert.Contains("\"Sales\",\"pc-sales-01\",\"00-16-3E-00-00-03\",\"Unknown\"", Export(browser, status, "&packageid=" + Base64("7-Zip")));
 
         Browser results = Open();
