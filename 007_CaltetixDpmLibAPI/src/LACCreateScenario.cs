@@ -308,14 +308,18 @@ namespace Caltetix.Dpm.LibAPI
             string retFileName = string.Empty;
             if (!string.IsNullOrEmpty(fileName))
             {
+                FileInfo fInfo;
                 try
                 {
-                    // The name is a Windows path on the management server: Uri normalizes it as
-                    // FileInfo.FullName does on Windows (Mono's FileInfo takes it for a relative
-                    // path under the web host's folder); a share path is kept as given. If it
-                    // throws, the failure is only logged and the unnormalized name is used.
-                    Uri uri = new Uri(fileName);
-                    fileName = uri.IsUnc ? fileName : uri.LocalPath;
+                    // FileInfo.FullName normalizes the path. A path of the management server
+                    // (C:\...) is not rooted on Linux, where FullName would put the web host's
+                    // folder in front of it, so it is kept as given. If it throws, the failure is
+                    // only logged and the unnormalized name is used.
+                    if (Path.IsPathRooted(fileName))
+                    {
+                        fInfo = new FileInfo(fileName);
+                        fileName = fInfo.FullName;
+                    }
                 }
                 catch (Exception err)
                 {

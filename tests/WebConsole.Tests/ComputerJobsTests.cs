@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net.Http;
 using System.Xml.Linq;
 using Xunit;
 
@@ -33,7 +32,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
     [Fact]
     public void W24_ComputerDetailShowAndRefresh()
     {
-        Browser b = Admin();
+        Browser b = web.NewBrowserBehindCheck();
         Reply show = Post(b, Detail, "action=show&extensionData=" + Lab01);
         Assert.Equal("pc-lab-01", show["computerName"]);
         Assert.Equal("Lab", show["groupName"]);
@@ -49,7 +48,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
     [Fact]
     public void W25_AddComputerIsListedInItsGroup()
     {
-        Browser b = Admin();
+        Browser b = web.NewBrowserBehindCheck();
         Assert.Equal("Lab", Post(b, Setting, "action=add&GId=" + LabNode)["GroupName"]);
         Reply added = Post(b, Setting, AddForm("add-25", 25));
         Assert.Empty((object[])added["result"]);
@@ -60,7 +59,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
         Assert.Contains("add-25", Post(b, "Resource/Computer/Action/ComputerGroupAction.aspx", "action=show&id=" + LabNode).Body);
         Assert.Contains("already registered", Message(Post(b, Setting, AddForm("again-25", 25))));
 
-        Assert.Equal("7907", Post(Admin("reader"), Setting, AddForm("ro-26", 26)).ErrorCode);
+        Assert.Equal("7907", Post(web.NewBrowserBehindCheck("reader"), Setting, AddForm("ro-26", 26)).ErrorCode);
         Assert.Null(Computer("ro-26"));
     }
 
@@ -69,7 +68,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
     [Fact]
     public void W25_AddSeveralNewComputers()
     {
-        Browser b = Admin();
+        Browser b = web.NewBrowserBehindCheck();
         string list = Ident(71) + ":192.168.1.71," + Ident(72) + ":192.168.1.72";
         Reply init = Post(b, Setting, "action=addMultiNewComputer&extensionData=" + list);
         Assert.Equal(list, init["IdentifyList"]);
@@ -197,7 +196,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
     [InlineData("HotFixServicePackAction", "action=refresh", "apptable", "7-Zip|Office 2019")]
     public void W31_W33_TablesOfComputer(string action, string form, string table, string firstColumn)
     {
-        Browser b = Admin();
+        Browser b = web.NewBrowserBehindCheck();
         string page = "Resource/Computer/Action/" + action + ".aspx";
         Assert.Equal(firstColumn.Split('|'), Rows(Post(b, page, form + "&extensionData=" + Lab01)[table]).Select(r => r[0]));
         if (action.StartsWith("HotFix"))
@@ -210,7 +209,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
     [Fact]
     public void W31_PartitionsHiddenUnlessAsked()
     {
-        Browser b = Admin();
+        Browser b = web.NewBrowserBehindCheck();
         Reply visible = Post(b, "Resource/Computer/Action/DiskViewerAction.aspx", "action=show&showHide=false&extensionData=" + Lab01);
         Assert.Equal(new[] { "155.00GB", "100.00GB", "1.00TB" }, Rows(visible["partitionListTable"]).Select(r => r[2]));
         Reply all = Post(b, "Resource/Computer/Action/DiskViewerAction.aspx", "action=showorhide&showHide=true&extensionData=" + Lab01);
@@ -221,11 +220,11 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
     [Fact]
     public void W32_PackagesOfComputer()
     {
-        Reply show = Post(Admin(), "Resource/Computer/Action/ExecutePkgListAction.aspx", "action=show&extensionData=" + Lab01);
+        Reply show = Post(web.NewBrowserBehindCheck(), "Resource/Computer/Action/ExecutePkgListAction.aspx", "action=show&extensionData=" + Lab01);
         List<string[]> rows = Rows(show["packagelisttable"]);
         Assert.Contains(new[] { "7-Zip", "7-Zip 19.00", "2024/01/08", "Apply" }, rows, new RowComparer());
         Assert.Contains(rows, r => r[0] == "KB5005565" && r[3] == "Not apply");
-        Assert.Equal("7890", Post(Admin(), "Resource/Computer/Action/ExecutePkgListAction.aspx", "action=refresh").ErrorCode);
+        Assert.Equal("7890", Post(web.NewBrowserBehindCheck(), "Resource/Computer/Action/ExecutePkgListAction.aspx", "action=refresh").ErrorCode);
     }
 
     // W34: browse the drives and a folder of a computer, delete a file; deleting a file that is
@@ -233,7 +232,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
     [Fact]
     public void W34_BrowseAndDeleteFiles()
     {
-        Browser b = Admin();
+        Browser b = web.NewBrowserBehindCheck();
         const string page = "Resource/Computer/Action/ComputerFileSystemAction.aspx";
         Reply init = Post(b, page, "action=init&path=&extensionData=" + Lab01);
         Assert.Equal(new[] { "C:", "D:" }, Rows(init["filesystemtable"]).Select(r => r[0]));
@@ -256,7 +255,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
     [Fact]
     public void W35_CopyAndRunFiles()
     {
-        Browser b = Admin();
+        Browser b = web.NewBrowserBehindCheck();
         Assert.Equal("pc-lab-01", Post(b, FileCopy, "extensionData=" + Lab01)["computerName"]);
         Post(b, FileCopy, "submit=1&SrcPath=C:\\Deploy\\Files\\readme.txt&DestPath=C:\\temp&extensionData=" + Lab01);
         Assert.Contains("C:\\temp\\readme.txt", Files());
@@ -272,11 +271,11 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
     [Fact]
     public void W36_UploadFileToComputer()
     {
-        Browser b = Admin();
+        Browser b = web.NewBrowserBehindCheck();
         const string page = "Resource/Computer/Action/ComputerFileUpLoadAction.aspx";
-        Assert.Equal("OK", Upload(b, page, "action=fileupload&extensionData=" + Lab01, "tool36.bat", "echo 36").Body);
-        Assert.Equal("7934", Upload(b, page, "action=fileupload&extensionData=" + Lab01, "tool36.bat", "echo 36").ErrorCode);
-        Assert.Equal("OK", Upload(b, page, "action=fileupload&samenamefilecheckbox=1&extensionData=" + Lab01, "tool36.bat", "echo 36 again").Body);
+        Assert.Equal("OK", b.Upload(page, "action=fileupload&extensionData=" + Lab01, "tool36.bat", "echo 36").Body);
+        Assert.Equal("7934", b.Upload(page, "action=fileupload&extensionData=" + Lab01, "tool36.bat", "echo 36").ErrorCode);
+        Assert.Equal("OK", b.Upload(page, "action=fileupload&samenamefilecheckbox=1&extensionData=" + Lab01, "tool36.bat", "echo 36 again").Body);
         Assert.Equal("echo 36 again", File.ReadAllText(Path.Combine(web.SiteDir, "upload", "tool36.bat")));
 
         string path = (string)Post(b, FileCopy, "path=tool36.bat&extensionData=" + Lab01)["path"];
@@ -289,7 +288,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
     [Fact]
     public void W37_NewComputers()
     {
-        Browser b = Admin();
+        Browser b = web.NewBrowserBehindCheck();
         const string page = "Resource/Computer/Action/NewComputerDetailAction.aspx";
         string node = Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes("00000001_00000011_NG"));
         string groupList = Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes("00000001_00000001_CGS"));
@@ -312,15 +311,15 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
     [Fact]
     public void W38_ImportComputersFromCsv()
     {
-        Browser b = Admin();
+        Browser b = web.NewBrowserBehindCheck();
         const string head = "Version: 1.0\nComputer name,Name,Group path,MAC address,IP address,Kernel ID,Kernel name,UUID\n";
         Assert.True(((IDictionary<string, object>)Post(b, Import, "action=show").Json()).ContainsKey("nodepath"));
-        Assert.Equal("7834", Upload(b, Import, "action=checkimportcondition", "one.csv", head + "imp-40,imp-40,Lab,00-16-3e-00-01-40,192.168.1.40,--,--\n").ErrorCode);
-        Reply badMac = Upload(b, Import, "action=checkimportcondition", "one.csv", head + "imp-41,imp-41,Lab,00:16:3e:00:01:41,192.168.1.41,--,--,--\n");
+        Assert.Equal("7834", b.Upload(Import, "action=checkimportcondition", "one.csv", head + "imp-40,imp-40,Lab,00-16-3e-00-01-40,192.168.1.40,--,--\n").ErrorCode);
+        Reply badMac = b.Upload(Import, "action=checkimportcondition", "one.csv", head + "imp-41,imp-41,Lab,00:16:3e:00:01:41,192.168.1.41,--,--,--\n");
         Assert.Contains("\"Exception\"", badMac.Body);
         Assert.Contains("Invalid MAC.", b.Post("Common/ErrorPage/500.aspx", "action=exportErrorDetail").Body);
 
-        Reply check = Upload(b, Import, "action=checkimportcondition&fileEncoding=Utf8", "two.csv", head
+        Reply check = b.Upload(Import, "action=checkimportcondition&fileEncoding=Utf8", "two.csv", head
             + "imp-42,inv-42,Lab,00-16-3e-00-01-42,192.168.1.42,--,--,4c4c4544-0031-3010-8051-b7c04f4d3142\n"
             + "imp-43,inv-43,Office/Sales,00-16-3e-00-01-43,192.168.1.43,--,--,--\n");
         Assert.Equal(true, check["inexcessoflicense"]);
@@ -328,18 +327,10 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
         Assert.Null(Computer("inv-43"));
     }
 
-    private Browser Admin(string user = "admin")
-    {
-        // A browser opens the main page (its perspective, tree and detail pane) before any action.
-        Browser b = web.NewBrowserBehindCheck(user);
-        Assert.Equal(200, b.Get("Default.aspx").Status);
-        return b;
-    }
-
     /// <summary>An admin's browser, with computers prefix-n added to group Lab for each n.</summary>
     private Browser AdminWith(string prefix, params int[] numbers)
     {
-        Browser b = Admin();
+        Browser b = web.NewBrowserBehindCheck();
         foreach (int n in numbers)
         {
             Assert.Empty((object[])Post(b, Setting, AddForm(prefix + "-" + n, n))["result"]);
@@ -384,24 +375,6 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
         var model = (IDictionary<string, object>)((IDictionary<string, object>)tableView)["tableModel"];
         return ((object[])model["rows"]).Select(r => ((object[])((IDictionary<string, object>)r)["cells"])
             .Select(c => { object t; return ((IDictionary<string, object>)c).TryGetValue("text", out t) && t != null ? (string)t : ""; }).ToArray()).ToList();
-    }
-
-    /// <summary>A multipart form post with one file, as the upload dialogs send it.</summary>
-    private Reply Upload(Browser b, string page, string form, string fileName, string content)
-    {
-        var data = new MultipartFormDataContent();
-        foreach (string[] kv in form.Split('&').Select(p => p.Split('=')))
-        {
-            data.Add(new StringContent(kv[1]), kv[0]);
-        }
-        data.Add(new ByteArrayContent(System.Text.Encoding.UTF8.GetBytes(content)), "file", fileName);
-        var request = new HttpRequestMessage(HttpMethod.Post, web.BaseUrl + page) { Content = data };
-        request.Headers.Add("Cookie", "ASP.NET_SessionId=" + b.Cookie("ASP.NET_SessionId") + "; .DPMCONSOLEAUTH=" + b.Cookie(".DPMCONSOLEAUTH"));
-        using (var client = new HttpClient(new HttpClientHandler { UseCookies = false }))
-        using (HttpResponseMessage response = client.SendAsync(request).Result)
-        {
-            return new Reply { Status = (int)response.StatusCode, Body = response.Content.ReadAsStringAsync().Result };
-        }
     }
 
     private sealed class RowComparer : IEqualityComparer<string[]>

@@ -40,14 +40,6 @@ namespace GroupJobs
         /// <summary>The manager's tree node id.</summary>
         public static readonly string Manager = Convert.ToBase64String(Encoding.ASCII.GetBytes("00000001"));
 
-        /// <summary>A browser behind the check whose main page is open (its session holds the views).</summary>
-        public static Browser Open(WebConsoleFixture web, string user = "admin")
-        {
-            Browser browser = web.NewBrowserBehindCheck(user);
-            Assert.Equal(200, browser.Get("Default.aspx").Status);
-            return browser;
-        }
-
         /// <summary>An Ajax post from the main page; fields are name, value, name, value…</summary>
         public static Reply Send(this Browser browser, string page, params string[] fields)
         {
@@ -109,16 +101,6 @@ namespace GroupJobs
             return web.Group(name).Field("Id");
         }
 
-        /// <summary>Prepares an export, polls until it is ready and downloads it.</summary>
-        public static string Export(this Browser browser, string page, string download, params string[] fields)
-        {
-            browser.Send(page, new[] { "action", "PrepareExportData" }.Concat(fields).ToArray()).Ok();
-            for (int i = 0; i < 100 && !(bool)browser.Send(page, new[] { "action", "QueryIsExportReady" }.Concat(fields).ToArray()).Ok()["dataisready"]; i++)
-            {
-                Thread.Sleep(100);
-            }
-            return browser.Send(page, new[] { "action", download }.Concat(fields).ToArray()).Ok().Body;
-        }
     }
 
     public class GroupJobsTests : IClassFixture<WebConsoleFixture>
@@ -136,7 +118,7 @@ namespace GroupJobs
         [Fact]
         public void W11_ManagerSummaryShowAndRefresh()
         {
-            Browser browser = Pages.Open(web);
+            Browser browser = web.NewBrowserBehindCheck();
             Reply show = browser.Send(Pages.Summary, "action", "show", "id", Pages.Manager).Ok();
             IDictionary<string, object> table = (IDictionary<string, object>)show.Map("summarytable")["tableModel"];
             Assert.Empty((object[])table["rows"]);
@@ -154,9 +136,9 @@ namespace GroupJobs
         [Fact]
         public void W12_ExportAllComputersToCsv()
         {
-            Browser browser = Pages.Open(web);
+            Browser browser = web.NewBrowserBehindCheck();
             browser.Send(Pages.Summary, "action", "show", "id", Pages.Manager).Ok();
-            string csv = browser.Export(Pages.Summary, "ComputerInfoExport");
+            string csv = browser.Export(Pages.Summary, "", "ComputerInfoExport");
             string[] lines = csv.Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
             Assert.Equal("Version:1.0", lines[0]);
             Assert.StartsWith("Machine name,Identifying name,Group path,MAC address", lines[1]);
@@ -175,7 +157,7 @@ namespace GroupJobs
         [Fact]
         public void W13_GroupListAndDelete()
         {
-            Browser browser = Pages.Open(web);
+            Browser browser = web.NewBrowserBehindCheck();
             string a = browser.AddGroup(web, "List A"), b = browser.AddGroup(web, "List B");
             string list = Pages.Node("00000001", "CGS");
             Reply show = browser.Send(Pages.GroupList, "action", "show", "id", list).Ok();
@@ -202,7 +184,7 @@ namespace GroupJobs
         [Fact]
         public void W14_AddGroupSubGroupAndEdit()
         {
-            Browser browser = Pages.Open(web);
+            Browser browser = web.NewBrowserBehindCheck();
             Assert.Contains("\"aumode\"", browser.Send(Pages.GroupSetting, "action", "adddirectgroup", "id", Pages.Node("00000001", "CGS")).Ok().Body);
             browser.Send(Pages.GroupSetting, "action", "submit_adddirectgroup", "submit", "true", "id", Pages.Node("00000001", "CGS"),
                 "parentgroupname", "", "wl_generalgroupname", "Floor", "selectnetwork", "1", "defaultgateway", "10.1.0.1", "subnetmask", "255.255.0.0",
@@ -244,7 +226,7 @@ namespace GroupJobs
         [Fact]
         public void W15_GroupViewShowRefreshDelayLoad()
         {
-            Browser browser = Pages.Open(web);
+            Browser browser = web.NewBrowserBehindCheck();
             string office = Pages.Node("1", "CG");
             Reply show = browser.Send(Pages.GroupView, "action", "show", "id", office).Ok();
             Assert.Equal("Office", show["groupName"]);
@@ -267,7 +249,7 @@ namespace GroupJobs
         [Fact]
         public void W16_DeleteGroupsFromGroupView()
         {
-            Browser browser = Pages.Open(web);
+            Browser browser = web.NewBrowserBehindCheck();
             string wing = browser.AddGroup(web, "Wing");
             string a = browser.AddGroup(web, "Wing A", wing, "Wing"), b = browser.AddGroup(web, "Wing B", wing, "Wing");
             string node = Pages.Node(wing, "CG");
@@ -324,7 +306,7 @@ namespace GroupJobs
         [Fact]
         public void W16_DeleteComputersFromGroupView()
         {
-            Browser browser = Pages.Open(web);
+            Browser browser = web.NewBrowserBehindCheck();
             string sales = Pages.Node("2", "CG");
             Assert.Equal(new[] { Pages.C3 }, browser.Send(Pages.GroupView, "action", "show", "id", sales).Ok().Rows("machinelisttable"));
             Assert.Equal("7890", browser.Send(Pages.GroupView, "action", "deletecomputer", "id", sales, "selected", "").ErrorCode);
@@ -339,7 +321,7 @@ namespace GroupJobs
         [Fact]
         public void W17_MoveComputers()
         {
-            Browser browser = Pages.Open(web);
+            Browser browser = web.NewBrowserBehindCheck();
             string toLab = Convert.ToBase64String(Encoding.ASCII.GetBytes("ComputerGroupTree_3_CG"));
             string toOffice = Convert.ToBase64String(Encoding.ASCII.GetBytes("ComputerGroupTree_1_CG"));
             Assert.Contains("\"text\":\"Lab\"", browser.Send(Pages.GroupView, "action", "movecomputer", "id", Office).Ok().Body);
@@ -365,7 +347,7 @@ namespace GroupJobs
         [Fact]
         public void W18_PowerOnAndShutDown()
         {
-            Browser browser = Pages.Open(web);
+            Browser browser = web.NewBrowserBehindCheck();
             OnOffice(browser, "poweron", Pages.C1, Pages.C2).Ok();
             Assert.Equal(new[] { "1", "1" }, Field("Power", Pages.C1, Pages.C2));
             Assert.Contains("\"text\":\"Boot\"", OnOffice(browser, "shutdown", Pages.C2).Ok().Body);
@@ -382,7 +364,7 @@ namespace GroupJobs
         [Fact]
         public void W19_ExecuteStopAndClearScenario()
         {
-            Browser browser = Pages.Open(web);
+            Browser browser = web.NewBrowserBehindCheck();
             Restore(browser);
             OnOffice(browser, "executesnr", Pages.C1, Pages.C2).Ok();
             Assert.Equal(new[] { "1", "1" }, Field("State", Pages.C1, Pages.C2));
@@ -415,7 +397,7 @@ namespace GroupJobs
         [Fact]
         public void W20_BatchOperationsOnGroup()
         {
-            Browser browser = Pages.Open(web);
+            Browser browser = web.NewBrowserBehindCheck();
             Restore(browser);
             Reply title = browser.Send(Pages.Batch, "action", "poweron", "id", Office, "groupName", "Office").Ok();
             Assert.Equal(new object[] { "Batch Power On", "Office" }, new[] { "memo", "groupName" }.Select(k => title[k]));
@@ -426,7 +408,7 @@ namespace GroupJobs
             Assert.Equal(new[] { "1", "1" }, Field("Power", Pages.C1, Pages.C2));
             batch("submit_shutdown").Ok();
             Assert.Equal(new[] { "0", "0" }, Field("Power", Pages.C1, Pages.C2));
-            Assert.Equal("7907", Pages.Open(web, "reader").Send(Pages.Batch, submit.Concat(new[] { "submit_poweron" }).ToArray()).ErrorCode);
+            Assert.Equal("7907", web.NewBrowserBehindCheck("reader").Send(Pages.Batch, submit.Concat(new[] { "submit_poweron" }).ToArray()).ErrorCode);
             Assert.Equal(new[] { "0", "0" }, Field("Power", Pages.C1, Pages.C2));
             batch("submit_executesnr").Ok();
             Assert.Equal(new[] { "1", "1" }, Field("State", Pages.C1, Pages.C2));
@@ -444,7 +426,7 @@ namespace GroupJobs
         [Fact]
         public void W21_ExecuteScenarioWithConfirmation()
         {
-            Browser browser = Pages.Open(web);
+            Browser browser = web.NewBrowserBehindCheck();
             Restore(browser);
             string[] chosen = { "action", "show", "from", "ComputerGroup", "parentID", Office, "extensionData", Pages.C1 + "," + Pages.C2, "selectScenario" };
             Reply first = browser.Send(Pages.Confirm, chosen.Concat(new[] { "" }).ToArray()).Ok();
@@ -467,7 +449,7 @@ namespace GroupJobs
         [Fact]
         public void W22_AutoUpdateNotifyAndApply()
         {
-            Browser browser = Pages.Open(web);
+            Browser browser = web.NewBrowserBehindCheck();
             Func<string[]> results = () => web.Store().Root.Element("AuLogs").Elements().Select(l => l.Field("Computer")).ToArray();
             int before = results().Length;
             OnOffice(browser, "autoupdatenotify", Pages.C1, Pages.C2).Ok();
@@ -486,8 +468,8 @@ namespace GroupJobs
         [Fact]
         public void W23_ExportGroupToCsv()
         {
-            Browser browser = Pages.Open(web);
-            string csv = browser.Export(Pages.GroupView, "export", "id", Office);
+            Browser browser = web.NewBrowserBehindCheck();
+            string csv = browser.Export(Pages.GroupView, "id=" + Uri.EscapeDataString(Office));
             string[] lines = csv.Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
             Assert.StartsWith("\"Machine name\",\"IP address\",\"MAC address\",\"UUID\"", lines[0]);
             Assert.Equal(3, lines.Length);

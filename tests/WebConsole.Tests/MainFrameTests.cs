@@ -21,14 +21,6 @@ public class MainFrameTests : IClassFixture<WebConsoleFixture>
         this.web = web;
     }
 
-    /// <summary>A browser behind the check that has opened the main page (which sets the perspective).</summary>
-    private Browser MainFrame(string user = "admin")
-    {
-        Browser browser = web.NewBrowserBehindCheck(user);
-        Assert.Equal(200, browser.Get(MainPage).Status);
-        return browser;
-    }
-
     private static IDictionary<string, object> Dict(object o)
     {
         return (IDictionary<string, object>)o;
@@ -72,7 +64,7 @@ public class MainFrameTests : IClassFixture<WebConsoleFixture>
     [InlineData("admin", "Monitor", "40000000", "")]
     public void W6_TreeOfEachPerspective(string user, string perspective, string rootId, string children)
     {
-        Browser browser = MainFrame(user);
+        Browser browser = web.NewBrowserBehindCheck(user);
         browser.Post(TopAction, "PerspectiveName=" + perspective, MainPage);
         Reply tree = browser.Post(BodyAction, "action=RefreshTree&expandnodes=&treeNodeId=", MainPage);
         Assert.Equal(200, tree.Status);
@@ -93,7 +85,7 @@ public class MainFrameTests : IClassFixture<WebConsoleFixture>
     [InlineData("Monitor", "40000000", "MonitorSummary", "functionlisttable", 5)]
     public void W7_DetailPaneOfEachNodeKind(string perspective, string id, string page, string table, int rows)
     {
-        Browser browser = MainFrame();
+        Browser browser = web.NewBrowserBehindCheck();
         browser.Post(TopAction, "PerspectiveName=" + perspective, MainPage);
         browser.Post(BodyAction, "action=RefreshTree", MainPage);
 
@@ -112,7 +104,7 @@ public class MainFrameTests : IClassFixture<WebConsoleFixture>
     [Fact]
     public void W8_TablePagesAndSorts()
     {
-        Browser browser = MainFrame();
+        Browser browser = web.NewBrowserBehindCheck();
         browser.Post(BodyAction, "action=RefreshTree", MainPage);
         browser.Post(DetailAction, "id=50000001&requestActionUrl=1&action=show", MainPage);
 
@@ -130,7 +122,7 @@ public class MainFrameTests : IClassFixture<WebConsoleFixture>
     [Fact]
     public void W9_FolderTreeOfTheShare()
     {
-        Browser browser = MainFrame();
+        Browser browser = web.NewBrowserBehindCheck();
         string[] files = web.Store().Root.Element("Shares").Elements("Entry")
             .Where(e => (string)e.Attribute("Type") == "1" && ((string)e.Attribute("Path")).StartsWith(@"C:\Deploy\Files\"))
             .Select(e => ((string)e.Attribute("Path")).Substring(@"C:\Deploy\Files\".Length)).ToArray();
@@ -158,7 +150,7 @@ public class MainFrameTests : IClassFixture<WebConsoleFixture>
     [InlineData("wrong", 500, "7909")]
     public void W10_AdminPasswordConfirmation(string password, int status, string errorCode)
     {
-        Browser browser = MainFrame();
+        Browser browser = web.NewBrowserBehindCheck();
         Reply reply = browser.Post("Common/GuardParameterAction/CheckGuardParameterAction.aspx", "action=submit&password=" + password, MainPage);
         Assert.Equal(status, reply.Status);
         if (errorCode == null)

@@ -398,7 +398,6 @@ public class ScenarioJobsTests : IClassFixture<WebConsoleFixture>
     private Browser Console(string perspective, string action)
     {
         Browser b = web.NewBrowserBehindCheck();
-        Ok(b.Get("Default.aspx"));
         Ok(b.Post("Common/MainPage/Action/TopAction.aspx", "PerspectiveName=" + perspective, "Default.aspx"));
         string view = action.Replace("/Action/", "/").Replace("Action.aspx", ".aspx");
         Assert.Contains("<form method=\"post\" action=\"/" + action + "\">", Ok(b.Get(view)).Body);
@@ -444,9 +443,8 @@ public class ScenarioJobsTests : IClassFixture<WebConsoleFixture>
             + "&ostype=windows&osNameCombBox=Windows 10&parameterfile=0&selectcompressdata=0" + more, "Default.aspx"));
     }
 
-    /// <summary>Assigns a scenario to a computer from the scenario side (AssignScenarioFromScenario).
-    /// The computer is named by its UUID alone ("uuid:"): the seed's MACs hold colons, which the
-    /// console's "uuid:mac" identifiers cannot carry.</summary>
+    /// <summary>Assigns a scenario to a computer from the scenario side (AssignScenarioFromScenario);
+    /// the computer is named by its UUID alone ("uuid:").</summary>
     private void Assign(Browser b, string uuid, string scenario)
     {
         Ok(b.Post(AssignFromScenario, "action=submit_assign&machines=" + uuid + ":&scenario=" + scenario, "Default.aspx"));

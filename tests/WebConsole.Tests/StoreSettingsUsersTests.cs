@@ -43,7 +43,7 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
     [Fact]
     public void W50_ImageAndPackageStore()
     {
-        Browser browser = Open();
+        Browser browser = web.NewBrowserBehindCheck();
         const string list = "Resource/View/Action/PackageListAction.aspx";
         Assert.Equal(new[] { "7-Zip", "KB5005565", "office00.img", "rhel7" }, Texts(browser.Post(list, "action=show&id=v", Main), "packagelisttable", 0));
         Assert.Equal(new[] { "office00.img" }, Texts(browser.Post(list, "action=RefreshList&id=v&imageTypeSelect=2&packageDisplayOSSelect=&packageDisplayTypeSelect=0&Search_DateStartDate=&Search_DateEndDate=&computername=", Main), "packagelisttable", 0));
@@ -60,9 +60,9 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
         Reply installed = browser.Post(status, "action=show&id=v&packageid=" + Base64("7-Zip"), Main);
         Assert.Equal(new[] { "7-Zip", "4", "1", "2", "0", "1" }, Texts(installed, "baseinformationtable", 1));
         Assert.Equal(new[] { "pc-office-01", "pc-office-02", "pc-sales-01", "pc-lab-01" }, Texts(installed, "PackageInstallStatusListTable", 1));
-        Assert.Contains("\"Sales\",\"pc-sales-01\",\"00-16-3E-00-00-03\",\"Unknown\"", Export(browser, status, "&packageid=" + Base64("7-Zip")));
+        Assert.Contains("\"Sales\",\"pc-sales-01\",\"00-16-3E-00-00-03\",\"Unknown\"", browser.Export(status, "id=v&packageid=" + Base64("7-Zip")));
 
-        Browser results = Open();
+        Browser results = web.NewBrowserBehindCheck();
         const string executed = "Resource/View/Action/PackageExecuteResultListAction.aspx";
         Assert.Equal(new[] { "KB5005565", "7-Zip" }, Texts(results.Post(executed, "action=show&id=v", Main), "packagelisttable", 3));
         Assert.Equal(new[] { "KB5005565" }, Texts(results.Post(executed, "action=RefreshList&id=v&packageName=KB&packageDisplayTypeSelect=0&macAddr=&Search_DateStartDate=&Search_DateEndDate=", Main), "packagelisttable", 3));
@@ -74,7 +74,7 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
         Reply operations = results.Post(files, "action=show&id=v&maxRow=20", Main);
         Assert.Equal(new[] { "Finish", "Error" }, Texts(operations, "loglisttable", 0));
         Assert.Equal(new[] { "2" }, Texts(operations, "baseinformationtable", 1));
-        Assert.Contains("\"Error\",\"2024/01/09 10:05:00\"", Export(results, files));
+        Assert.Contains("\"Error\",\"2024/01/09 10:05:00\"", results.Export(files, "id=v"));
     }
 
     // W51: the auto-update results, one result's detail, their CSV, the log count setting (a count
@@ -83,7 +83,7 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
     [Fact]
     public void W51_AutoUpdateResults()
     {
-        Browser browser = Open();
+        Browser browser = web.NewBrowserBehindCheck();
         const string view = "Resource/View/Action/AutoUpdateResultViewAction.aspx";
         Reply results = browser.Post(view, "action=show&id=v&maxRow=20", Main);
         Assert.Equal(new[] { "pc-office-02", "pc-office-01" }, Texts(results, "AutoUpdateListTable", 2));
@@ -91,7 +91,7 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
         detailId = detailId.Split('\'')[1];
         Assert.Equal("The computer is not powered on.",
             browser.Post("Resource/View/Action/AutoUpdateResultDetailAction.aspx", "id=v&Detail=" + detailId, Main)["DetialInfo"]);
-        Assert.Contains("\"pc-office-01\",\"00-16-3E-00-00-01\",\"Applied: KB5005565\"", Export(browser, view));
+        Assert.Contains("\"pc-office-01\",\"00-16-3E-00-00-01\",\"Applied: KB5005565\"", browser.Export(view, "id=v"));
         Assert.Contains("auHoursCombBoxFrom", browser.Post("Common/CustomControl/Action/AutoUpdateControlAction.aspx", "", Main).Body);
 
         const string count = "Resource/View/Action/AULogNumberSettingAction.aspx";
@@ -113,7 +113,7 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
     [Fact]
     public void W52_ManagerSettings()
     {
-        Browser browser = Open();
+        Browser browser = web.NewBrowserBehindCheck();
         const string detail = "Resource/Manager/Action/DetailSettingAction.aspx";
         Assert.Equal(@"C:\Deploy\Pho", browser.Post(detail, "action=show&id=v", Main)["PHOFolderPath"]);
         Reply nested = browser.Post(detail, "action=checkbackupfolder&id=v&backupfolder=" + Uri.EscapeDataString(@"C:\Deploy\Pho2\bk")
@@ -167,7 +167,7 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
     [Fact]
     public void W53_Users()
     {
-        Browser admin = Open();
+        Browser admin = web.NewBrowserBehindCheck();
         const string setting = "Management/User/Action/UserSettingAction.aspx";
         Assert.Equal(200, admin.Post(setting, "action=submit_add&id=v&username=dave&userpassword=pw&userpermission=3&userdescription=Ops", Main).Status);
         Assert.Equal("7879", admin.Post(setting, "action=submit_add&id=v&username=dave&userpassword=x&userpermission=1", Main).ErrorCode);
@@ -177,7 +177,7 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
         const string list = "Management/User/Action/UserListAction.aspx";
         Assert.Contains("dave", Texts(admin.Post(list, "action=show&id=v&MAXRow=20", Main), "userListtable", 0));
 
-        Browser dave = Open("dave");
+        Browser dave = web.NewBrowserBehindCheck("dave");
         const string password = "Management/User/Action/ChangePasswordAction.aspx";
         Assert.Equal(true, dave.Post(password, "action=show&id=v", Main)["showNoticeDialog"]);
         Assert.Equal(500, dave.Post(password, "action=submit&changepasswordcheckbox=change&oldpassword=wrong&newpassword=pw2&shownoticecheckbox=show", Main).Status);
@@ -190,7 +190,7 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
         Assert.Null(Account("dave", "Password"));
         Assert.Null(Profile("dave"));
 
-        Assert.Equal("7907", Open("reader").Post(list, "action=show&id=v&MAXRow=20", Main).ErrorCode);
+        Assert.Equal("7907", web.NewBrowserBehindCheck("reader").Post(list, "action=show&id=v&MAXRow=20", Main).ErrorCode);
     }
 
     // W53, the password change of an LDAP account: the console refuses it (7865) and the account
@@ -198,7 +198,7 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
     [Fact]
     public void W53_LdapAccountPasswordChangeIsRefused()
     {
-        Reply reply = Open("ldap").Post("Management/User/Action/ChangePasswordAction.aspx",
+        Reply reply = web.NewBrowserBehindCheck("ldap").Post("Management/User/Action/ChangePasswordAction.aspx",
             "action=submit&changepasswordcheckbox=change&oldpassword=pw&newpassword=pw2&shownoticecheckbox=show", Main);
         Assert.Equal("7865", reply.ErrorCode);
         Assert.Equal("pw", Account("ldap", "Password"));
@@ -210,7 +210,7 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
     [Fact]
     public void W54_LicencesAreRefused()
     {
-        Browser browser = Open();
+        Browser browser = web.NewBrowserBehindCheck();
         const string list = "Management/License/Action/LicenseListAction.aspx";
         Assert.Empty(Rows(browser.Post(list, "action=show&id=v&MAXRow=20", Main), "licenseListTable"));
         const string add = "Management/License/Action/AddLicenseAction.aspx";
@@ -231,7 +231,7 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
     [Fact]
     public void W55_ErrorPagesAndErrorDetailExport()
     {
-        Browser browser = Open();
+        Browser browser = web.NewBrowserBehindCheck();
         foreach (string code in new[] { "401", "403", "404" })
         {
             Reply page = browser.Get("Common/ErrorPage/" + code + ".aspx");
@@ -239,8 +239,8 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
             Assert.Contains("<h1>" + code + "</h1>", page.Body);
         }
 
-        string error = Upload(browser, "Resource/View/Action/ComputerInfoImportAction.aspx",
-            "Version: 1.0\r\nHost,Name,Group,MAC,IP,Kernel,KernelName,UUID\r\n,pc-new,\\Office,00-16-3e-00-00-55,192.168.0.55,--,--,--\r\n");
+        string error = browser.Upload("Resource/View/Action/ComputerInfoImportAction.aspx", "action=checkimportcondition&fileEncoding=Utf8", "computers.csv",
+            "Version: 1.0\r\nHost,Name,Group,MAC,IP,Kernel,KernelName,UUID\r\n,pc-new,\\Office,00-16-3e-00-00-55,192.168.0.55,--,--,--\r\n").Body;
         Assert.Contains("Resource_ComputerInfoImport_Action_checkimportcondition", error);
         Reply shown = browser.Get("Common/ErrorPage/500.aspx?error=" + Uri.EscapeDataString(error));
         Assert.Contains("The operation failed.", shown.Body);
@@ -248,45 +248,6 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
         Reply export = browser.Get("Common/ErrorPage/500.aspx?action=exportErrorDetail");
         Assert.Contains(",pc-new,\\Office,00-16-3e-00-00-55", export.Body);
         Assert.Contains("No computer name.", export.Body);
-    }
-
-    /// <summary>A browser behind the check as <paramref name="user"/>, on the main page.</summary>
-    private Browser Open(string user = "admin")
-    {
-        Browser browser = web.NewBrowserBehindCheck(user);
-        Assert.Equal(200, browser.Get(Main).Status);
-        return browser;
-    }
-
-    /// <summary>
-    /// The CSV an action's PrepareExportData, QueryIsExportReady (polled, as the page's script
-    /// polls while the data is prepared in the background) and export steps give.
-    /// </summary>
-    private static string Export(Browser browser, string action, string form = "")
-    {
-        browser.Post(action, "action=PrepareExportData&id=v" + form, Main);
-        for (int i = 0; !true.Equals(browser.Post(action, "action=QueryIsExportReady&id=v" + form, Main)["dataisready"]); i++)
-        {
-            Assert.True(i < 60, action + " did not get its export ready");
-            System.Threading.Thread.Sleep(500);
-        }
-        return browser.Post(action, "action=export&id=v" + form, Main).Body;
-    }
-
-    /// <summary>A file posted as the import dialog's form posts it, in the browser's session.</summary>
-    private string Upload(Browser browser, string path, string csv)
-    {
-        using (HttpClient client = new HttpClient(new HttpClientHandler { UseCookies = false }))
-        {
-            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, web.BaseUrl + path);
-            request.Headers.Add("Cookie", "ASP.NET_SessionId=" + browser.Cookie("ASP.NET_SessionId") + "; .DPMCONSOLEAUTH=" + browser.Cookie(".DPMCONSOLEAUTH"));
-            MultipartFormDataContent form = new MultipartFormDataContent();
-            form.Add(new StringContent("checkimportcondition"), "\"action\"");
-            form.Add(new StringContent("Utf8"), "\"fileEncoding\"");
-            form.Add(new ByteArrayContent(Encoding.UTF8.GetBytes(csv)), "\"file\"", "\"computers.csv\"");
-            request.Content = form;
-            return client.SendAsync(request).Result.Content.ReadAsStringAsync().Result;
-        }
     }
 
     /// <summary>The named fields of an account in the site's UserDb.xml joined by "|", or null.</summary>

@@ -93,7 +93,8 @@ public sealed class WebConsoleFixture : IDisposable
     /// <summary>
     /// A browser behind the trial check (which stays in force: log-on through LoginAction answers
     /// 7908): the test page runs the steps the log-in action runs once Auth.LogOn has passed, as
-    /// <paramref name="user"/> (admin, or the fixture's "power" and "reader", password "pw").
+    /// <paramref name="user"/> (admin, or the fixture's "power" and "reader", password "pw"). Then
+    /// the browser opens the main page, as after a log-on, which puts its views in the session.
     /// </summary>
     public Browser NewBrowserBehindCheck(string user = "admin")
     {
@@ -101,6 +102,7 @@ public sealed class WebConsoleFixture : IDisposable
         browser.Get(LogInPage);
         Reply reply = browser.Post(CheckPage, "username=" + user + "&password=" + (user == "admin" ? "admin" : "pw"));
         Assert.True(reply.Status == 200, reply.Body);
+        Assert.Equal(200, browser.Get(Browser.MainPage).Status);
         return browser;
     }
 
@@ -216,6 +218,8 @@ public sealed class WebConsoleFixture : IDisposable
 /// </summary>
 public sealed class Browser
 {
+    public const string MainPage = "Default.aspx";
+
     private readonly HttpClient client;
     private readonly string baseUrl;
 
@@ -246,6 +250,36 @@ public sealed class Browser
             request.Headers.Referrer = new Uri(baseUrl + fromPage);
         }
         return Send(request);
+    }
+
+    /// <summary>A multipart form post with one file, as the upload dialogs send it.</summary>
+    public Reply Upload(string path, string form, string fileName, string content)
+    {
+        MultipartFormDataContent data = new MultipartFormDataContent();
+        foreach (string[] field in form.Split('&').Select(f => f.Split('=')))
+        {
+            data.Add(new StringContent(field[1]), field[0]);
+        }
+        data.Add(new ByteArrayContent(Encoding.UTF8.GetBytes(content)), "file", fileName);
+        return Send(new HttpRequestMessage(HttpMethod.Post, baseUrl + path) { Content = data });
+    }
+
+    /// <summary>
+    /// The file a page's export gives: PrepareExportData, QueryIsExportReady polled (as the page's
+    /// script polls while the data is prepared in the background), then the download action.
+    /// </summary>
+    public string Export(string page, string form, string download = "export")
+    {
+        Reply prepared = Post(page, "action=PrepareExportData&" + form, MainPage);
+        Assert.True(prepared.Status == 200, prepared.Body);
+        for (int i = 0; !true.Equals(Post(page, "action=QueryIsExportReady&" + form, MainPage)["dataisready"]); i++)
+        {
+            Assert.True(i < 60, page + " did not get its export ready");
+            Thread.Sleep(500);
+        }
+        Reply file = Post(page, "action=" + download + "&" + form, MainPage);
+        Assert.True(file.Status == 200, file.Body);
+        return file.Body;
     }
 
     /// <summary>The cookie the browser holds under <paramref name="name"/>, or null.</summary>
