@@ -37,10 +37,6 @@ namespace Caltetix.Dpm.Model
         /// アプリケーション（Windows用）
         /// </summary>
         WindowsApp = 7,
-        /// <summary>Hotfix</summary>
-        Hotfix = HotFix,
-        /// <summary>File transfer</summary>
-        FileTransmit = FileTrans,
         /// <summary>Windows deployment image</summary>
         Deploy_Win = 8,
         /// <summary>Windows restore image</summary>

@@ -45,7 +45,13 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
     {
         Browser browser = web.NewBrowserBehindCheck();
         const string list = "Resource/View/Action/PackageListAction.aspx";
-        Assert.Equal(new[] { "7-Zip", "KB5005565", "office00.img", "rhel7" }, Texts(browser.Post(list, "action=show&id=v", Main), "packagelisttable", 0));
+        Reply listed = browser.Post(list, "action=show&id=v", Main);
+        Assert.Equal(new[] { "7-Zip", "KB5005565", "office00.img", "rhel7" }, Texts(listed, "packagelisttable", 0));
+        // The package-type filter offers each PackageKind (0-22) under its value, each with a label.
+        string[] kinds = Filter(listed);
+        Assert.Equal(Enumerable.Range(0, 23).Select(n => n.ToString()), kinds.Select(k => k.Split('=')[1]));
+        Assert.DoesNotContain(kinds, k => k.StartsWith("="));
+        Assert.Equal("Other=22", kinds.Last());
         Assert.Equal(new[] { "office00.img" }, Texts(browser.Post(list, "action=RefreshList&id=v&imageTypeSelect=2&packageDisplayOSSelect=&packageDisplayTypeSelect=0&Search_DateStartDate=&Search_DateEndDate=&computername=", Main), "packagelisttable", 0));
 
         Reply package = browser.Post("Resource/View/Action/PackageImageDetailAction.aspx", "action=show&id=v&packageid=" + Base64("KB5005565"), Main);
@@ -64,7 +70,9 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
 
         Browser results = web.NewBrowserBehindCheck();
         const string executed = "Resource/View/Action/PackageExecuteResultListAction.aspx";
-        Assert.Equal(new[] { "KB5005565", "7-Zip" }, Texts(results.Post(executed, "action=show&id=v", Main), "packagelisttable", 3));
+        Reply shown = results.Post(executed, "action=show&id=v", Main);
+        Assert.Equal(new[] { "KB5005565", "7-Zip" }, Texts(shown, "packagelisttable", 3));
+        Assert.Equal(kinds, Filter(shown));
         Assert.Equal(new[] { "KB5005565" }, Texts(results.Post(executed, "action=RefreshList&id=v&packageName=KB&packageDisplayTypeSelect=0&macAddr=&Search_DateStartDate=&Search_DateEndDate=", Main), "packagelisttable", 3));
         const string detail = "Resource/View/Action/PackageExecuteResultDetailAction.aspx";
         Assert.Equal("Package 7-Zip was applied to pc-office-01.", results.Post(detail, "id=v&PackageIndex=2", Main)["DetialInfo"]);
@@ -279,6 +287,17 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
     private static IDictionary<string, object> Cell(object row, int column)
     {
         return (IDictionary<string, object>)((object[])((IDictionary<string, object>)row)["cells"])[column];
+    }
+
+    /// <summary>The package-type filter's entries in the reply, each as label=value.</summary>
+    private static string[] Filter(Reply reply)
+    {
+        return ((object[])((IDictionary<string, object>)reply["packageDisplayTypeCombBox"])["menuitems"]).Select(i =>
+        {
+            object name;
+            IDictionary<string, object> item = (IDictionary<string, object>)i;
+            return (item.TryGetValue("name", out name) ? (string)name : "") + "=" + item["action"];
+        }).ToArray();
     }
 
     /// <summary>The texts of one column of a table in the reply.</summary>

@@ -251,7 +251,7 @@ namespace WebConsole.Dpm.Util
             String kindStr = String.Empty;
             switch (type)
             {
-                case PackageKind.Hotfix:
+                case PackageKind.HotFix:
                     kindStr = Messages.Text_PackageType_Hotfix;
                     break;
                 case PackageKind.Application:

@@ -314,16 +314,16 @@ namespace WebConsole.Dpm.Util
             string retType = string.Empty;
             switch (type)
             {
-                case PackageKind.Hotfix:
+                case PackageKind.HotFix:
                     retType = Resources.Messages.Text_PackageType_Hotfix;
                     break;
                 case PackageKind.Application:
-                    // For Application and FileTransmit, the label comes from Resources.MessagesA
+                    // For Application and FileTrans, the label comes from Resources.MessagesA
                     // when the manifest's IsDraviriaEdtion() returns true, and from
                     // Resources.Messages otherwise.
                     retType = ProductManager.Instance.ManifestInfo.IsDraviriaEdtion() == true ? Resources.MessagesA.Text_PackageType_Application : Resources.Messages.Text_PackageType_Application;
                     break;
-                case PackageKind.FileTransmit:
+                case PackageKind.FileTrans:
                     retType = ProductManager.Instance.ManifestInfo.IsDraviriaEdtion() == true ? Resources.MessagesA.Text_PackageType_FileTrans : Resources.Messages.Text_PackageType_FileTrans;
                     break;
                 case PackageKind.LinuxPatch:
