@@ -39,15 +39,15 @@ namespace Caltetix.Dpm.Model
         Dynamic = DYNAMIC,
         /// <summary>xfs journal</summary>
         XFSJournal = XFSJOURNAL,
-        /// <summary>SAS RAID</summary>
-        SASRAID = 7,
-        /// <summary>FC</summary>
-        FC = 8,
-        /// <summary>IDE</summary>
-        IDE = 9,
-        /// <summary>FC RAID</summary>
-        FCRAID = 10,
-        /// <summary>SCSI</summary>
-        SCSI = 11
+        /// <summary>Basic (type code 1)</summary>
+        SASRAID = BASIC,
+        /// <summary>Dynamic (type code 2)</summary>
+        FC = DYNAMIC,
+        /// <summary>GPT (type code 3)</summary>
+        IDE = GPT,
+        /// <summary>xfs journal (type code 4)</summary>
+        FCRAID = XFSJOURNAL,
+        /// <summary>Unknown (any other type code)</summary>
+        SCSI = UNKNOWN
     }
 }

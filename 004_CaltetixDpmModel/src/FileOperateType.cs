@@ -48,14 +48,14 @@ namespace Caltetix.Dpm.Model
         OperateTypeFileRun = ExecuteFile,
         /// <summary>Execute after copy</summary>
         OperateTypeFileExecAfterCopy = FileExecuteAfterCopy,
-        /// <summary>File log: operation from the console (code 2)</summary>
-        UI_FILEOPERATE = 16,
-        /// <summary>File log: request succeeded (code 3)</summary>
-        REQUEST_SUCCESSED = 32,
-        /// <summary>File log: request failed (code 6)</summary>
-        REQUEST_FAILED = 64,
-        /// <summary>File log: request in progress (code 8)</summary>
-        REQUEST_PROGRESS = 128,
+        /// <summary>File log: file creation (code 2)</summary>
+        UI_FILEOPERATE = CreateFile,
+        /// <summary>File log: file information (code 3)</summary>
+        REQUEST_SUCCESSED = GetInfor,
+        /// <summary>File log: file execution (code 6)</summary>
+        REQUEST_FAILED = ExecuteFile,
+        /// <summary>File log: execution after copy (code 8)</summary>
+        REQUEST_PROGRESS = FileExecuteAfterCopy,
         /// <summary>File log: other code</summary>
         FILE_OTHER = 256
     }

@@ -35,14 +35,14 @@ namespace Caltetix.Dpm.Model
         Unknown = 0,
         /// <summary>No status</summary>
         None = NoStatus,
-        /// <summary>Scenario running</summary>
-        ExecutingEvent = SnrExecution,
+        /// <summary>Wake-on-LAN error</summary>
+        ExecutingEvent = WOLError,
         /// <summary>Scenario running</summary>
         Executing = SnrExecution,
         /// <summary>Scenario running</summary>
         SCENARIORUNNING = SnrExecution,
-        /// <summary>Scenario error</summary>
-        ErrorEvent = SnrError,
+        /// <summary>Scenario stopped</summary>
+        ErrorEvent = SnrStop,
         /// <summary>Scenario error</summary>
         SCENARIOERROR = SnrError,
         /// <summary>Scenario error</summary>
@@ -77,10 +77,10 @@ namespace Caltetix.Dpm.Model
         AU_AutoUpdateTimeSetting = AuSet,
         /// <summary>Automatic update setting error</summary>
         AU_AutoUpdateSettingError = AuSetErr,
-        /// <summary>Check event</summary>
-        CheckEvent = 13,
-        /// <summary>Other event</summary>
-        SomethingEvent = 14,
+        /// <summary>Scenario error</summary>
+        CheckEvent = SnrError,
+        /// <summary>Scenario running</summary>
+        SomethingEvent = SnrExecution,
         /// <summary>Scenario waiting</summary>
         SCENARIOWAITING = 15,
         /// <summary>Waiting for retry</summary>

@@ -141,8 +141,8 @@ namespace Caltetix.Dpm.Command
 
                         // ディスク種別情報
                         int diskType = connect.ReadInt();
-                        // The type code maps as 1 to SASRAID, 2 to FC, 3 to IDE and 4 to FCRAID.
-                        // Any other code, such as 0 or 5, becomes SCSI.
+                        // The type code maps as 1 to SASRAID, 2 to FC, 3 to IDE and 4 to FCRAID
+                        // (BASIC, DYNAMIC, GPT, XFSJOURNAL); any other code, such as 0 or 5, to SCSI (UNKNOWN).
                         if (diskType == 1)
                         {
                             recInfo.DiskType = DiskType.SASRAID;

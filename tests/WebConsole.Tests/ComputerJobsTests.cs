@@ -205,12 +205,13 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
         }
     }
 
-    // W31: the partitions of the disks; a hidden one shows only when asked for.
+    // W31: the type of the disks and their partitions; a hidden one shows only when asked for.
     [Fact]
     public void W31_PartitionsHiddenUnlessAsked()
     {
         Browser b = web.NewBrowserBehindCheck();
         Reply visible = Post(b, "Resource/Computer/Action/DiskViewerAction.aspx", "action=show&showHide=false&extensionData=" + Lab01);
+        Assert.Equal(new[] { "Basic disk", "Basic disk" }, Rows(visible["diskListTable"]).Select(r => r[1]));
         Assert.Equal(new[] { "155.00GB", "100.00GB", "1.00TB" }, Rows(visible["partitionListTable"]).Select(r => r[2]));
         Reply all = Post(b, "Resource/Computer/Action/DiskViewerAction.aspx", "action=showorhide&showHide=true&extensionData=" + Lab01);
         Assert.Equal(4, Rows(all["partitionListTable"]).Count);

@@ -358,17 +358,18 @@ namespace GroupJobs
             Assert.Equal("0", web.Computer(Pages.C1).Field("Power"));
         }
 
-        // W19: the assigned scenarios of two computers run, stop and have the interrupt cleared; a
-        // scenario error (a restore whose image is missing) is cleared; the detail view stops a run and
-        // clears it; the assignment is dispatched (released). Clearing errors where none is refused.
+        // W19, W15: the assigned scenarios of two computers run and stop (the group's view shows each
+        // status) and have the interrupt cleared; a scenario error (a restore whose image is missing) is
+        // cleared; the detail view stops a run and clears it; the assignment is dispatched (released).
+        // Clearing errors where none is refused.
         [Fact]
         public void W19_ExecuteStopAndClearScenario()
         {
             Browser browser = web.NewBrowserBehindCheck();
             Restore(browser);
-            OnOffice(browser, "executesnr", Pages.C1, Pages.C2).Ok();
+            Assert.Contains("\"text\":\"Execute\"", OnOffice(browser, "executesnr", Pages.C1, Pages.C2).Ok().Body);
             Assert.Equal(new[] { "1", "1" }, Field("State", Pages.C1, Pages.C2));
-            OnOffice(browser, "stopsnr", Pages.C1, Pages.C2).Ok();
+            Assert.Contains("\"text\":\"Stop\"", OnOffice(browser, "stopsnr", Pages.C1, Pages.C2).Ok().Body);
             Assert.Equal(new[] { "2", "2" }, Field("State", Pages.C1, Pages.C2));
             Assert.Equal("Error: remove errors.", OnOffice(browser, "removeerror", Pages.C1, Pages.C2).Error());
             OnOffice(browser, "removeinterrupt", Pages.C1, Pages.C2).Ok();

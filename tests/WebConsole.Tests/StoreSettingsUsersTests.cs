@@ -39,7 +39,8 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
 
     // W50: the package list and its search, a package's and a backup image's detail, a package's
     // install status with its CSV, package execution results with their search and detail, and the
-    // file-operation results with their CSV; a result detail asked without its index is refused.
+    // file-operation results with their CSV (a file copied and run shows its type and a Detail
+    // link); a result detail asked without its index is refused.
     [Fact]
     public void W50_ImageAndPackageStore()
     {
@@ -70,11 +71,15 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
         Assert.Equal("Package 7-Zip was applied to pc-office-01.", results.Post(detail, "id=v&PackageIndex=2", Main)["DetialInfo"]);
         Assert.Equal(500, results.Post(detail, "id=v", Main).Status);
 
+        results.Post("Resource/Computer/Action/ComputerFileCopyAction.aspx", "submit=1&SrcPath=C:\\Deploy\\Files\\setup.exe&DestPath=C:\\temp"
+            + "&Execheckbox=1&ExecuteFileName=setup.exe&extensionData=4C4C4544-0031-3010-8051-B7C04F4D3035:00-16-3E-00-00-05", Main);
         const string files = "Resource/View/Action/FileOperationExecuteResultViewAction.aspx";
         Reply operations = results.Post(files, "action=show&id=v&maxRow=20", Main);
-        Assert.Equal(new[] { "Finish", "Error" }, Texts(operations, "loglisttable", 0));
-        Assert.Equal(new[] { "2" }, Texts(operations, "baseinformationtable", 1));
-        Assert.Contains("\"Error\",\"2024/01/09 10:05:00\"", results.Export(files, "id=v"));
+        Assert.Equal(new[] { "Finish", "Error", "Finish" }, Texts(operations, "loglisttable", 0));
+        Assert.Equal(new[] { null, "Execute after copy", "Execute after copy" }, Texts(operations, "loglisttable", 3));
+        Assert.Equal(new[] { null, "Detail link", "Detail link" }, Texts(operations, "loglisttable", 7));
+        Assert.Equal(new[] { "3" }, Texts(operations, "baseinformationtable", 1));
+        Assert.Contains("\"Error\",\"2024/01/09 10:05:00\",\"2024/01/09 10:05:01\",\"Execute after copy\"", results.Export(files, "id=v"));
     }
 
     // W51: the auto-update results, one result's detail, their CSV, the log count setting (a count
