@@ -1,7 +1,8 @@
 /*
  * Requests the kernel list and rebuilds it on GetKernelInfoListCommand. The request has no fields
  * beyond the base part and the end serial. The reply is a count followed by that many kernel
- * records. Each record is an ID string, a name string, then its own count of display-name strings.
+ * records. Each record is an architecture string and a kernel ID string (the two parts KernelInfo is
+ * built from), then its own count of display-name strings.
  * All of it is read in that nested order under a lock on the connection.
  */
 using System.Collections.Generic;

@@ -142,7 +142,7 @@ namespace DpmServer
             Old[36] = (w, cn) => { w.B(); db.Settings["ClientPassword"] = w.ES(); };
             New[301] = (w, cn) => { w.I32(); w.W(db.Oses.Count); db.Oses.ForEach(o => w.T(o["Id"]).T(o["Name"])); };
             New[302] = (w, cn) => { w.I32(); w.W(db.Languages.Count); db.Languages.ForEach(o => w.T(o["Id"]).T(o["Name"])); };
-            New[342] = (w, cn) => { w.W(db.Kernels.Count); db.Kernels.ForEach(k => w.Put("S:Id S:Name L:DispNames", k)); };
+            New[342] = (w, cn) => { w.W(db.Kernels.Count); db.Kernels.ForEach(k => w.Put("S:Arch S:Id L:DispNames", k)); };
 
             // ---- manager settings ----
             Old[7] = (w, cn) => w.Put(GUARD, db.Settings, "Guard");

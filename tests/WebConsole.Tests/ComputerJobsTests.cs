@@ -85,8 +85,9 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
         Assert.Equal("3", (string)Computer("PC-192_168_1_72(00-16-3E-00-01-72)", "Host").Attribute("Group"));
     }
 
-    // W26: the edit form starts from the stored computer; the edit changes names, address, keys
-    // and network; editing is refused while the computer executes a scenario.
+    // W26: the edit form starts from the stored computer (pc-lab-01's kernel K1 is listed, not
+    // reported deleted); the edit changes names, address, keys and network; editing is refused
+    // while the computer executes a scenario.
     [Fact]
     public void W26_EditComputer()
     {
@@ -95,6 +96,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
         Assert.Equal("edit-27", form["DistinctName"]);
         Assert.Equal("00-16-3E-00-01-27", form["MAC"]);
         Assert.Equal(200, Post(b, Detail, "action=EditComputer&extensionData=" + Ident(27)).Status);
+        Assert.False(((IDictionary<string, object>)Post(b, Setting, "action=edit&extensionData=" + Lab01).Json()).ContainsKey("deletedKernelID"));
 
         Reply edited = Post(b, Setting, "action=submit_edit&extensionData=" + Ident(27) + "&DistinctName=edit-28&MachineName=host-28"
             + "&IpAddress=192.168.1.28&uuid=4C4C4544-0031-3010-8051-B7C04F4D3128&mac=00-16-3E-00-01-28&MACType=2"
@@ -273,6 +275,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
     {
         Browser b = web.NewBrowserBehindCheck();
         const string page = "Resource/Computer/Action/ComputerFileUpLoadAction.aspx";
+        Assert.Equal("No file is uploaded, or its name is not valid.", Message(Post(b, page, "action=fileupload&extensionData=" + Lab01)));
         Assert.Equal("OK", b.Upload(page, "action=fileupload&extensionData=" + Lab01, "tool36.bat", "echo 36").Body);
         Assert.Equal("7934", b.Upload(page, "action=fileupload&extensionData=" + Lab01, "tool36.bat", "echo 36").ErrorCode);
         Assert.Equal("OK", b.Upload(page, "action=fileupload&samenamefilecheckbox=1&extensionData=" + Lab01, "tool36.bat", "echo 36 again").Body);

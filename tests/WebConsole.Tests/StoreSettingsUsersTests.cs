@@ -107,15 +107,19 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
         Assert.Empty(Rows(browser.Post(view, "action=refresh&id=v&maxRow=20", Main), "AutoUpdateListTable"));
     }
 
-    // W52: the manager's detail settings (a backup folder inside the image folder is refused), the
-    // package web servers (a repeated ID is refused) added, edited, shown and deleted, the download
-    // settings, the guard parameters and the manager server detail of this web site.
+    // W52: the manager's detail settings (the default kernel listed with its display name, not as
+    // deleted; a backup folder inside the image folder is refused), the package web servers (a
+    // repeated ID is refused) added, edited, shown and deleted, the download settings, the guard
+    // parameters and the manager server detail of this web site.
     [Fact]
     public void W52_ManagerSettings()
     {
         Browser browser = web.NewBrowserBehindCheck();
         const string detail = "Resource/Manager/Action/DetailSettingAction.aspx";
-        Assert.Equal(@"C:\Deploy\Pho", browser.Post(detail, "action=show&id=v", Main)["PHOFolderPath"]);
+        Reply shown = browser.Post(detail, "action=show&id=v", Main);
+        Assert.Equal(@"C:\Deploy\Pho", shown["PHOFolderPath"]);
+        Assert.False(((IDictionary<string, object>)shown.Json()).ContainsKey("deletedDefaultIA32KernelID"));
+        Assert.Contains("Standard (x64)", shown.Body);
         Reply nested = browser.Post(detail, "action=checkbackupfolder&id=v&backupfolder=" + Uri.EscapeDataString(@"C:\Deploy\Pho2\bk")
             + "&imagefolder=" + Uri.EscapeDataString(@"C:\Deploy\Pho2"), Main);
         Assert.Contains("cannot be a sub-folder", nested.Body);
