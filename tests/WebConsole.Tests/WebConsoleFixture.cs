@@ -252,15 +252,15 @@ public sealed class Browser
         return Send(request);
     }
 
-    /// <summary>A multipart form post with one file, as the upload dialogs send it.</summary>
-    public Reply Upload(string path, string form, string fileName, string content)
+    /// <summary>A multipart form post with one file (sent as <paramref name="fileField"/>), as the upload dialogs send it.</summary>
+    public Reply Upload(string path, string form, string fileName, string content, string fileField = "file")
     {
         MultipartFormDataContent data = new MultipartFormDataContent();
         foreach (string[] field in form.Split('&').Select(f => f.Split('=')))
         {
             data.Add(new StringContent(field[1]), field[0]);
         }
-        data.Add(new ByteArrayContent(Encoding.UTF8.GetBytes(content)), "file", fileName);
+        data.Add(new ByteArrayContent(Encoding.UTF8.GetBytes(content)), fileField, fileName);
         return Send(new HttpRequestMessage(HttpMethod.Post, baseUrl + path) { Content = data });
     }
 
