@@ -6,6 +6,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
+using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using Xunit;
 
@@ -272,10 +274,10 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
     public void W36_UploadFileToComputer()
     {
         Browser b = web.NewBrowserBehindCheck();
-        const string page = "Resource/Computer/Action/ComputerFileUpLoadAction.aspx";
-        Assert.Equal("OK", b.Upload(page, "action=fileupload&extensionData=" + Lab01, "tool36.bat", "echo 36").Body);
-        Assert.Equal("7934", b.Upload(page, "action=fileupload&extensionData=" + Lab01, "tool36.bat", "echo 36").ErrorCode);
-        Assert.Equal("OK", b.Upload(page, "action=fileupload&samenamefilecheckbox=1&extensionData=" + Lab01, "tool36.bat", "echo 36 again").Body);
+        const string view = "Resource/Computer/ComputerFileUpLoad.aspx";
+        Assert.Equal("OK", UploadAsForm(b, view, "action=fileupload&extensionData=" + Lab01, "tool36.bat", "echo 36").Body);
+        Assert.Equal("7934", UploadAsForm(b, view, "action=fileupload&extensionData=" + Lab01, "tool36.bat", "echo 36").ErrorCode);
+        Assert.Equal("OK", UploadAsForm(b, view, "action=fileupload&samenamefilecheckbox=1&extensionData=" + Lab01, "tool36.bat", "echo 36 again").Body);
         Assert.Equal("echo 36 again", File.ReadAllText(Path.Combine(web.SiteDir, "upload", "tool36.bat")));
 
         string path = (string)Post(b, FileCopy, "path=tool36.bat&extensionData=" + Lab01)["path"];
@@ -312,14 +314,15 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
     public void W38_ImportComputersFromCsv()
     {
         Browser b = web.NewBrowserBehindCheck();
+        const string view = "Resource/View/ComputerInfoImport.aspx";
         const string head = "Version: 1.0\nComputer name,Name,Group path,MAC address,IP address,Kernel ID,Kernel name,UUID\n";
         Assert.True(((IDictionary<string, object>)Post(b, Import, "action=show").Json()).ContainsKey("nodepath"));
-        Assert.Equal("7834", b.Upload(Import, "action=checkimportcondition", "one.csv", head + "imp-40,imp-40,Lab,00-16-3e-00-01-40,192.168.1.40,--,--\n").ErrorCode);
-        Reply badMac = b.Upload(Import, "action=checkimportcondition", "one.csv", head + "imp-41,imp-41,Lab,00:16:3e:00:01:41,192.168.1.41,--,--,--\n");
+        Assert.Equal("7834", UploadAsForm(b, view, "action=checkimportcondition", "one.csv", head + "imp-40,imp-40,Lab,00-16-3e-00-01-40,192.168.1.40,--,--\n").ErrorCode);
+        Reply badMac = UploadAsForm(b, view, "action=checkimportcondition", "one.csv", head + "imp-41,imp-41,Lab,00:16:3e:00:01:41,192.168.1.41,--,--,--\n");
         Assert.Contains("\"Exception\"", badMac.Body);
         Assert.Contains("Invalid MAC.", b.Post("Common/ErrorPage/500.aspx", "action=exportErrorDetail").Body);
 
-        Reply check = b.Upload(Import, "action=checkimportcondition&fileEncoding=Utf8", "two.csv", head
+        Reply check = UploadAsForm(b, view, "action=checkimportcondition&fileEncoding=Utf8", "two.csv", head
             + "imp-42,inv-42,Lab,00-16-3e-00-01-42,192.168.1.42,--,--,4c4c4544-0031-3010-8051-b7c04f4d3142\n"
             + "imp-43,inv-43,Office/Sales,00-16-3e-00-01-43,192.168.1.43,--,--,--\n");
         Assert.Equal(true, check["inexcessoflicense"]);
@@ -336,6 +339,18 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
             Assert.Empty((object[])Post(b, Setting, AddForm(prefix + "-" + n, n))["result"]);
         }
         return b;
+    }
+
+    /// <summary>
+    /// A file sent as the form of <paramref name="view"/> (in the served site) sends it: to the form's
+    /// action, under its file input's name, once the form's encoding is the multipart one Upload sends.
+    /// </summary>
+    private Reply UploadAsForm(Browser b, string view, string form, string fileName, string content)
+    {
+        string markup = File.ReadAllText(Path.Combine(web.SiteDir, view));
+        Func<string, string> read = pattern => Regex.Match(markup, pattern).Groups[1].Value;
+        Assert.Equal(new MultipartFormDataContent().Headers.ContentType.MediaType, read("<form [^>]*enctype=\"([^\"]+)\""));
+        return b.Upload(read("<form [^>]*ResolveUrl\\(\"~/([^\"]+)\"\\)"), form, fileName, content, read("<input type=\"file\" name=\"([^\"]+)\""));
     }
 
     private static Reply Post(Browser b, string page, string form)

@@ -11,6 +11,7 @@
 <p><label>currenttorootnodes <input type="text" name="currenttorootnodes" /></label></p>
 <p><label>selectedId <input type="text" name="selectedId" /></label></p>
 <p><label>isOpenOtherObjectDetail <input type="text" name="isOpenOtherObjectDetail" /></label></p>
+<p><label>getSelectNodeChild <input type="text" name="getSelectNodeChild" /></label></p>
 <p><input type="submit" value="Load tree" /></p>
 </form>
 <form method="post" action="<%= ResolveUrl("~/Common/MainPage/Action/DetailAction.aspx") %>" target="detail">

@@ -5,6 +5,7 @@
 <body>
 <h1>ComputerFileCopy</h1>
 <form method="post" action="<%= ResolveUrl("~/Resource/Computer/Action/ComputerFileCopyAction.aspx") %>">
+<p><label>action <input type="text" name="action" /></label></p>
 <p><label>ChangeCheckbox <input type="text" name="ChangeCheckbox" /></label></p>
 <p><label>compresscheckbox <input type="text" name="compresscheckbox" /></label></p>
 <p><label>deletecheckbox <input type="text" name="deletecheckbox" /></label></p>

@@ -22,6 +22,14 @@
 <p><label>hotfixSelectedPara <input type="text" name="hotfixSelectedPara" /></label></p>
 <p><label>id <input type="text" name="id" /></label></p>
 <p><label>image <input type="text" name="image" /></label></p>
+<p><label>imageFileNameCombBox1 <input type="text" name="imageFileNameCombBox1" /></label></p>
+<p><label>imageFileNameCombBox2 <input type="text" name="imageFileNameCombBox2" /></label></p>
+<p><label>imageFileNameCombBox3 <input type="text" name="imageFileNameCombBox3" /></label></p>
+<p><label>imageFileNameCombBox4 <input type="text" name="imageFileNameCombBox4" /></label></p>
+<p><label>imageFileNameCombBox5 <input type="text" name="imageFileNameCombBox5" /></label></p>
+<p><label>imageFileNameCombBox6 <input type="text" name="imageFileNameCombBox6" /></label></p>
+<p><label>imageFileNameCombBox7 <input type="text" name="imageFileNameCombBox7" /></label></p>
+<p><label>imageFileNameCombBox8 <input type="text" name="imageFileNameCombBox8" /></label></p>
 <p><label>mac <input type="text" name="mac" /></label></p>
 <p><label>maxtargets <input type="text" name="maxtargets" /></label></p>
 <p><label>maxtargets_restore <input type="text" name="maxtargets_restore" /></label></p>
