@@ -466,7 +466,7 @@ namespace DpmServer
                 }
                 int id = Store.NextId(db.FileLogs, "CallBack");
                 db.FileLogs.Add(new Rec().Set("CallBack", id).Set("Mac", Store.Macs(c).FirstOrDefault()).Set("Uuid", c["Uuid"]).Set("Start", start).Set("End", Store.Now)
-                    .Set("Status", op == 0 && r.B("Execute") ? (int)FileOperateType.FileExecuteAfterCopy : op).Set("CmdLine", ((FileOperateType)op) + " " + r["Src"] + " " + r["Dest"]).Set("ErrorCode", err)
+                    .Set("Status", op == (int)FileOperateType.FileCopy && r.B("Execute") ? (int)FileOperateType.FileExecuteAfterCopy : op).Set("CmdLine", ((FileOperateType)op) + " " + r["Src"] + " " + r["Dest"]).Set("ErrorCode", err)
                     .Set("Detail", new[] { "", "The file or folder does not exist.", "The computer is not powered on.", "The file already exists." }[err]).Set("Machine", c["Name"]).Set("Result", result));
                 db.Event("FileOperation", c);
                 w.W(id);
