@@ -11,7 +11,8 @@ rm -rf TestResults && mkdir -p TestResults
 status=0
 for dll in tests/*/bin/Debug/net48/*.Tests.dll; do
   name=$(basename "$dll" .dll)
-  mono "$runner" "$dll" -noshadow -xml "TestResults/$name.xml" || status=1
+  # A runner that hangs (Mono can hang unloading a test domain) is stopped, and counts as failed.
+  timeout -k 30 900 mono "$runner" "$dll" -noshadow -xml "TestResults/$name.xml" || { echo "$name: runner failed or timed out (rc $?)"; status=1; }
 done
 python3 - <<'PY'
 import glob, xml.etree.ElementTree as ET

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using Xunit;
 
 namespace DPMEnvCheck.Tests
@@ -44,9 +45,14 @@ namespace DPMEnvCheck.Tests
         static string Run(ProcessStartInfo psi, Action<Process, string> onLine)
         {
             StringBuilder console = new StringBuilder();
+            // A plain watchdog thread, not a System.Threading.Timer: under Mono, the timer's
+            // scheduler thread can be aborted mid-sort when xunit unloads the test domain, and the
+            // unload then never ends.
             using (Process p = Process.Start(psi))
-            using (new System.Threading.Timer(_ => { try { p.Kill(); } catch (Exception) { } }, null, 120000, -1))
+            using (ManualResetEvent done = new ManualResetEvent(false))
             {
+                Thread watchdog = new Thread(() => { if (!done.WaitOne(120000)) { try { p.Kill(); } catch (Exception) { } } }) { IsBackground = true };
+                watchdog.Start();
                 string line;
                 while ((line = p.StandardOutput.ReadLine()) != null)
                 {
@@ -54,6 +60,8 @@ namespace DPMEnvCheck.Tests
                     onLine(p, line);
                 }
                 p.WaitForExit();
+                done.Set();
+                watchdog.Join();
                 Assert.True(p.ExitCode == 0, "exit " + p.ExitCode + "\n" + console);
             }
             return console.ToString();
