@@ -51,7 +51,7 @@ namespace DPMEnvCheck.Tests
             using (Process p = Process.Start(psi))
             using (ManualResetEvent done = new ManualResetEvent(false))
             {
-                Thread watchdog = new Thread(() => { if (!done.WaitOne(120000)) { try { p.Kill(); } catch (Exception) { } } }) { IsBackground = true };
+                Thread watchdog = new Thread(() => { try { if (!done.WaitOne(120000)) p.Kill(); } catch (Exception) { } }) { IsBackground = true };
                 watchdog.Start();
                 string line;
                 while ((line = p.StandardOutput.ReadLine()) != null)

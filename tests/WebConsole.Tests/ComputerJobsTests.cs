@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net.Http;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using Xunit;
@@ -353,7 +352,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
     {
         string markup = File.ReadAllText(Path.Combine(web.SiteDir, view));
         Func<string, string> read = pattern => Regex.Match(markup, pattern).Groups[1].Value;
-        Assert.Equal(new MultipartFormDataContent().Headers.ContentType.MediaType, read("<form [^>]*enctype=\"([^\"]+)\""));
+        Assert.Equal("multipart/form-data", read("<form [^>]*enctype=\"([^\"]+)\""));
         return b.Upload(read("<form [^>]*ResolveUrl\\(\"~/([^\"]+)\"\\)"), form, fileName, content, read("<input type=\"file\" name=\"([^\"]+)\""));
     }
 
