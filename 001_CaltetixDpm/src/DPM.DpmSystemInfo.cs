@@ -27,10 +27,11 @@ namespace Caltetix.Dpm
             try
             {
                 // クラス"Win32_ComputerSystemProduct"からインスタンスを取得
-                ManagementClass mc = new ManagementClass("Win32_ComputerSystemProduct");
+                using (ManagementClass mc = new ManagementClass("Win32_ComputerSystemProduct"))
 
                 // インスタンスプロパティを全取得  
-                ManagementObjectCollection instances = mc.GetInstances();
+                using (ManagementObjectCollection instances = mc.GetInstances())
+                {
 
                 String strUUID = string.Empty;
                 // Only the first instance is read; with none, the empty string is returned.
@@ -42,6 +43,7 @@ namespace Caltetix.Dpm
                 }
 
                 return strUUID;
+                }
             }
             catch
             {

@@ -11,8 +11,9 @@ namespace Caltetix.Dpm
         {
             try
             {
-                ManagementClass mc = new ManagementClass("Win32_ComputerSystemProduct");
-                ManagementObjectCollection moc = mc.GetInstances();
+                using (ManagementClass mc = new ManagementClass("Win32_ComputerSystemProduct"))
+                using (ManagementObjectCollection moc = mc.GetInstances())
+                {
                 string strType = string.Empty;
                 foreach (ManagementObject mo in moc)
                 {
@@ -22,6 +23,7 @@ namespace Caltetix.Dpm
                     break;
                 }
                 return strType;
+                }
             }
             catch
             { }
