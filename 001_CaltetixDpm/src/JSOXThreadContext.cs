@@ -38,8 +38,10 @@ namespace Caltetix.Dpm
         {
             ContextProperties cp;
 
-            // The shared dictionary is not locked here, so concurrent sessions touching it at once
-            // are not serialized.
+            // The shared dictionary is locked here, so concurrent sessions touching it at once
+            // are serialized.
+            lock (_sessionAndJSOXMap)
+            {
             if (_sessionAndJSOXMap.ContainsKey(sessionId))
             {
                 cp = _sessionAndJSOXMap[sessionId];
@@ -55,6 +57,7 @@ namespace Caltetix.Dpm
             {
                 cp = new ContextProperties();
                 _sessionAndJSOXMap[sessionId] = cp;
+            }
             }
 
             return cp;
@@ -83,6 +86,8 @@ namespace Caltetix.Dpm
 
             // With no bound session, or a session already removed, a fresh empty map is returned
             // and writes to it are not kept.
+            lock (_sessionAndJSOXMap)
+            {
             if (!string.IsNullOrEmpty(JSOXEvent_ID) && _sessionAndJSOXMap.ContainsKey(JSOXEvent_ID))
             {
                 cp = _sessionAndJSOXMap[JSOXEvent_ID];
@@ -90,6 +95,7 @@ namespace Caltetix.Dpm
             else
             {
                 cp = new ContextProperties();
+            }
             }
 
             return cp;
@@ -102,9 +108,12 @@ namespace Caltetix.Dpm
         public static void Remove(string sessionId)
         {
             // Null or empty ids are ignored, so removal never throws for them.
+            lock (_sessionAndJSOXMap)
+            {
             if (!string.IsNullOrEmpty(sessionId) && _sessionAndJSOXMap.ContainsKey(sessionId))
             {
                 _sessionAndJSOXMap.Remove(sessionId);
+            }
             }
         }
 
@@ -113,7 +122,10 @@ namespace Caltetix.Dpm
         /// </summary>
         public static void Clear()
         {
-            _sessionAndJSOXMap.Clear();
+            lock (_sessionAndJSOXMap)
+            {
+                _sessionAndJSOXMap.Clear();
+            }
         }        
     }
 }
