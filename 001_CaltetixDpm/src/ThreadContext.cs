@@ -181,13 +181,16 @@ namespace Caltetix.Dpm
         {
             ContextProperties temp;
             string sessionId = ThreadContext.GetProperties()[JSOX_EVT] as string;
-            if (!string.IsNullOrEmpty(sessionId) && _sessionAndJSOXMap.ContainsKey(sessionId))
+            lock (lockObj)
             {
-                temp = _sessionAndJSOXMap[sessionId];
-            }
-            else
-            {
-                temp = new ContextProperties();
+                if (!string.IsNullOrEmpty(sessionId) && _sessionAndJSOXMap.ContainsKey(sessionId))
+                {
+                    temp = _sessionAndJSOXMap[sessionId];
+                }
+                else
+                {
+                    temp = new ContextProperties();
+                }
             }
             return temp;
         }
@@ -205,7 +208,10 @@ namespace Caltetix.Dpm
 
         public static void Clear()
         {
-            _sessionAndJSOXMap.Clear();
+            lock (lockObj)
+            {
+                _sessionAndJSOXMap.Clear();
+            }
         }
     }
 }
