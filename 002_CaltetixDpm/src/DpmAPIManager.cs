@@ -174,9 +174,9 @@ namespace Caltetix.Dpm
                     IDpmAPI api = null;
                     if (apiDict.ContainsKey(id))
                     {
-                        // GetAPI is called while lockObj is already held; Monitor locks can be
-                        // re-entered by the same thread, so this does not block.
-                        api = GetAPI(id);
+                        // The entry is read directly rather than through GetAPI, so a pending
+                        // duplicate-logon flag does not prevent the close.
+                        api = apiDict[id];
                         api.Auth.LogOff(id);
                         apiDict.Remove(id);
                         duplicateLogOn.Remove(id);
@@ -198,6 +198,8 @@ namespace Caltetix.Dpm
         /// </summary>
         public static void CloseAllAPI()
         {
+            lock (lockObj)
+            {
             duplicateLogOn.Clear();
 
             // The finally block removes each ID even when CloseAPI throws, so the loop always
@@ -223,6 +225,7 @@ namespace Caltetix.Dpm
                     }
                 }
             }
+            }
         }
 
         /// <summary>
@@ -230,9 +233,12 @@ namespace Caltetix.Dpm
         /// </summary>
         public static void DuplicateLogOn(string sessionID)
         {
-            if (!string.IsNullOrEmpty(sessionID) && duplicateLogOn.ContainsKey(sessionID))
+            lock (lockObj)
             {
-                duplicateLogOn[sessionID] = true;
+                if (!string.IsNullOrEmpty(sessionID) && duplicateLogOn.ContainsKey(sessionID))
+                {
+                    duplicateLogOn[sessionID] = true;
+                }
             }
         }
 
@@ -241,7 +247,10 @@ namespace Caltetix.Dpm
         /// </summary>
         public static bool IsDuplicateLogOn(string sessionID)
         {
-            return !string.IsNullOrEmpty(sessionID) && duplicateLogOn.ContainsKey(sessionID) && duplicateLogOn[sessionID];
+            lock (lockObj)
+            {
+                return !string.IsNullOrEmpty(sessionID) && duplicateLogOn.ContainsKey(sessionID) && duplicateLogOn[sessionID];
+            }
         }
     }
 }

@@ -82,5 +82,16 @@ namespace CaltetixDpm.Tests
             api.Auth.LogOff("s-lock");
             Assert.False(api.GetOccuredSocketError().UpdateMode);
         }
+
+        [Fact]
+        public void ASessionTakenOverElsewhereCloses()
+        {
+            IDpmAPI api = Api("s-taken");
+            DpmAPIManager.DuplicateLogOn("s-taken");
+            Assert.True(DpmAPIManager.IsDuplicateLogOn("s-taken"));
+            DpmAPIManager.CloseAPI("s-taken");
+            Assert.False(DpmAPIManager.IsDuplicateLogOn("s-taken"));
+            Assert.NotSame(api, Api("s-taken"));
+        }
     }
 }
