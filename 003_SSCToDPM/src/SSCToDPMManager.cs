@@ -33,6 +33,7 @@ namespace SSCToDPM
         {
             if ((HttpContext.Current != null) && (HttpContext.Current.Application != null) && (HttpContext.Current.Session != null))
             {
+                HttpContext.Current.Application.Lock();
                 if (HttpContext.Current.Application[appLogonDPMKey] == null)
                 {
                     HttpContext.Current.Application.Add(appLogonDPMKey, new Hashtable());
@@ -54,8 +55,10 @@ namespace SSCToDPM
                 {
                     appLogonDPMData.Add(sessionID, beginSendTimeTicks);
                 }
+                HttpContext.Current.Application.UnLock();
 
-                SetTimeOut(invalidSeconds * 1000, AutoDeleteLogonDPMSessionID);
+                HttpApplicationState application = HttpContext.Current.Application;
+                SetTimeOut(invalidSeconds * 1000, delegate { AutoDeleteLogonDPMSessionID(application, sessionID, beginSendTimeTicks); });
 
                 SSCDPMData dpmData = new SSCDPMData(sscCertificationUrl, sessionID, beginSendTimeTicks);
                 string sendDPMData = dpmData.GetSendToDPMString();
@@ -159,12 +162,32 @@ namespace SSCToDPM
             DeleteLogonDPMSessionID(null, true);
         }
 
+        private void AutoDeleteLogonDPMSessionID(HttpApplicationState application, string sessionID, string beginSendTimeTicks)
+        {
+            application.Lock();
+            try
+            {
+                Hashtable appLogonDPMData = application[appLogonDPMKey] as Hashtable;
+                if ((appLogonDPMData != null) && appLogonDPMData.Contains(sessionID) && (appLogonDPMData[sessionID] as string == beginSendTimeTicks))
+                {
+                    appLogonDPMData.Remove(sessionID);
+                }
+            }
+            finally
+            {
+                application.UnLock();
+            }
+        }
+
         private void DeleteLogonDPMSessionID(string sessionID, bool compareWithNow)
         {
             if ((HttpContext.Current != null) && (HttpContext.Current.Application != null) && (HttpContext.Current.Session != null))
             {
                 sessionID = (sessionID == null) ? HttpContext.Current.Session.SessionID : sessionID;
 
+                HttpContext.Current.Application.Lock();
+                try
+                {
                 if (HttpContext.Current.Application[appLogonDPMKey] is Hashtable)
                 {
                     Hashtable appLogonDPMData = HttpContext.Current.Application[appLogonDPMKey] as Hashtable;
@@ -191,6 +214,11 @@ namespace SSCToDPM
                             appLogonDPMData.Remove(sessionID);
                         }
                     }
+                }
+                }
+                finally
+                {
+                    HttpContext.Current.Application.UnLock();
                 }
             }
         }
