@@ -47,6 +47,15 @@ namespace WebConsole.Common.Serialize
                     {
                         // Example: page 3 with 20 rows per page over 45 rows gives startRow 40 and
                         // endRow 59. endRow is clipped to 44, so 5 rows are copied.
+                        int totalPageNumber = (rowsField.Length + maxRows - 1) / maxRows;
+                        if (pageNo > totalPageNumber)
+                        {
+                            pageNo = totalPageNumber;
+                        }
+                        if (pageNo < 1)
+                        {
+                            pageNo = 1;
+                        }
                         int startRow = (pageNo - 1) * maxRows;
                         int endRow = (startRow + maxRows) - 1;
                         if (rowsField.Length - 1 < endRow)
