@@ -257,14 +257,18 @@ namespace WebConsole.Common.Serialize
         }
 
         /// <summary>
-        /// Copies the id, name, action, target and icons, and clones each child node recursively.
-        /// The clone shares the parent and the wrapped Value with the original by reference.
+        /// Copies the id, name, name text, item count, text provider, action, target and icons, and
+        /// clones each child node recursively under the clone. The clone shares the parent and the
+        /// wrapped Value with the original by reference.
         /// </summary>
         public object Clone()
         {
             SSCTreeNode clone = new SSCTreeNode();
             clone.idField = idField;
             clone.nameField = nameField;
+            clone.nameTextField = nameTextField;
+            clone.itemCountField = itemCountField;
+            clone.setNodeTextField = setNodeTextField;
             clone.actionField = actionField;
             clone.targetField = targetField;
             clone.openIconField = openIconField;
@@ -274,7 +278,7 @@ namespace WebConsole.Common.Serialize
             foreach (object child in childrenField) { 
                 SSCTreeNode childNode = child as SSCTreeNode;
                 if(childNode != null) {
-                    clone.childrenField.Add((SSCTreeNode)childNode.Clone());
+                    clone.Add((SSCTreeNode)childNode.Clone());
                 }
             }
             
