@@ -19,7 +19,11 @@ namespace WebConsoleCommon.Tests
                     return SSCTableCell.CreateLinkCell("open", "javascript:open('" + name + "')");
                 }
                 SSCTableCell cell = SSCTableCell.CreateTextCell(name);
-                cell.SetSortValue(int.Parse(name.Substring(2)));
+                int number;
+                if (int.TryParse(name.Substring(2), out number))
+                {
+                    cell.SetSortValue(number);
+                }
                 return cell;
             }
         }
@@ -90,6 +94,24 @@ namespace WebConsoleCommon.Tests
                 ids.Add(row.rowId);
             }
             Assert.Equal(expected, string.Join(",", ids));
+        }
+
+        // A first row without a sort value does not choose the comparer: the numbers below it
+        // still sort as numbers, and the row without one comes first.
+        [Fact]
+        public void TableSortOrdersNumbersBelowAFirstRowWithoutSortValue()
+        {
+            SSCTableView view = View(TableModelType.AllDataWebServer, 1, "pc-", "pc10", "pc100", "pc9");
+            view.maxRows = 10;
+
+            Assert.True(view.tableModel.Sort(0, true));
+
+            List<string> ids = new List<string>();
+            foreach (SSCTableRow row in view.tableModel.rows)
+            {
+                ids.Add(row.rowId);
+            }
+            Assert.Equal("pc-,pc9,pc10,pc100", string.Join(",", ids));
         }
 
         private class CountText : ISetSSCTreeNodeNameText

@@ -280,7 +280,8 @@ namespace WebConsole.Common.Serialize
         public object GetSortValueAt(int rowCount, int columnCount) {
             // Reads the full rowsField, not the paged view. An out-of-range row or column, a null
             // row or a null cell all give null instead of an exception. The AllDataWebServer
-            // sorter calls this on row 0 to choose a fallback comparer.
+            // sorter calls this from row 0 on, up to the first value that is not null, to choose a
+            // fallback comparer.
             object sortValue = null;
             if (rowCount >= 0 && rowCount < this.GetRowCount()) {
                 SSCTableRow row = rowsField[rowCount];

@@ -209,11 +209,15 @@ namespace WebConsole.Common.Serialize
                         //每一列转为数组
                         SSCTableRow[] tableRows = this.tableModel.GetAllRows();
                         // Without a column comparator, one is chosen by CommonUtility.GetComparer
-                        // from the sort value of row 0 in this column.
+                        // from the first sort value in this column that is not null.
                         IComparer<object> tenComparator = this.GetComparator(sortColumn);
                         if (tenComparator == null)
                         {
-                            object obj = this.tableModel.GetSortValueAt(0, sortColumn);
+                            object obj = null;
+                            for (int i = 0; obj == null && i < rowCount; i++)
+                            {
+                                obj = this.tableModel.GetSortValueAt(i, sortColumn);
+                            }
                             tenComparator = CommonUtility.GetComparer(obj);
                         }
                         //排序算法

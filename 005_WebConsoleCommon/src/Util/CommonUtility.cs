@@ -2,7 +2,7 @@
  * Static helpers for the console's pages, grouped into checks, sorting, menus, session views and
  * time conversion. Sorting reads each row's property values by reflection into a key array, then
  * calls Array.Sort(keys, items) so the caller's array is reordered in place. The comparer is
- * picked from the type of the first key. View helpers reach the current perspective through the
+ * picked from the type of the first key that is not null. View helpers reach the current perspective through the
  * "perspectiveManager" session entry: CENTER is the body view, and the body's WEST and EAST
  * children are the tree and detail views. Time helpers use the server's time zone or a per-session
  * client offset in minutes, and their string forms print nothing for DateTime.MinValue or
@@ -146,7 +146,7 @@ namespace WebConsole.Common.Util
         /// <param name="isAsc">order or not</param>
         public static void Sort(object[] list, string[] fieldNames, bool isAsc)
         {
-            // Passes a null comparer, so one is picked from the type of the first key.
+            // Passes a null comparer, so one is picked from the type of the first key that is not null.
             Sort(list, fieldNames, null, isAsc);
         }
 
@@ -189,9 +189,9 @@ namespace WebConsole.Common.Util
             }
             if (rowComparator == null)
             {
-                // Picked from the first key only. If that key is null, the string comparer is
-                // used, and then any key that is not a string compares as null.
-                rowComparator = GetComparer(rowArray[0]);
+                // Picked from the first key that is not null. If every key is null, the string
+                // comparer is used.
+                rowComparator = GetComparer(Array.Find(rowArray, delegate(object key) { return key != null; }));
             }
             Array.Sort(rowArray, list, rowComparator);
 
@@ -309,7 +309,7 @@ namespace WebConsole.Common.Util
 
         /// <summary>
         /// Integers sort after values that are not integers, and two values that are not integers
-        /// are equal. For two integers it returns their difference, so 7 against 3 gives 4.
+        /// are equal. For two integers it returns the sign of their order, so 7 against 3 gives 1.
         /// </summary>
         private class IntComparator : IComparer<object>
         {
@@ -321,7 +321,7 @@ namespace WebConsole.Common.Util
                     {
                         int temp_x = Convert.ToInt32(x);
                         int temp_y = Convert.ToInt32(y);
-                        return temp_x - temp_y;
+                        return temp_x.CompareTo(temp_y);
                     }
                     else
                     {
@@ -350,12 +350,12 @@ namespace WebConsole.Common.Util
                     {
                         long temp_x = Convert.ToInt64(x);
                         long temp_y = Convert.ToInt64(y);
-                        // Only the sign of the difference is returned, mapped to 1, -1 or 0.
-                        if ((temp_x - temp_y) > 0)
+                        // Only the order is returned, mapped to 1, -1 or 0.
+                        if (temp_x > temp_y)
                         {
                             return 1;
                         }
-                        else if ((temp_x - temp_y) < 0)
+                        else if (temp_x < temp_y)
                         {
                             return -1;
                         }
