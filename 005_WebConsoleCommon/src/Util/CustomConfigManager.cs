@@ -225,16 +225,23 @@ namespace WebConsole.Common.Util
                 XPathNavigator tmpNavi = document.CreateNavigator();
 
                 // move to Configuration
-                tmpNavi.MoveToChild("Configuration", string.Empty);
+                if (!tmpNavi.MoveToChild("Configuration", string.Empty))
+                {
+                    return;
+                }
 
                 foreach (string positionMark in sectionPositionMarks)
                 {
-                    tmpNavi.MoveToChild(positionMark, string.Empty);
+                    if (!tmpNavi.MoveToChild(positionMark, string.Empty))
+                    {
+                        tmpNavi.AppendChildElement(string.Empty, positionMark, string.Empty, null);
+                        tmpNavi.MoveToChild(positionMark, string.Empty);
+                    }
                 }
 
                 // Every call appends a new element and never replaces one; after two calls for the
                 // same key, GetStringValue finds two matches and returns its default.
-                tmpNavi.AppendChild(string.Format("<{0}>{1}</{0}>", key, value));
+                tmpNavi.AppendChildElement(string.Empty, key, string.Empty, value);
                 document.Save(configFilePath.CustomConfigFilePath);
             }
         }
@@ -288,9 +295,12 @@ namespace WebConsole.Common.Util
 
             // The resource manager is set on the shared cached object on every call, so the
             // messages in the returned script come from the manager passed to this call.
-            objectValidators.ResourceManager = resourceManager;
+            lock (objectValidators)
+            {
+                objectValidators.ResourceManager = resourceManager;
 
-            return objectValidators.ToString();
+                return objectValidators.ToString();
+            }
         }
 
         /// <summary>
@@ -359,11 +369,15 @@ namespace WebConsole.Common.Util
                     {
                         // The matched entry is cached and shared, so the resource manager and the
                         // file-wide field collections are attached to it again on every call
-                        // before it is rendered.
-                        pageValidator.ResourceManager = resourceManager;
-                        pageValidator.FieldCollections = pageValidators.AllFieldCollections;
+                        // before it is rendered. The lock is on the whole set, because the fields
+                        // of a collection are shared by every entry that refers to it.
+                        lock (pageValidators)
+                        {
+                            pageValidator.ResourceManager = resourceManager;
+                            pageValidator.FieldCollections = pageValidators.AllFieldCollections;
 
-                        return pageValidator.ToString();
+                            return pageValidator.ToString();
+                        }
                     }
                 }
             }
