@@ -119,7 +119,7 @@ namespace WebConsoleCommon.Tests
                 "var portControlValidator=new Validators.Port();portControlValidator.setOptions('port','Port');" +
                 "var fFormValidator=new Validators.FormValidatorManager('f');fFormValidator.register([portControlValidator]);" +
                 "var ok_SubmitBtn = $('ok');if(ok_SubmitBtn && typeof ok_SubmitBtn.onclick=='function'){var ookOnclick=ok_SubmitBtn.onclick;" +
-                "ok_SubmitBtn.onclick=function(){if(fFormValidator.validate()){ookOnclick();}}}ok_SubmitBtn=null;",
+                "ok_SubmitBtn.onclick=function(){if(fFormValidator.validate()){return ookOnclick();}return false;}}ok_SubmitBtn=null;",
                 CustomConfigManager.Instance.CreatePageValidator("/Resource/ComputerSetting.aspx", texts));
             Assert.Equal("", CustomConfigManager.Instance.CreatePageValidator("/resource/computersetting.aspx", texts));
         }

@@ -35,7 +35,7 @@ namespace WebConsole.Common.Util
         //{4}是字段ID连接的new Array集合
         //{5}是已经匹配好的提交验证器
 
-        private readonly string submitButtonFormat = "var {0}_SubmitBtn = $('{0}');if({0}_SubmitBtn && typeof {0}_SubmitBtn.onclick=='function'){{\r\nvar o{0}Onclick={0}_SubmitBtn.onclick;{0}_SubmitBtn.onclick=function(){{if({1}.validate()){{o{0}Onclick();}}}}}}{0}_SubmitBtn=null;";
+        private readonly string submitButtonFormat = "var {0}_SubmitBtn = $('{0}');if({0}_SubmitBtn && typeof {0}_SubmitBtn.onclick=='function'){{\r\nvar o{0}Onclick={0}_SubmitBtn.onclick;{0}_SubmitBtn.onclick=function(){{if({1}.validate()){{return o{0}Onclick();}}return false;}}}}{0}_SubmitBtn=null;";
 
         //{0}是按钮ID
         //{1}是验证器的ID
@@ -308,9 +308,10 @@ namespace WebConsole.Common.Util
             foreach (string submitbuttonId in this.AllSubmitButtons)
             {
                 // For button save, the wrapper reads $('save') and acts only if its onclick is a
-                // function. It keeps the old handler and installs one that calls it only when the
-                // form validator's validate() returns true. A button without a function onclick is
-                // left unchanged, and the temporary variable is nulled afterwards.
+                // function. It keeps the old handler and installs one that calls it and returns its
+                // result only when the form validator's validate() returns true, and else returns
+                // false. A button without a function onclick is left unchanged, and the temporary
+                // variable is nulled afterwards.
                 submitButtonSb.Append(string.Format(submitButtonFormat, submitbuttonId, vaidatorID));
             }
 
