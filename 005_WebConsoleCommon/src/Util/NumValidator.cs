@@ -4,6 +4,7 @@
  * as null instead of a number.
  */
 using System;
+using System.Globalization;
 using System.Xml.Serialization;
 
 namespace WebConsole.Common.Util
@@ -61,10 +62,10 @@ namespace WebConsole.Common.Util
             }
             else
             {
-                max = this.Max.ToString();
+                max = this.Max.ToString(CultureInfo.InvariantCulture);
             }
 
-            return string.Format("new Validators.NumValidator({0},{1},{2})", this.Min.ToString(), max, base.GetMessage());
+            return string.Format("new Validators.NumValidator({0},{1},{2})", this.Min.ToString(CultureInfo.InvariantCulture), max, base.GetMessage());
         }
     }
 }
