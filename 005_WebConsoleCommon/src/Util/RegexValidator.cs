@@ -61,7 +61,7 @@ namespace WebConsole.Common.Util
             // backslashes added in front of quotes would be doubled too, leaving the quotes
             // unescaped. Example: \d+'x becomes \\d+\'x. IgnoreCase renders as the literal true or
             // false.
-            return string.Format("new Validators.RegexValidator({0},{1},{2})", this.RegexString.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\"", "\\\""), this.ignoreCase.ToString().ToLower(), base.GetMessage());
+            return string.Format("new Validators.RegexValidator('{0}',{1},{2})", this.RegexString.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\"", "\\\""), this.ignoreCase.ToString().ToLower(), base.GetMessage());
         }
     }
 }
