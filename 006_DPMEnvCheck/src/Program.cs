@@ -2099,7 +2099,7 @@ namespace DPMEnvCheck
                 }
                 else if (str.Contains(strFW_Profile_State) & IsProcessCompose)
                 {
-                    strCurrentProfileState = (str.Substring(str.IndexOf(strFW_Profile_State) + 5)).Trim();
+                    strCurrentProfileState = (str.Substring(str.IndexOf(strFW_Profile_State) + strFW_Profile_State.Length)).Trim();
                     string strProfileState_OFFtemp = "";
                     if (IsAllAscii)
                     { 
@@ -3726,6 +3726,7 @@ namespace DPMEnvCheck
                 strTmp = "Ping " + ipInfo.IPAddress + " NG (" + ex.Message + ")\n";
             }
 
+            pPing.Dispose();
             WriteLog(logPath + @"/GetNetworkStatusWithClient.log", strTmp);
         }
         
@@ -3892,13 +3893,14 @@ namespace DPMEnvCheck
                 // Starts an asynchronous connect and waits up to timeout seconds for
                 // CallBackMethod to signal the shared event. The event is reset first, clearing
                 // any signal left from an earlier attempt. A timeout logs, closes the socket and
-                // returns false. An exception from BeginConnect returns false and leaves closing
-                // the socket to the caller.
+                // returns false. An exception from BeginConnect, or from EndConnect when the
+                // connect failed, returns false and leaves closing the socket to the caller.
                 TimeoutObject.Reset();
-                socket.BeginConnect(remoteEndPoint, new AsyncCallback(CallBackMethod), socket); 
+                IAsyncResult ar = socket.BeginConnect(remoteEndPoint, new AsyncCallback(CallBackMethod), socket); 
 
                 if (TimeoutObject.WaitOne(timeout * 1000, true))    
                 {
+                    socket.EndConnect(ar);
                     return true;
                 }
                 else
@@ -4109,6 +4111,10 @@ namespace DPMEnvCheck
                 {
                     WriteLog(logPath + @"/GetNetworkStatusWithClient.log", "Send retry timeout.\n");
                     client.IPInfo[cnt].NetworkStatus = false;
+                    if (null != socket)
+                    {
+                        socket.Close();
+                    }
                     continue;
                 }
 
@@ -4139,8 +4145,16 @@ namespace DPMEnvCheck
             // any marshalling attributes, then copies the structure into the array's memory with
             // StructureToPtr. ConnectToClient sends these bytes unchanged.
             byte[] bytes = new byte[System.Runtime.InteropServices.Marshal.SizeOf(obj)];
-            IntPtr structPointer = System.Runtime.InteropServices.Marshal.UnsafeAddrOfPinnedArrayElement(bytes, 0);
-            System.Runtime.InteropServices.Marshal.StructureToPtr(obj, structPointer, true);
+            System.Runtime.InteropServices.GCHandle handle = System.Runtime.InteropServices.GCHandle.Alloc(bytes, System.Runtime.InteropServices.GCHandleType.Pinned);
+            try
+            {
+                IntPtr structPointer = handle.AddrOfPinnedObject();
+                System.Runtime.InteropServices.Marshal.StructureToPtr(obj, structPointer, false);
+            }
+            finally
+            {
+                handle.Free();
+            }
             return bytes;
         }
     }

@@ -100,6 +100,8 @@ namespace DPMEnvCheck.Tests
             Assert.Contains("Database access: OK", report);
             Assert.Matches(@"Computer name +: PC-001(\r?\n.*){5}\r?\nNetwork state +: OK", report);
             Assert.Matches(@"Computer name +: PC-002(\r?\n.*){5}\r?\nNetwork state +: NG", report);
+            // PC-002 has no listener: its refused connect is logged as a failure, not a success.
+            Assert.Contains("Connect to 127.0.0.2 retry: 0\nFailed to connect.", log);
             Assert.DoesNotContain("PC-004", report);
             Assert.Matches(@"IP address +: 127\.0\.0\.9\r?\nPing +: OK", report);
             Assert.EndsWith("--- End of report ---" + Environment.NewLine, report);
