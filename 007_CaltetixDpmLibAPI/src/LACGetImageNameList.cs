@@ -1,9 +1,9 @@
 /*
  * Returns image names for a requested image kind and package kind. Recv reads two ints into
  * fields. Exec queries the session's package API with them and keeps both the returned image list
- * and an extra name list filled by reference. Send appends the extra names into imageList itself
- * before counting, then writes the result code followed by name, creation time and backup type for
- * every entry.
+ * and an extra name list filled by reference. Send copies imageList into a separate list and appends
+ * the extra names there before counting, then writes the result code followed by name, creation time
+ * and backup type for every entry.
  */
 using System;
 using System.Collections.Generic;
@@ -102,26 +102,26 @@ namespace Caltetix.Dpm.LibAPI
                 }
 
                 // Each extra name becomes an ImageInfo with only Name set and is appended to
-                // imageList, so its creation time and backup type are sent as whatever ImageInfo
+                // sendmsgList, so its creation time and backup type are sent as whatever ImageInfo
                 // holds by default.
                 for (int i = 0; i < imageNamelist.Count; i++)
                 {
                     IImageInfo info2 = new ImageInfo();
                     info2.Name = imageNamelist[i];
-                    imageList.Add(info2);
+                    sendmsgList.Add(info2);
                 }
 
                 //認証イメージファイル数
-                ConnTunnel.WriteInt(imageList.Count);
+                ConnTunnel.WriteInt(sendmsgList.Count);
                 //認証イメージファイル名の一覧
-                for (int i = 0; i < imageList.Count; i++)
+                for (int i = 0; i < sendmsgList.Count; i++)
                 {
                     // Three fields go out per entry: name, creation time string and backup image
                     // type as an int. For example, 2 images plus 1 extra name give a count of 3
                     // followed by nine fields.
-                    ConnTunnel.WriteUTF8(imageList[i].Name);
-                    ConnTunnel.WriteUTF8(imageList[i].CreateDateTime);
-                    ConnTunnel.WriteInt(imageList[i].BackupImageType);
+                    ConnTunnel.WriteUTF8(sendmsgList[i].Name);
+                    ConnTunnel.WriteUTF8(sendmsgList[i].CreateDateTime);
+                    ConnTunnel.WriteInt(sendmsgList[i].BackupImageType);
                 }
             }
             DpmLog.LibAPI.Debug( ResourceMessages.GetMessageFromResource( ResourceMessages.LEAVE));
