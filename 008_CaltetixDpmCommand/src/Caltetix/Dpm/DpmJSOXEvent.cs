@@ -511,6 +511,11 @@ namespace Caltetix.Dpm
                         : string.Empty;
         }
 
+        private static string EscapeField(string val)
+        {
+            return val.Replace("\"", "\"\"").Replace("\r\n", " ").Replace("\r", " ").Replace("\n", " ");
+        }
+
         /// <summary>
         /// Returns 0 when the generator fails, for example if the settings path could not be read,
         /// so an event ID of 0 in the log marks a failed ID lookup.
@@ -635,11 +640,11 @@ namespace Caltetix.Dpm
             //Connect the log string clauses
             int i;
             for (i = 0; i < _datas.Length - 1; i++)					{
-                strLog.AppendFormat("\"{0}\",", GetStringValue(_datas[i]));		
+                strLog.AppendFormat("\"{0}\",", EscapeField(GetStringValue(_datas[i])));		
             }
             // After the loop, i equals the last index, so this writes only the final element,
             // Comment, which is never null because Comment was set through GetStringValue.
-            strLog.AppendFormat("\"{0}\"", _datas[i]);				
+            strLog.AppendFormat("\"{0}\"", EscapeField(GetStringValue(_datas[i])));				
 
             //output the jsox log 	
             DpmLog.JSOX.Info(strLog.ToString());					
