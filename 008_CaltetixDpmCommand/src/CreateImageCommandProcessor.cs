@@ -306,7 +306,7 @@ namespace Caltetix.Dpm.Command
                 DpmLog.Trace.DebugFormat("NewInstallBootLoader={0}", info.BootLoaderInfo.NewInstallBootLoader.ToString());
 
                 connect.WriteString(info.BootLoaderInfo.GRUBPassword, this.Command.IsOldApi);
-                DpmLog.Trace.DebugFormat("GRUBPassword={0}", info.BootLoaderInfo.GRUBPassword.ToString());
+                DpmLog.Trace.DebugFormat("GRUBPassword={0}", "********");
 
                 // Location is already an int and goes out unchanged, as NetworkType and Desktop do
                 // later. InstallOS and PartitionSetting, by contrast, are cast from their enums.
