@@ -58,6 +58,11 @@ namespace Caltetix.Dpm.Command
             lock (connect)
             {
                 result = base.UnPack(connect);
+                if (!result)
+                {
+                    DpmLog.Trace.Info(ResourceMessages.GetMessageFromResource(ResourceMessages.LEAVE));
+                    return result;
+                }
                 LogListInfo ret = new LogListInfo();
                 // TotalCount and logCount are separate values. The first is stored on the result;
                 // the second only sizes the array. A reply of 230 then 50 gives TotalCount 230 and
