@@ -88,6 +88,11 @@ namespace Caltetix.Dpm.Command
 				// The base header has to be consumed first because the group count follows it on
 				// the stream. Its result is the value this method returns.
 				resultValue = base.UnPack(connect);
+				if (!resultValue)
+				{
+					DpmLog.Trace.Debug(ResourceMessages.GetMessageFromResource(ResourceMessages.LEAVE));
+					return resultValue;
+				}
 
 				//グループの情報取得
                 int infoCount = connect.ReadInt();
