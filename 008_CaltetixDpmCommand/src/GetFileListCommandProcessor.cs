@@ -135,7 +135,7 @@ namespace Caltetix.Dpm.Command
                         FileInfor fileinfo = new FileInfor();
 
                         // タイプ得る
-                        fileinfo.FileType = (Model.FileType)DataAccessHelper.ReadEnum(typeof(Model.FileType), connect.ReadInt(), ScenarioStatus.Undefined);
+                        fileinfo.FileType = (Model.FileType)DataAccessHelper.ReadEnum(typeof(Model.FileType), connect.ReadInt(), default(Model.FileType));
 
                         // ファイル名得る
                         fileinfo.Name = connect.ReadUTF8(this.Command.IsOldApi);
