@@ -82,6 +82,7 @@ namespace Caltetix.Dpm.Command
             lock (connect)
             {
                 retUnpack = base.UnPack(connect);
+                if (retUnpack)
                 {
                     FileLogListInfo fileLogList = new FileLogListInfo();
                     // TotalCount is stored as received; the next value, read with ReadPositiveInt,
