@@ -128,7 +128,7 @@ namespace Caltetix.Dpm.Command
             }
 
             DpmLog.Trace.Debug(ResourceMessages.GetMessageFromResource(ResourceMessages.LEAVE));
-            return true;
+            return reciveFlg;
         }
 
         /// <summary>
