@@ -25,10 +25,10 @@ namespace Caltetix.Dpm.Command
             {
                 base.Pack(connect);
 
-                // An empty GroupId is sent as -1. Any other value must parse as an integer; for
+                // An empty or unset GroupId is sent as -1. Any other value must parse as an integer; for
                 // example, "12" goes out as 12.
                 SendGroupId = (this.Command as GetScenarioProgressInfoCommand).GroupId;
-                if ("".Equals((this.Command as GetScenarioProgressInfoCommand).GroupId))
+                if (String.IsNullOrEmpty((this.Command as GetScenarioProgressInfoCommand).GroupId))
                 {
                     SendGroupId = "-1";
                 }
