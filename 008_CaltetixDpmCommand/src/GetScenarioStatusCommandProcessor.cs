@@ -26,8 +26,8 @@ namespace Caltetix.Dpm.Command
 
             IList<ComputerIdentifier> sendComputerIds = (this.Command as GetScenarioStatusCommand).SendComputerIds;
 
-            // A null or empty list is reported through CheckParamWarnLog, and Pack carries on.
-            // With an empty list, the request holds a count of 0 and no entries.
+            // A null or empty list is reported through CheckParamWarnLog, which throws 7896
+            // before any byte of the request is written.
             if (sendComputerIds == null || sendComputerIds.Count == 0)
             {
                 CheckParamWarnLog(ResourceMessages.LIST_COMPUTERIDENTIFIER_NULL);
@@ -39,7 +39,7 @@ namespace Caltetix.Dpm.Command
 
                 // Each identifier takes three fields, so two machines produce a count of 2
                 // followed by six values.
-                int count = sendComputerIds.Count;
+                int count = sendComputerIds == null ? 0 : sendComputerIds.Count;
                 connect.WriteInt(count);
 
                 for (int i = 0; i < count; i++)
