@@ -30,7 +30,7 @@ namespace Caltetix.Dpm.Command
         {
             DpmLog.Trace.Debug(ResourceMessages.GetMessageFromResource(ResourceMessages.ENTER));
             var scenarioNames = ((MoveScenarioCommand)Command).SendScenarioNameList;
-            // A null or empty name list and a null or empty destination id are each reported
+            // A null or empty name list and a null or empty destination or source id are each reported
             // through CheckParamWarnLog before the connection is locked.
             if (scenarioNames == null || scenarioNames.Count < 1)
             {
@@ -38,7 +38,7 @@ namespace Caltetix.Dpm.Command
             }
             var destGroupId = ((MoveScenarioCommand)Command).SendDestGroupId;
             var sourGroupId = ((MoveScenarioCommand)Command).SendSourGroupId;
-            if (string.IsNullOrEmpty(destGroupId))
+            if (string.IsNullOrEmpty(destGroupId) || string.IsNullOrEmpty(sourGroupId))
             {
                 CheckParamWarnLog(ResourceMessages.GROUPID_NULLOREMPTY);
             }
