@@ -45,7 +45,7 @@ namespace Caltetix.Dpm.Command
                 CheckParamWarnLog(ResourceMessages.UUIDORMAC_NULL);
             }
 
-            if (auTimeset.UUID.Equals(string.Empty) && auTimeset.MacAddress.Equals(string.Empty))
+            if (auTimeset.UUID.Equals(string.Empty) && string.Empty.Equals(auTimeset.MacAddress.MacValue))
             {
                 CheckParamWarnLog(ResourceMessages.BOTHUUIDANDMAC_EMPTY);
             }
