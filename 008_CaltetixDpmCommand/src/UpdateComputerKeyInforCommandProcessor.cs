@@ -65,8 +65,11 @@ namespace Caltetix.Dpm.Command
                 DpmLog.Trace.Info(string.Format(ResourceMessages.GetMessageFromResource(ResourceMessages.OLDUUID), (Command as UpdateComputerKeyInforCommand).ComputerInfo.MachineInfo.UUID));
                 
                 //修正後のMAC			
-                connect.WriteString((Command as UpdateComputerKeyInforCommand).ComputerInfo.MachineInfo.NEWMACAddress[0].MacValue, Command.IsOldApi);
-                DpmLog.Trace.Info(string.Format(ResourceMessages.GetMessageFromResource(ResourceMessages.NEWMAC), (Command as UpdateComputerKeyInforCommand).ComputerInfo.MachineInfo.NEWMACAddress[0].MacValue));
+                string newMacValue = (Command as UpdateComputerKeyInforCommand).ComputerInfo.MachineInfo.NEWMACAddress.Length > 0
+                    ? (Command as UpdateComputerKeyInforCommand).ComputerInfo.MachineInfo.NEWMACAddress[0].MacValue
+                    : string.Empty;
+                connect.WriteString(newMacValue, Command.IsOldApi);
+                DpmLog.Trace.Info(string.Format(ResourceMessages.GetMessageFromResource(ResourceMessages.NEWMAC), newMacValue));
 				
                 //修正後のUUID
                 connect.WriteString((Command as UpdateComputerKeyInforCommand).ComputerInfo.MachineInfo.NEWUUID, Command.IsOldApi);

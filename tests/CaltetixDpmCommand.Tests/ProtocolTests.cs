@@ -145,6 +145,35 @@ namespace CaltetixDpmCommand.Tests
         }
 
         [Fact]
+        public void KeyUpdateWithoutNewMacSendsAnEmptyNewMac()
+        {
+            using (var peer = new Peer(p =>
+            {
+                p.Login();
+                Assert.Equal(360, p.ReadNewHeader());                     // UpdateComputerKeyInfor
+                Assert.Equal("00-11-22-33-44-55", p.S());
+                Assert.Equal("00-11-22-33-44-55", p.S());
+                Assert.Equal("old-uuid", p.S());
+                Assert.Equal("", p.S());
+                Assert.Equal("new-uuid", p.S());
+                Assert.Equal(0, p.I32());
+                p.Reply(Peer.NewOk());
+                p.Logout();
+            }))
+            {
+                var info = Manager(peer);
+                var computer = new ComputerInfo();
+                computer.MachineInfo.UpdateKey = "00-11-22-33-44-55";
+                computer.MachineInfo.MACAddress = new[] { new MacAddressInfo("00-11-22-33-44-55") };
+                computer.MachineInfo.UUID = "old-uuid";
+                computer.MachineInfo.NEWUUID = "new-uuid";
+                Send(info, new UpdateComputerKeyInforCommand { ComputerInfo = computer });
+                Send(info, new ConnectionCloseCommand());
+                peer.Join();
+            }
+        }
+
+        [Fact]
         public void UndefinedStrictEnumClosesTheConnection()
         {
             bool closedByClient = false;
