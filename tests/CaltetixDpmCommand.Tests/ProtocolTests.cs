@@ -114,6 +114,38 @@ namespace CaltetixDpmCommand.Tests
             }
         }
 
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void ErrorTextWithoutDigitsBecomesOperationExceptionWithCodeZero(bool oldApi)
+        {
+            using (var peer = new Peer(p =>
+            {
+                p.Login();
+                if (oldApi)
+                {
+                    Assert.Equal(51, p.ReadOldHeader());
+                    p.Reply(new Peer.Buf().I16(0).U8(0).I16(0).U8(0).I32(77).S32("Error:bad password"));
+                }
+                else
+                {
+                    Assert.Equal(301, p.ReadNewHeader());
+                    p.I32();
+                    p.Reply(Peer.NewHeader(5).S("Error:not found"));
+                }
+                p.Logout();
+            }))
+            {
+                var info = Manager(peer);
+                WinlinuxCommand cmd = oldApi ? (WinlinuxCommand)new CheckTrialCommand() : new GetOSCommand();
+                var e = Assert.Throws<OperationException>(() => Send(info, cmd));
+                Assert.Equal(0, e.Error.ErrorCode);
+                Assert.Equal(oldApi ? "bad password" : "not found", e.Error.Message);
+                Send(info, new ConnectionCloseCommand());
+                peer.Join();
+            }
+        }
+
         [Fact]
         public void UnsetGroupIdOfScenarioProgressIsSentAsMinusOne()
         {
