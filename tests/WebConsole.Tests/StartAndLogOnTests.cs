@@ -2,6 +2,9 @@
 // trial edition and the management-server stand-in answers the trial check as expired, so log-on
 // with the builtin account is refused (7908); the jobs behind log-on are tested behind the check
 // (MainFrameTests), and here only as the console answers a caller without log-on.
+using System;
+using System.Net.Http;
+using System.Text;
 using Xunit;
 
 public class StartAndLogOnTests : IClassFixture<WebConsoleFixture>
@@ -97,6 +100,28 @@ public class StartAndLogOnTests : IClassFixture<WebConsoleFixture>
         Reply reply = browser.Post("Common/MainPage/Action/TopAction.aspx", "PerspectiveName=Monitor", "Default.aspx");
         Assert.Equal(500, reply.Status);
         Assert.Equal("/Login.aspx", reply["loginUrl"]);
+    }
+
+    // A forms ticket the console cannot read (a cookie value that is no ticket) counts as no
+    // ticket: the Ajax call logs the session out and gets the log-in URL.
+    [Fact]
+    public void ActionWithUnreadableTicketAnswersTheLogInUrl()
+    {
+        using (HttpClient client = new HttpClient(new HttpClientHandler { UseCookies = false, AllowAutoRedirect = false }))
+        {
+            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, web.BaseUrl + "Common/MainPage/Action/TopAction.aspx");
+            request.Content = new StringContent("PerspectiveName=Monitor", Encoding.UTF8, "application/x-www-form-urlencoded");
+            request.Headers.Add("X-Prototype-Version", "1.6.0.3");
+            request.Headers.Add("X-Requested-With", "XMLHttpRequest");
+            request.Headers.Referrer = new Uri(web.BaseUrl + "Default.aspx");
+            request.Headers.Add("Cookie", ".DPMCONSOLEAUTH=stale");
+            using (HttpResponseMessage response = client.SendAsync(request).Result)
+            {
+                Reply reply = new Reply { Status = (int)response.StatusCode, Body = response.Content.ReadAsStringAsync().Result };
+                Assert.Equal(500, reply.Status);
+                Assert.Equal("/Login.aspx", reply["loginUrl"]);
+            }
+        }
     }
 
     // An Ajax call made from the log-in page is let through the ticket check; the page's

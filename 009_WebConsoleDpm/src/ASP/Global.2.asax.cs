@@ -313,7 +313,15 @@ namespace ASP
                     {
                         throw new UnauthorizedAccessException();
                     }
-                    System.Web.Security.FormsAuthenticationTicket decryptTicket = System.Web.Security.FormsAuthentication.Decrypt(authCookie.Value);
+                    System.Web.Security.FormsAuthenticationTicket decryptTicket = null;
+                    try
+                    {
+                        decryptTicket = System.Web.Security.FormsAuthentication.Decrypt(authCookie.Value);
+                    }
+                    catch (Exception)
+                    {
+                        throw new UnauthorizedAccessException();
+                    }
 
                     if (decryptTicket == null || decryptTicket.Expired)
                     {

@@ -488,10 +488,17 @@ namespace ASP
                         throw new System.UnauthorizedAccessException();
                     }
 
-                    // A null or expired ticket also raises UnauthorizedAccessException; a
-                    // malformed cookie value instead makes Decrypt throw its own exception, which
-                    // Application_Error treats as a general error.
-                    FormsAuthenticationTicket ticket = FormsAuthentication.Decrypt(cookie.Value);
+                    // A null or expired ticket, or a malformed cookie value that makes Decrypt
+                    // throw, also raises UnauthorizedAccessException.
+                    FormsAuthenticationTicket ticket = null;
+                    try
+                    {
+                        ticket = FormsAuthentication.Decrypt(cookie.Value);
+                    }
+                    catch (Exception)
+                    {
+                        throw new System.UnauthorizedAccessException();
+                    }
                     if (ticket == null || ticket.Expired)
                     {
                         throw new System.UnauthorizedAccessException();
