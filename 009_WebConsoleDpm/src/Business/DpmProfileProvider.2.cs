@@ -369,11 +369,10 @@ namespace WebConsole.Dpm.Business
 
 
                 totalRecords = infoList.Count;
-                // A page past the end returns null, not an empty collection. Callers must handle
-                // both results.
+                // A page past the end returns an empty collection.
                 if (pageLowerBound >= totalRecords)
                 {
-                    return null;
+                    return infos;
                 }
 
                 // A short last page is trimmed. For example, 25 records with pageSize 10 and
@@ -467,7 +466,7 @@ namespace WebConsole.Dpm.Business
                 totalRecords = infoList.Count;
                 if (pageLowerBound >= totalRecords)
                 {
-                    return null;
+                    return infos;
                 }
 
                 if (pageUpperBound > totalRecords)
@@ -503,7 +502,7 @@ namespace WebConsole.Dpm.Business
         {
             int totalRecords = 0;
             // A page of size 1 is asked for only to get totalRecords. With no matches the call
-            // returns null, but the count is still set.
+            // returns an empty collection, but the count is still set.
             ProfileInfoCollection infos = GetAllInactiveProfiles(authenticationOption, userInactiveSinceDate, 0, 1, out totalRecords);
 
             return totalRecords;
@@ -651,8 +650,10 @@ namespace WebConsole.Dpm.Business
                     ProfileData model = new ProfileData();
                     model.IsAnonymous = !isAuthenticated;
                     model.UserName = username;
-                    // A new profile stores the defaults from ProfileProperty, not the values just
-                    // received, so the first save for a new user drops the values.
+                    // A new profile stores the values just received, with defaults for any not
+                    // supplied.
+                    model.ProfileProperties.NoticeDialog = nd;
+                    model.ProfileProperties.DisplayCounts = dc;
                     allProfiles.Profiles.Add(model);
                 }
                 UpdateProfilesXml();
@@ -733,7 +734,7 @@ namespace WebConsole.Dpm.Business
 
                 // The full content is written to ".bak" first and then copied over the main file,
                 // so an interrupted write leaves the main file whole. If serialization fails, the
-                // copy still runs and can put a partial ".bak" in place.
+                // copy is skipped.
                 StringBuilder bakProFile = new StringBuilder();
                 bakProFile.Append(profileFile).Append(FILEBAK);
 
@@ -749,6 +750,7 @@ namespace WebConsole.Dpm.Business
                 catch
                 {
                     logger.WarnFormat("{0} :: UpdateProfilesXml: Create bak file failed!", pageName);
+                    return;
                 }
                 finally
                 {
