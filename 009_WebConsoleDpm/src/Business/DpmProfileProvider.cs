@@ -799,14 +799,15 @@ namespace WebConsole.Dpm.Business
                     }
                 }
 
-                // A user with no entry gets one built from the ProfileProperty defaults. The
-                // values read above are applied only to entries that already existed.
+                // A user with no entry gets a new one that holds the values read above.
                 if (postFlag)
                 {
                     // no info insert a new one
                     ProfileData newData = new ProfileData();
                     newData.IsAnonymous = isAuthenticated ? false : true;
                     newData.UserName = userName;
+                    newData.ProfileProperties.NoticeDialog = noticeDialog;
+                    newData.ProfileProperties.DisplayCounts = displayCounts;
                     allProfiles.Profiles.Add(newData);
                 }
 
@@ -902,12 +903,14 @@ namespace WebConsole.Dpm.Business
                 // called it.
                 Stream fs = new FileStream(fileBak.ToString(), FileMode.Create);
                 TextWriter xw = new StreamWriter(fs, Encoding.UTF8);
+                bool written = false;
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(Allprofiles));
                     // Writes the whole in-memory list, not just the changed entry. Serialization
-                    // errors are logged and not rethrown.
+                    // errors are logged and not rethrown, and the main file is then left as it is.
                     serializer.Serialize(xw, allProfiles);
+                    written = true;
                 }
                 catch
                 {
@@ -925,6 +928,10 @@ namespace WebConsole.Dpm.Business
                     {
                         fs.Close();
                     }
+                }
+                if (!written)
+                {
+                    return;
                 }
                 try
                 {
