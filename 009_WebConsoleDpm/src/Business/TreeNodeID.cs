@@ -120,10 +120,10 @@ namespace WebConsole.Dpm.Business
         public override string ToString()
         {
             StringBuilder node = new StringBuilder();
-            // The sign is appended only when a resource ID exists, so a sign without a resource is
-            // lost when the ID is encoded.
+            // The resource part is appended when a resource ID or a sign exists, so a sign without a
+            // resource is kept (as Manager__Sign) when the ID is encoded.
             node.Append(this.ManagerID);
-            if (!string.IsNullOrEmpty(this.ResourceID))
+            if (!string.IsNullOrEmpty(this.ResourceID) || !string.IsNullOrEmpty(this.TreeNodeSign))
             {
                 node.Append(TreeIdSeparator);
                 node.Append(this.ResourceID);
