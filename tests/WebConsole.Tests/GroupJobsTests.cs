@@ -487,5 +487,22 @@ namespace GroupJobs
             }
             Assert.Equal("group 999 not found", poll.Error());
         }
+
+        // W23: an export started again while the last one was never fetched gives the new
+        // group's computers, not the last file.
+        [Fact]
+        public void W23_ExportAgainGivesTheNewGroup()
+        {
+            Browser browser = web.NewBrowserBehindCheck();
+            browser.Send(Pages.GroupView, "action", "PrepareExportData", "id", Office).Ok();
+            for (int i = 0; !true.Equals(browser.Send(Pages.GroupView, "action", "QueryIsExportReady", "id", Office).Ok()["dataisready"]); i++)
+            {
+                Assert.True(i < 60);
+                Thread.Sleep(100);
+            }
+            string csv = browser.Export(Pages.GroupView, "id=" + Uri.EscapeDataString(Lab));
+            Assert.Contains("\"pc-lab-01\"", csv);
+            Assert.DoesNotContain("pc-office", csv);
+        }
     }
 }

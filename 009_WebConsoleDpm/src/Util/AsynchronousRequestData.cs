@@ -62,12 +62,14 @@ namespace WebConsole.Dpm.Util
             // The worker takes the caller's UI culture so localized resources load in the user's
             // language.
             t.CurrentUICulture = Thread.CurrentThread.CurrentUICulture;
+            ClearSessionData();
             t.Start();
         }
         public virtual void PerpareData(object parameter)
         {
             Thread t = new Thread(new ParameterizedThreadStart(GetData));
             t.CurrentUICulture = Thread.CurrentThread.CurrentUICulture;
+            ClearSessionData();
             t.Start(parameter);
         }
         public virtual void GetData()
@@ -88,13 +90,20 @@ namespace WebConsole.Dpm.Util
             }
             try
             {
-                session[sessionKey] = GetDataCore(parameter);
+                object data = GetDataCore(parameter);
+                lock (session.SyncRoot)
+                {
+                    session[sessionKey] = data;
+                }
             }
             catch (Exception e)
             {
                 // The exception itself is stored as the data, so QueryIsReady can tell a failure
                 // from a result.
-                session[sessionKey] = e;
+                lock (session.SyncRoot)
+                {
+                    session[sessionKey] = e;
+                }
             }
 
         }
@@ -104,6 +113,8 @@ namespace WebConsole.Dpm.Util
             // Not-ready covers both a load still running and a null result; an exception is
             // removed before being rethrown, so the next poll reports false instead of failing
             // again.
+            lock (session.SyncRoot)
+            {
             if (session[sessionKey] != null)
             {
                 if (session[sessionKey] is Exception)
@@ -117,6 +128,7 @@ namespace WebConsole.Dpm.Util
                     dataIsReady = true;
                 }
             }
+            }
             Hashtable result = new Hashtable();
             result.Add("dataisready", dataIsReady);
             // Writes a JSON object with one key, "dataisready", holding true or false.
@@ -125,12 +137,19 @@ namespace WebConsole.Dpm.Util
         }
         public virtual void ResponseData()
         {
-            if (session[sessionKey] != null)
+            object data = null;
+            lock (session.SyncRoot)
             {
-                object data = session[sessionKey];
+                if (session[sessionKey] != null)
+                {
+                    data = session[sessionKey];
+                    ClearSessionData();
+                }
+            }
+            if (data != null)
+            {
                 // The entry is cleared before ResponseDataCore runs, so the data is handed over
                 // once even if ResponseDataCore throws; with no entry nothing is written.
-                ClearSessionData();
                 ResponseDataCore(data);
             }
         }
@@ -139,6 +158,8 @@ namespace WebConsole.Dpm.Util
         /// </summary>
         public object GetResponseData(bool removeData)
         {
+            lock (session.SyncRoot)
+            {
             if (session[sessionKey] != null)
             {
                 object data = session[sessionKey];
@@ -149,10 +170,14 @@ namespace WebConsole.Dpm.Util
                 return data;
             }
             return null;
+            }
         }
         public void ClearSessionData()
         {
-            session.Remove(sessionKey);
+            lock (session.SyncRoot)
+            {
+                session.Remove(sessionKey);
+            }
         }
         
         /// <summary>
@@ -160,7 +185,10 @@ namespace WebConsole.Dpm.Util
         /// </summary>
         public void SaveDataToSession(string key, object value)
         {
-            session[key] = value;
+            lock (session.SyncRoot)
+            {
+                session[key] = value;
+            }
         }
     }
 }
