@@ -80,4 +80,12 @@ public class ConsoleRulesTests
         Assert.EndsWith("\"AuOptionSetting\",\"AuTimeSetting\");", js);
         Assert.Equal(GuardParameterArry.ParameterNames.Length, js.Split(',').Length);
     }
+
+    [Fact]
+    public void LinkScriptKeepsNamesWithApostrophes()
+    {
+        string js = DPMUtility.GetActinSelectedUrl("O'Neill", "p1", "O'Neill", "Resource/Computer/ComputerDetail.aspx", "Resource/Computer/Action/ComputerDetailAction.aspx");
+        Assert.Contains("id:'O\\'Neill'", js);
+        Assert.Contains("extensionData:'O\\'Neill'", js);
+    }
 }

@@ -99,11 +99,11 @@ namespace WebConsole.Dpm.Util
                 }
                 else if (value is IDictionary<string, object>)
                 {
-                    jsBuilder.AppendFormat("{0}:{1}", key, ConvertDictionaryToJsHash(value as IDictionary<string, object>));
+                    jsBuilder.AppendFormat("{0}:{1}", key, ((IDictionary<string, object>)value).Count == 0 ? "{}" : ConvertDictionaryToJsHash(value as IDictionary<string, object>));
                 }
                 else
                 {
-                    jsBuilder.AppendFormat("{0}:'{1}'", key, value);
+                    jsBuilder.AppendFormat("{0}:'{1}'", key, EscapeJsString(value));
                 }
 
                 // A comma goes after every entry except the last, tracked by count against the
@@ -116,6 +116,13 @@ namespace WebConsole.Dpm.Util
 
             jsBuilder.Append("}");
             return jsBuilder.ToString();
+        }
+
+        private static string EscapeJsString(object value)
+        {
+            string text = (value == null ? null : value.ToString()) ?? string.Empty;
+            return text.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n")
+                .Replace("\u2028", "\\u2028").Replace("\u2029", "\\u2029");
         }
 
     }

@@ -1340,16 +1340,11 @@ namespace WebConsole.Dpm.Util
             string sUrl, string sActionUrl)
 		{
             // Emptiness is checked on the two page URLs, not on id, so a null id still produces a
-            // link. The quote escaping matches the other link builders.
+            // link. SettingViewParameter escapes the values for the script.
             if (string.IsNullOrEmpty(sUrl) || string.IsNullOrEmpty(sActionUrl))
             {
                 return string.Empty;
             }
-
-			if (!string.IsNullOrEmpty(extensionData))
-			{
-				extensionData = extensionData.Replace("'", @"\'").Replace("\"", @"\""");
-			}
 
             // One array serves as both the page parameters and the action parameters, always with
             // action show.
@@ -1377,11 +1372,6 @@ namespace WebConsole.Dpm.Util
             {
                 return string.Empty;
             }
-
-			if (!string.IsNullOrEmpty(extensionData))
-			{
-				extensionData = extensionData.Replace("'", @"\'").Replace("\"", @"\""");
-			}
 
 			KeyValuePair<string, object>[] parameters =
 				new KeyValuePair<string, object>[] {
