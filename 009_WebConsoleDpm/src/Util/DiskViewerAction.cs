@@ -12,6 +12,6 @@ namespace WebConsole.Dpm.Util
         public const string SHOWORHIDE = "showorhide";
         public const string WEBURL = @"Resource/Computer/DiskViewer.aspx";
         public const string ACTIONURL = @"Resource/Computer/Action/DiskViewerAction.aspx";
-        public const string VIRTUAL_ACTIONURL = "~Resource/Computer/Action/DiskViewerAction.aspx";
+        public const string VIRTUAL_ACTIONURL = "~/Resource/Computer/Action/DiskViewerAction.aspx";
     }
 }
