@@ -85,9 +85,9 @@ namespace WebConsole.Dpm.Util
 
                     case 5:
                         
-                        // The ID is placed inside single quotes in the script text as is, so an ID
-                        // holding a quote would change the script.
-                        string js = "javascript:editServer('" + ServerId + "','PackageDownloadSetting')";
+                        // The ID is encoded as a script string literal (with '%' also escaped for the
+                        // link) before it is placed inside single quotes in the script text.
+                        string js = "javascript:editServer('" + HttpUtility.JavaScriptStringEncode(ServerId).Replace("%", "\\u0025") + "','PackageDownloadSetting')";
                         cell = DPMUtility.CreatePropertyCell(js);
                         break;
                 }
