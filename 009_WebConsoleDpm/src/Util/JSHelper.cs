@@ -75,7 +75,7 @@ namespace WebConsole.Dpm.Util
                 }
                 else
                 {
-                    sb.AppendFormat("{0}:'{1}'", key, value);
+                    sb.AppendFormat("{0}:'{1}'", key, EscapeJsString(value));
                 }
 
                 if (index < dict.Keys.Count)
@@ -85,6 +85,17 @@ namespace WebConsole.Dpm.Util
             }
             sb.Append("}");
             return sb.ToString();
+        }
+
+        private static string EscapeJsString(object value)
+        {
+            string s = Convert.ToString(value);
+            if (string.IsNullOrEmpty(s))
+            {
+                return string.Empty;
+            }
+            return s.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\"", "\\\"")
+                .Replace("\r", "\\r").Replace("\n", "\\n").Replace("</", "<\\/");
         }
 
 
