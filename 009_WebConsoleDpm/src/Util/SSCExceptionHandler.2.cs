@@ -57,9 +57,9 @@ namespace WebConsole.Dpm.Util
                 //eat exception
                 SSCException[] expArray = sscExpList.ToArray();
                 //restore original Exception Stack
-                foreach (SSCException obj in sscExpList)
+                for (int i = sscExpList.Count - 1; i >= 0; i--)
                 {
-                    PushToSession(obj);
+                    PushToSession(sscExpList[i]);
                 }
                 return expArray;
             }
@@ -104,12 +104,16 @@ namespace WebConsole.Dpm.Util
         }
 
         /// <summary>
-        /// Expects the stack to exist; with no stack in the session this throws
-        /// NullReferenceException, not the InvalidOperationException that ToArray and Clear catch.
+        /// With no stack in the session this throws InvalidOperationException, as an empty
+        /// stack does, which ToArray and Clear catch.
         /// </summary>
         private SSCException PopFromSession()
         {
             SSCStack stack = (SSCStack)HttpContext.Current.Session[exceptionStackKey];
+            if (stack == null)
+            {
+                throw new InvalidOperationException("Stack empty.");
+            }
             return (SSCException)stack.Pop();
         }
     }
