@@ -57,6 +57,7 @@ namespace WebConsole.Dpm.Util
                 catch (InvalidOperationException)
                 {
                     SSCException[] errors = exceptions.ToArray();
+                    exceptions.Reverse();
 
                     foreach (SSCException e in exceptions)
                     {
