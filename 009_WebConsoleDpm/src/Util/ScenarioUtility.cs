@@ -1101,7 +1101,7 @@ namespace WebConsole.Dpm.Util
                             // hotfixes, so the label appears once, on the first item of the
                             // combined list. With no hotfixes and applications { x, y }, x is
                             // labelled; with one hotfix h, h is labelled and x is left blank.
-                            if (scenario.HotfixInfo.HotfixSelect.Count == 0)
+                            if (scenario.HotfixInfo.HotfixSelect == null || scenario.HotfixInfo.HotfixSelect.Count == 0)
                             {
                                 softSettingRowList.Add(DPMUtility.CreateKeyValueTableRow(Resources.Messages.Text_SPHotfix, keyItem));
                             }
@@ -1119,7 +1119,8 @@ namespace WebConsole.Dpm.Util
                 }
                 // With neither hotfixes nor applications, a single labelled row with an empty
                 // value is added so the section still shows the entry.
-                if (scenario.HotfixInfo.HotfixSelect.Count == 0 && scenario.ApInfo.ApplicationSelect.Count == 0)
+                if ((scenario.HotfixInfo.HotfixSelect == null || scenario.HotfixInfo.HotfixSelect.Count == 0) &&
+                    (scenario.ApInfo.ApplicationSelect == null || scenario.ApInfo.ApplicationSelect.Count == 0))
                 {
                     softSettingRowList.Add(DPMUtility.CreateKeyValueTableRow(Resources.Messages.Text_SPHotfix, string.Empty));
                 }
