@@ -66,7 +66,7 @@ namespace WebConsole.Dpm.WebPage
 
             AutoUpdateDetailInfo info = DpmAPIManager.GetAPI(Session.SessionID).AutoUpdate.GetAULogDetail(uuid, updateID);
             // A result without detail text is treated as an argument error.
-            if (info.DetailInfo == null)
+            if (info != null && info.DetailInfo == null)
             {
                 throw InternalOperationException.ArgumentError;
             }
