@@ -17,7 +17,7 @@ namespace WebConsole.Dpm.WebPage
     /// <summary>
     /// class Resource_Group_BatchAssignScenario.
     /// </summary>
-    public class Resource_Group_BatchAssignScenario : SSCPage, IRequiresSessionState
+    public partial class Resource_Group_BatchAssignScenario : SSCPage, IRequiresSessionState
     {
         /// <summary>
         /// Casts Context.Profile to ProfileCommon; the cast throws InvalidCastException if the
