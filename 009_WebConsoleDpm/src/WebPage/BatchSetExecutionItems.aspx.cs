@@ -16,7 +16,7 @@ namespace WebConsole.Dpm.WebPage
     /// <summary>
     /// class Resource_Group_BatchSetExecutionItems.
     /// </summary>
-    public class Resource_Group_BatchSetExecutionItems : SSCPage, IRequiresSessionState
+    public partial class Resource_Group_BatchSetExecutionItems : SSCPage, IRequiresSessionState
     {
 
         /// <summary>
