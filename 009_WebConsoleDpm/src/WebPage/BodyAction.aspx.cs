@@ -286,7 +286,7 @@ namespace WebConsole.Dpm.WebPage
                         string[] expandNodeIDs = CommonUtility.StringSplit(expandNodes);
                         if (expandNodeIDs != null)
                         {
-                            List<string> hasSetNodeIds = new List<string>(expandNodeIDs.Length);
+                            List<string> hasSetNodeIds = new List<string>(expandNodeIDs);
                             if (hasSetNodeIds.Contains(selectedNode.id))
                             {
                                 getChildNodeFromServer = false;                               
