@@ -2,6 +2,7 @@ namespace WebConsole.Dpm.WebPage
 {
     using System;
     using System.Web;
+    using System.Web.Security;
     using System.Web.SessionState;
     using Caltetix.Dpm;
     using Caltetix.Dpm.Model;
@@ -75,6 +76,17 @@ namespace WebConsole.Dpm.WebPage
             if (!string.IsNullOrEmpty(Request["openUrl"]))
             {
                 url = Request["openUrl"];
+                string path = url.StartsWith("/") ? "~" + url : "~/" + url;
+                int queryIndex = path.IndexOf('?');
+                if (queryIndex >= 0)
+                {
+                    path = path.Substring(0, queryIndex);
+                }
+
+                if (!UrlAuthorizationModule.CheckUrlAccessForPrincipal(VirtualPathUtility.ToAbsolute(path), User, "GET"))
+                {
+                    throw new HttpException(403, "Access denied.");
+                }
             }
             else
             {
