@@ -262,8 +262,17 @@ namespace WebConsole.Dpm.WebPage
                 throw new InternalOperationException(7878);
             }
 
-            LogOnStatus logOnStatus = manager.IsLogin(
-                Request["username"], Request["password"], Request.UserHostAddress, Session.SessionID, multiLogOn, ref loggedOnUserInfo);
+            LogOnStatus logOnStatus;
+            try
+            {
+                logOnStatus = manager.IsLogin(
+                    Request["username"], Request["password"], Request.UserHostAddress, Session.SessionID, multiLogOn, ref loggedOnUserInfo);
+            }
+            catch
+            {
+                manager.Dispose();
+                throw;
+            }
             if (logOnStatus == LogOnStatus.Failed)
             {
                 manager.Dispose();
