@@ -29,6 +29,8 @@ namespace WebConsole.Dpm.WebPage
         // 画面名
         private static readonly string pageName = typeof(Common_MainPage_BodyAction).Name;
 
+        private static readonly object treeLock = new object();
+
         #endregion
 
         #region インスタンスメソッド
@@ -88,6 +90,8 @@ namespace WebConsole.Dpm.WebPage
                 tree = (SSCTree)defaultTreeView["TreeModel"];
             }
 
+            lock (treeLock)
+            {
             switch (Request["action"])
             {
                 case "delayLoad":
@@ -153,6 +157,8 @@ namespace WebConsole.Dpm.WebPage
             }
 
             Response.Write(WebConsole.Common.Serialize.JsonSerializer.Instance.ToJson(result));
+            }
+
             logger.InfoFormat("Exit : {0} :: Page_Load", pageName);
         }
 

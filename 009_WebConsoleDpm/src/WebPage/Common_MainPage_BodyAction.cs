@@ -17,6 +17,8 @@ namespace WebConsole.Dpm.WebPage
 
         private static readonly string pageName = typeof(Common_MainPage_BodyAction).Name;
 
+        private static readonly object treeLock = new object();
+
         protected ProfileCommon Profile
         {
             get { return (ProfileCommon)Context.Profile; }
@@ -69,6 +71,8 @@ namespace WebConsole.Dpm.WebPage
                 tree = (SSCTree)view["TreeModel"];
             }
 
+            lock (treeLock)
+            {
             switch (Request["action"])
             {
                 case "delayLoad":
@@ -144,6 +148,8 @@ namespace WebConsole.Dpm.WebPage
             }
 
             Response.Write(JsonSerializer.Instance.ToJson(resultJson));
+            }
+
             logger.InfoFormat("Exit : {0} :: Page_Load", pageName);
         }
 
