@@ -197,11 +197,13 @@ namespace WebConsole.Dpm.WebPage
                     {
                         oldnum = DeletefileSystemTableView.currentPage;
                     }
+                    string requestedPath = currentPath;
                     //Try 50 times to get filelists
                     for (int i = 0; i < 50; i++)
                     {
                         try
                         {
+                            currentPath = requestedPath;
                             //Call method GetFileSystem to get file lists
                             GetFileSystem(serializerData);                            
                         }
@@ -683,6 +685,10 @@ namespace WebConsole.Dpm.WebPage
             else
             {
                 uuid = Request["extensionData"];
+            }
+            if (uuid != null)
+            {
+                uuid = uuid.Replace("\\", "\\\\").Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("'", "\\'");
             }
             AddParameterToList(uuid, ref parameters);
             if (path != null)
