@@ -288,6 +288,17 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
         Assert.Contains(web.Store().Descendants("File"), f => (string)f.Attribute("Path") == "C:\\temp\\tool36.bat" && (string)f.Attribute("Size") == "13");
     }
 
+    // W36: a file uploaded for the computers is kept for them only: the site does not serve it.
+    [Fact]
+    public void W36_UploadedFileIsNotServed()
+    {
+        Browser b = web.NewBrowserBehindCheck();
+        Assert.Equal("OK", UploadAsForm(b, "Resource/Computer/ComputerFileUpLoad.aspx", "action=fileupload&extensionData=" + Lab01, "notes36.txt", "notes 36").Body);
+        Reply served = b.Get("upload/notes36.txt");
+        Assert.NotEqual(200, served.Status);
+        Assert.DoesNotContain("notes 36", served.Body);
+    }
+
     // W37: the detail of each new (unregistered) computer, then both deleted; when none is left
     // the answer points at the computer group list. An identifier without its IP is refused.
     [Fact]
