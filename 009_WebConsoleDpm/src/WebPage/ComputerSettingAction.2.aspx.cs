@@ -291,7 +291,7 @@ namespace WebConsole.Dpm.WebPage
 
             #endregion
 
-            result.Add("nodepath", DPMUtility.GetNodepath(Request["GId"], nodePathText, "javascript:return void(0);"));
+            result.Add("nodepath", DPMUtility.GetNodepath(Request["GId"], nodePathText, "javascript:void(0);"));
             #region netBootLoader
             IList<IKernelInfo> kernelList = DpmAPIManager.GetAPI(this.Session.SessionID).Resource.GetKernelInfoList();
             result.Add("networkBootLoader", InitNetworkBootLoader(kernelList));

@@ -225,7 +225,7 @@ namespace WebConsole.Dpm.WebPage
             GroupUtility.InitAuOption(groupInfo.AUTimeSettingInfo, ht);
 
             ht.Add("nodepath", DPMUtility.GetNodepath(Request["GId"], nodepath,
-                                            "javascript:return void(0);"));
+                                            "javascript:void(0);"));
             IList<IKernelInfo> kernelList = DpmAPIManager.GetAPI(Session.SessionID).Resource.GetKernelInfoList();
             // Adding a computer uses the plain kernel menu: the default item plus one entry per
             // listed kernel, with nothing marked selected by this code.
