@@ -2,6 +2,7 @@ namespace WebConsole.Dpm.WebPage
 {
     using System;
     using System.Web;
+    using System.Web.Security;
     using System.Web.SessionState;
     using System.Web.UI;
     using System.Web.UI.HtmlControls;
@@ -110,6 +111,8 @@ namespace WebConsole.Dpm.WebPage
 
             if (!string.IsNullOrEmpty(Request["openUrl"]))
             {
+                if (!CanAccessUrl(Request["openUrl"]))
+                    throw new HttpException(403, "Access denied.");
                 detailUrl = Request["openUrl"];
             }
             else
@@ -140,6 +143,8 @@ namespace WebConsole.Dpm.WebPage
 
             if (!string.IsNullOrEmpty(Request["openActionUrl"]))
             {
+                if (!CanAccessUrl(Request["openActionUrl"]))
+                    throw new HttpException(403, "Access denied.");
                 detailActionUrl = Request["openActionUrl"];
             }
             else
@@ -155,6 +160,20 @@ namespace WebConsole.Dpm.WebPage
             }
             logger.DebugFormat("Exit : {0} :: GetDetailActionUrl", pageName);
             return detailActionUrl;
+        }
+
+        /// <summary>
+        /// 現在のユーザーが指定Urlにアクセスできるか判定する
+        /// </summary>
+        /// <param name="url">Url</param>
+        /// <returns>アクセス可否</returns>
+        private bool CanAccessUrl(string url)
+        {
+            string path = url.StartsWith("/") ? "~" + url : "~/" + url;
+            int q = path.IndexOf('?');
+            if (q >= 0)
+                path = path.Substring(0, q);
+            return UrlAuthorizationModule.CheckUrlAccessForPrincipal(path, Context.User, Request.HttpMethod);
         }
 
         #endregion
