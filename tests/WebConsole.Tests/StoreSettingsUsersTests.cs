@@ -178,6 +178,22 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
         Assert.Contains("\"text\":\"" + new Uri(web.BaseUrl).Authority + "\"", site.Body);
     }
 
+    // W52: saving the detail settings with the backup folder inside the image folder is refused,
+    // as the folder check refuses it, and the folders stay as stored.
+    [Fact]
+    public void W52_BackupFolderInsideImageFolderIsNotSaved()
+    {
+        Browser browser = web.NewBrowserBehindCheck();
+        const string detail = "Resource/Manager/Action/DetailSettingAction.aspx";
+        browser.Post(detail, "action=show&id=v", Main);
+        Reply nested = browser.Post(detail, "action=submit&id=v&sharefolderBK=" + Uri.EscapeDataString(@"C:\Deploy\Pho3\bk")
+            + "&sharefolderPHO=" + Uri.EscapeDataString(@"C:\Deploy\Pho3") + "&ipAddressCombBox=127.0.0.1&clientservicecheckbox=useclientservice"
+            + "&hardwareset=90&linuxinstall=150&ErrorStopReboot=1&remotepoweroninterval=4&remotepowerontimeout=12&execcount=6"
+            + "&selectdhcp=true&selectdhcptype=0&selectautoosdep=false", Main);
+        Assert.Contains("cannot be a sub-folder", nested.Body);
+        Assert.NotEqual(@"C:\Deploy\Pho3\bk", (string)web.Store().Root.Element("DetailSet").Attribute("BKFolderPath"));
+    }
+
     // W53: an administrator adds (a doubled name is refused), edits, lists and deletes a user;
     // the added user logs on behind the check and changes its own password and notice setting; a
     // read-only user is refused the user list.

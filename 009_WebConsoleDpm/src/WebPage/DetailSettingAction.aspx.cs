@@ -161,8 +161,8 @@ namespace WebConsole.Dpm.WebPage
             logger.DebugFormat("Exit  : {0}.CheckFolder", this.GetType().Name);
         }
         /// <summary>
-        /// Saves the detail settings. The folder nesting rule is checked again here because the
-        /// "checkbackupfolder" call is advisory, but only the image folder rule is rechecked.
+        /// Saves the detail settings. The folder nesting rules are checked again here because the
+        /// "checkbackupfolder" call is advisory.
         /// </summary>
         private void Execute()
         {
@@ -174,6 +174,16 @@ namespace WebConsole.Dpm.WebPage
             string backupFolder = Request["sharefolderBK"];
             string imageFolder = Request["sharefolderPHO"];
             GetFormatFolders(ref backupFolder, ref originalImageFolder, ref imageFolder);
+
+            //Check whether Backup folder is a subfolder of PHO folder or Original Image folder 
+            if (IsSubFolder(backupFolder, originalImageFolder))
+            {
+                throw new Caltetix.Dpm.OperationException((string)GetLocalResourceObject("Msg_Error_ImageSubFolder"));
+            }
+            if (IsSubFolder(backupFolder, imageFolder))
+            {
+                throw new Caltetix.Dpm.OperationException((string)GetLocalResourceObject("Msg_Error_ImageSubFolder"));
+            }
 
             
 

@@ -309,6 +309,12 @@ namespace WebConsole.Dpm.WebPage {
 			string imageFolder = this.Request["sharefolderPHO"];
 			GetFormatFolders(ref backupFolder, ref originalImageFolder, ref imageFolder);
 
+			if (IsSubFolder(backupFolder, originalImageFolder)) {
+				throw new OperationException((string)GetLocalResourceObject("Msg_Error_ImageSubFolder"));
+			}
+			if (IsSubFolder(backupFolder, imageFolder)) {
+				throw new OperationException((string)GetLocalResourceObject("Msg_Error_ImageSubFolder"));
+			}
 			if (IsSubFolder(imageFolder, originalImageFolder)) {
 				throw new OperationException((string)GetLocalResourceObject("Msg_Error_OriginalSubFolder"));
 			}
