@@ -136,6 +136,7 @@ namespace WebConsole.Dpm.WebPage
                     else if (str.StartsWith("_") && str.IndexOf(':') == str.Length - 1)
                     {
                         //ネットワークドライブには値を設定しない
+                        node = null;
                     }
                     else if (str.IndexOf(':') == str.Length - 1)
                     {
@@ -151,7 +152,10 @@ namespace WebConsole.Dpm.WebPage
                         node.type = "Folder";
                         node.action = GetJavascriptAction(node.text);
                     }
-                    folderTree.AddNode(node);
+                    if (node != null)
+                    {
+                        folderTree.AddNode(node);
+                    }
                 }
             }
             logger.DebugFormat("Exit : {0} :: ConvertPathListToFolderTree", pageName);
