@@ -295,8 +295,8 @@ namespace WebConsole.Dpm.WebPage
                             //Structure csv
                             StringBuilder sb = new StringBuilder();
                             // Every field is wrapped in double quotes so commas inside a value do
-                            // not split the column. Only the computer and group names have
-                            // embedded quotes doubled.
+                            // not split the column. Only the computer, group and kernel display
+                            // names have embedded quotes doubled.
                             sb.Append("\"");
                             sb.Append(EscapeDoubleQuotation(arrayComputerInfo[nCountComputerInfo].MachineInfo.ComputerName));
                             sb.Append("\"");
@@ -356,7 +356,7 @@ namespace WebConsole.Dpm.WebPage
                             }
                             else
                             {
-                                sb.Append(arrayComputerInfo[nCountComputerInfo].MachineInfo.KernelInfo.SetDispName);
+                                sb.Append(EscapeDoubleQuotation(sKernelDispName));
                             }
                             sb.Append("\"");
                             sb.Append(",");
