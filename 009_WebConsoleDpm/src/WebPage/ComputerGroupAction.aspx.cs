@@ -999,18 +999,18 @@ namespace WebConsole.Dpm.WebPage
                     // before the start and end times.
                     sb.AppendFormat(
                         "\"{0}\",\"{1}\",\"{2}\",\"{3}\",\"{4}\",\"{5}\",\"{6}\",\"{7}\",\"{8}\",\"{9}\",\"{10}\",\"{11}\""
-                        , re.Name
-                        , re.IpAddress
-                        , re.MacAddress
-                        , re.Uuid
-                        , re.ModelName
-                        , re.SerialNumber
-                        , re.Status
-                        , re.PowerStatus
-                        , re.ScenarioName
-                        , re.LastStatus
-                        , re.ScenarioStartDate
-                        , re.ScenarioFinishDate
+                        , EscapeDoubleQuotation(re.Name)
+                        , EscapeDoubleQuotation(re.IpAddress)
+                        , EscapeDoubleQuotation(re.MacAddress)
+                        , EscapeDoubleQuotation(re.Uuid)
+                        , EscapeDoubleQuotation(re.ModelName)
+                        , EscapeDoubleQuotation(re.SerialNumber)
+                        , EscapeDoubleQuotation(re.Status)
+                        , EscapeDoubleQuotation(re.PowerStatus)
+                        , EscapeDoubleQuotation(re.ScenarioName)
+                        , EscapeDoubleQuotation(re.LastStatus)
+                        , EscapeDoubleQuotation(re.ScenarioStartDate)
+                        , EscapeDoubleQuotation(re.ScenarioFinishDate)
                         );
                     sb.AppendLine();
 
@@ -1020,6 +1020,14 @@ namespace WebConsole.Dpm.WebPage
                 DPMUtility.ExportCSVFile(
                     string.Format("MachineList_{0}.csv", DateTime.Now.ToString("yyyyMMdd_HHmmss")),
                     sb.ToString());
+            }
+
+            /// <summary>
+            /// Doubles each double quote, so a value keeps to its quoted CSV field.
+            /// </summary>
+            private static string EscapeDoubleQuotation(string value)
+            {
+                return value == null ? null : value.Replace("\"", "\"\"");
             }
 
             /// <summary>

@@ -575,8 +575,8 @@ namespace WebConsole.Dpm.WebPage
 
                         StringBuilder sbComData = new StringBuilder();
                         // Every row has eight quoted, comma-separated fields in the header's
-                        // order, with no trailing comma. Only host name, computer name and group
-                        // path go through EscapeDoubleQuotation.
+                        // order, with no trailing comma. Every field value goes through
+                        // EscapeDoubleQuotation.
                         sbComData.Append("\"");
                         // Host Name
                         sbComData.Append(EscapeDoubleQuotation(arrayComputerInfo[i].MachineInfo.HostName));
@@ -607,7 +607,7 @@ namespace WebConsole.Dpm.WebPage
                         }
                         else
                         {
-                            sbComData.Append(DataAccessHelper.GetMutilMacStirng(arrayComputerInfo[i].MachineInfo.MACAddress));
+                            sbComData.Append(EscapeDoubleQuotation(DataAccessHelper.GetMutilMacStirng(arrayComputerInfo[i].MachineInfo.MACAddress)));
                         }
                         sbComData.Append("\"");
                         sbComData.Append(",");
@@ -622,7 +622,7 @@ namespace WebConsole.Dpm.WebPage
                         }
                         else
                         {
-                            sbComData.Append(DataAccessHelper.GetMutilIPStirng(arrayComputerInfo[i].MachineInfo.IP));
+                            sbComData.Append(EscapeDoubleQuotation(DataAccessHelper.GetMutilIPStirng(arrayComputerInfo[i].MachineInfo.IP)));
                         }
                         sbComData.Append("\"");
                         sbComData.Append(",");
@@ -638,7 +638,7 @@ namespace WebConsole.Dpm.WebPage
                         }
                         else
                         {
-                            sbComData.Append(kernelId);
+                            sbComData.Append(EscapeDoubleQuotation(kernelId));
                         }
                         sbComData.Append("\"");
                         sbComData.Append(",");
@@ -651,7 +651,7 @@ namespace WebConsole.Dpm.WebPage
                         }
                         else
                         {
-                            sbComData.Append(arrayComputerInfo[i].MachineInfo.KernelInfo.SetDispName);
+                            sbComData.Append(EscapeDoubleQuotation(arrayComputerInfo[i].MachineInfo.KernelInfo.SetDispName));
                         }
                         sbComData.Append("\"");
                         sbComData.Append(",");
@@ -665,7 +665,7 @@ namespace WebConsole.Dpm.WebPage
                         }
                         else
                         {
-                            sbComData.Append(arrayComputerInfo[i].MachineInfo.UUID);
+                            sbComData.Append(EscapeDoubleQuotation(arrayComputerInfo[i].MachineInfo.UUID));
                         }
                         sbComData.Append("\"");
 
