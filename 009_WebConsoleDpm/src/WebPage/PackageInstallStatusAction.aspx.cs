@@ -192,9 +192,9 @@ namespace WebConsole.Dpm.WebPage
                             break;
                     }
 
-                    csvBuilder.Append("\""); csvBuilder.Append(info.GroupName); csvBuilder.Append("\"");
-                    csvBuilder.Append(","); csvBuilder.Append("\""); csvBuilder.Append(computerName); csvBuilder.Append("\"");
-                    csvBuilder.Append(","); csvBuilder.Append("\""); csvBuilder.Append(info.MacAddress); csvBuilder.Append("\"");
+                    csvBuilder.Append("\""); csvBuilder.Append((info.GroupName ?? string.Empty).Replace("\"", "\"\"")); csvBuilder.Append("\"");
+                    csvBuilder.Append(","); csvBuilder.Append("\""); csvBuilder.Append((computerName ?? string.Empty).Replace("\"", "\"\"")); csvBuilder.Append("\"");
+                    csvBuilder.Append(","); csvBuilder.Append("\""); csvBuilder.Append((info.MacAddress ?? string.Empty).Replace("\"", "\"\"")); csvBuilder.Append("\"");
                     csvBuilder.Append(","); csvBuilder.Append("\""); csvBuilder.Append(status); csvBuilder.Append("\"");
                     csvBuilder.Append("\r\n");
                 }

@@ -587,7 +587,7 @@ namespace WebConsole.Dpm.WebPage
                         builder.Append(",");
 
                         builder.Append("\"");
-                        builder.Append(item.ComputerName);
+                        builder.Append((item.ComputerName ?? string.Empty).Replace("\"", "\"\""));
                         builder.Append("\"");
                         builder.Append(",");
 

@@ -588,7 +588,7 @@ namespace WebConsole.Dpm.WebPage {
                     csv.Append("\"");
                     csv.Append(",");
                     csv.Append("\"");
-                    csv.Append(info.MachineName);
+                    csv.Append(EscapeDoubleQuotation(info.MachineName));
                     csv.Append("\"");
                     csv.Append(",");
                     csv.Append("\"");

@@ -506,7 +506,7 @@ namespace WebConsole.Dpm.WebPage
                     csv.Append("\"").Append(LogUtility.GetLogKind(info)).Append("\"").Append(",");
                     csv.Append("\"").Append(info.DateTime).Append("\"").Append(",");
                     csv.Append("\"").Append(info.ScenarioName).Append("\"").Append(",");
-                    csv.Append("\"").Append(info.ComputerName).Append("\"").Append(",");
+                    csv.Append("\"").Append((info.ComputerName ?? string.Empty).Replace("\"", "\"\"")).Append("\"").Append(",");
                     csv.Append("\"").Append(info.IP).Append("\"").Append(",");
                     csv.Append("\"").Append(info.MacAddress).Append("\"");
                     csv.Append("\r\n");
