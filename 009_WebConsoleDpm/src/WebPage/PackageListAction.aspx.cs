@@ -187,8 +187,8 @@ namespace WebConsole.Dpm.WebPage
             int imageType=(int)oldConditions.ImageKind;
             // The enums are passed back as integer strings because the constructor only accepts
             // strings and parses them with ConvertStringToEnum. The paging arguments passed into
-            // this method are not used here; the new conditions get default table parameters.
-            PackageSearchConditions conditions = new PackageSearchConditions(imageType.ToString(), oldConditions.OsID, ((int)oldConditions.PackageKind).ToString(), oldConditions.StartDate, oldConditions.EndDate, oldConditions.ComputerName, new TableParameters(tableViewId, DPMUtility.GetDefaultDisplayCount(), 1, 0, true));
+            // this method become the table parameters of the new conditions.
+            PackageSearchConditions conditions = new PackageSearchConditions(imageType.ToString(), oldConditions.OsID, ((int)oldConditions.PackageKind).ToString(), oldConditions.StartDate, oldConditions.EndDate, oldConditions.ComputerName, new TableParameters(tableViewId, maxRows, currentPage, sortColumn, isAsc));
             Session["PackageListAction_SearchConditions"] = conditions;
 
             //SSCTableViewを再度取得して返す。
