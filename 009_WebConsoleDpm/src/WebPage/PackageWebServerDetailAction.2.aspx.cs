@@ -104,14 +104,15 @@ namespace WebConsole.Dpm.WebPage
 			lists.AddRange(dwsetting.PackageServerList);
 			string packageserver = Request["ServerName"];
 
-			// Removing at i moves the next entry into slot i, and the loop then moves past it, so
-			// two adjacent duplicates leave the second in place.
+			// Removing at i moves the next entry into slot i, so the index steps back to examine
+			// that entry as well.
 			for (int i = 0; i < lists.Count; i++)
 			{
 				if (packageserver == lists[i].ServerID)
 				{
 					lists.Remove(lists[i]);
 					dwsetting.UsedServerId += packageserver + ";";
+					i--;
 				}
 			}
 			dwsetting.PackageServerList = lists.ToArray();

@@ -93,6 +93,7 @@ namespace WebConsole.Dpm.WebPage
                 {
                     packageServerInfo.Remove(packageServerInfo[i]);
                     dinfo.UsedServerId += serverName + ";"; 
+                    i--;
                 }
             }
             dinfo.PackageServerList = packageServerInfo.ToArray();
