@@ -274,12 +274,12 @@ namespace WebConsole.Dpm.WebPage
             servetList.AddRange(setting.PackageServerList);
 
             // An unknown ID throws a localized error. A known ID writes the JSON once, from the
-            // first entry whose ID matches exactly.
+            // first entry whose ID matches ignoring case.
             if (this.CheckRepeatID(serverID, servetList))
             {
                 foreach (Caltetix.Dpm.Model.PackageServer ps in setting.PackageServerList)
                 {
-                    if (ps.ServerID == serverID)
+                    if (ps.ServerID.ToLower() == serverID.ToLower())
                     {
                         this.dataSerializer.Add("ServerURL", ps.ServerURL);
                         this.dataSerializer.Add("ServerPort", ps.Port);
