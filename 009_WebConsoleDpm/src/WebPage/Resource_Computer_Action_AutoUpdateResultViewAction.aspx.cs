@@ -424,12 +424,12 @@ namespace WebConsole.Dpm.WebPage
                     // 詳細
                     case 4:
                         // The detail id is the MAC address and the detail index joined by a colon.
-                        // It is placed in quotes inside the showDetail JavaScript call, so a quote
-                        // in either value would break the script.
+                        // It is encoded as a JavaScript string and placed in quotes inside the
+                        // showDetail JavaScript call.
                         string id = logInfo.MacAddress + ":" + logInfo.DetailIndex;
 
                         cell.type = "image";
-                        cell.onclick = "javascript:showDetail('" + id + "')";
+                        cell.onclick = "javascript:showDetail('" + System.Web.HttpUtility.JavaScriptStringEncode(id) + "')";
                         cell.src = Resources.Images.Img_Property;
                         cell.alt = Resources.Messages.Text_Detail;
                         break;

@@ -386,7 +386,7 @@ namespace WebConsole.Dpm.WebPage {
                             break;
                         case 6:
                             //MACアドレス
-                            retObj = SSCTableCell.CreateLinkCell(logInfo.MacAddress, string.Format("javascript:openComputerDetail(\"{0}\");", logInfo.MacAddress));
+                            retObj = SSCTableCell.CreateLinkCell(logInfo.MacAddress, string.Format("javascript:openComputerDetail(\"{0}\");", HttpUtility.JavaScriptStringEncode(logInfo.MacAddress).Replace("%", "\\u0025")));
                             break;
                         case 7:
                             //詳細

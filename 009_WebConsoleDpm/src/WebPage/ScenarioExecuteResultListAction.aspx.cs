@@ -436,7 +436,7 @@ namespace WebConsole.Dpm.WebPage
                                 // The MAC address is put inside a javascript link that opens the
                                 // detail page. Clicking it comes back with action
                                 // "GetComputerDetail".
-                                string url = string.Format("javascript:openComputerDetail(\"{0}\");", logInfo.MacAddress);
+                                string url = string.Format("javascript:openComputerDetail(\"{0}\");", System.Web.HttpUtility.JavaScriptStringEncode(logInfo.MacAddress).Replace("%", "\\u0025"));
                                 cell = SSCTableCell.CreateLinkCell(logInfo.MacAddress, url);
                             }
                             break;
