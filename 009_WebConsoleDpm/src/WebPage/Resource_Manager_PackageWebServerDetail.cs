@@ -14,7 +14,7 @@ namespace WebConsole.Dpm.WebPage
     using WebConsole.Dpm.Perspective;
     using WebConsole.Dpm.Util;
 
-    public class Resource_Manager_PackageWebServerDetail : SSCPage, IRequiresSessionState
+    public partial class Resource_Manager_PackageWebServerDetail : SSCPage, IRequiresSessionState
 	{
         protected ProfileCommon Profile
         {
