@@ -666,9 +666,9 @@ namespace WebConsole.Dpm.WebPage
                 packageSearchConditions.StartDate,
                 packageSearchConditions.EndDate,
                 packageSearchConditions.ComputerName,
-                new TableParameters(tableViewId, DPMUtility.GetDefaultDisplayCount(), 1, 0, true));
+                new TableParameters(tableViewId, maxRows, currentPage, sortColumn, isAsc));
 
-            // Replaces the session entry, so a following "show" restore reads these default table
+            // Replaces the session entry, so a following "show" restore reads these table
             // settings.
             this.Session["PackageListAction_SearchConditions"] = packageSearchConditions;
 
