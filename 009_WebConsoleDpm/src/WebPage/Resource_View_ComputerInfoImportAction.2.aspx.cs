@@ -415,7 +415,7 @@ namespace WebConsole.Dpm.WebPage
 
                 //日本語ファイルの場合も、IPAddressの後に項目数が7つしかないのなら
                 //KernelDispName以降の文字列（数値以外）が入らないようにする。
-                string[] sData = new string[7];
+                string[] sData = new string[itemCounter];
                 string kernelName = Resources.Messages.ResourceManager.GetString("Text_IPAddress", System.Globalization.CultureInfo.GetCultureInfo("en"));
                 string kernelJName = Resources.Messages.ResourceManager.GetString("Text_IPAddress", System.Globalization.CultureInfo.GetCultureInfo("ja"));
 
