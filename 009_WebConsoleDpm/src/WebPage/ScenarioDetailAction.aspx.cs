@@ -437,7 +437,7 @@ namespace WebConsole.Dpm.WebPage
                         // and "f". The first piece is "a", ignoring case, and the second is "f",
                         // so Fullsector becomes true. Any other second piece sets false, and a
                         // first piece other than "a" leaves the default false.
-                        var nums = disknum[1].Split( '-');
+                        var nums = diskinfo.PartitionNum.Split( '-');
                         if (nums[0].Equals("a", StringComparison.OrdinalIgnoreCase))
                         {
                             if (nums[1].Equals("f", StringComparison.OrdinalIgnoreCase))
