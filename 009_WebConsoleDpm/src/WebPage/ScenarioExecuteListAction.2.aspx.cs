@@ -278,6 +278,12 @@ namespace WebConsole.Dpm.WebPage
             int beginNumber = DPMUtility.GetBeginNumber(maxRows, currentPage);
 
             object[] groupParameter = DPMUtility.GetTableViewParameters(tableViewId) as object[];
+            if ((groupParameter == null) || (groupParameter.Length != 4))
+            {
+                int requestStatus = 0;
+                int.TryParse(Request["status"], out requestStatus);
+                groupParameter = new object[] { Request["id"], requestStatus, string.Empty, new ComputerIdentifier(string.Empty, string.Empty) };
+            }
             string requestId = groupParameter[0] as string;
             int status = (int)groupParameter[1];
             string researchGroupName = groupParameter[2] as string;

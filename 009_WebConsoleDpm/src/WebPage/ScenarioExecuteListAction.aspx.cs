@@ -3,7 +3,7 @@
  * builds the whole initial screen, and the filter and refresh actions return only the rebuilt
  * table. PageInit registers GetScenarioExecuteListTableViewDelegate and its four search parameters
  * through DPMUtility.SaveTableViewHandler, and every later table build reads those parameters
- * back, so PageInit must run first in a session. The delegate asks the server for one page of
+ * back (else the request's id and status). The delegate asks the server for one page of
  * computers and turns them into rows through ScenarioListTableModel. It then saves the status
  * filter to the session, so a later visit marked by the page-status cookie can restore it.
  */
@@ -249,8 +249,14 @@ namespace WebConsole.Dpm.WebPage
             int beginNumber = DPMUtility.GetBeginNumber(maxRows, currentPage);
 
             // The code expects the four-entry array that PageInit saved. The cast on slot 1 needs
-            // a boxed int there.
+            // a boxed int there. When none is saved, the request's id and status stand in for it.
             object[] searchConditions = DPMUtility.GetTableViewParameters(tableViewId) as object[];
+            if ((searchConditions == null) || (searchConditions.Length != 4))
+            {
+                int requestStatus = 0;
+                int.TryParse(Request["status"], out requestStatus);
+                searchConditions = new object[] { Request["id"], requestStatus, string.Empty, new ComputerIdentifier(string.Empty, string.Empty) };
+            }
             string requestId = searchConditions[0] as string;
             int statusValue = (int)searchConditions[1];
             string groupId = searchConditions[2] as string;
