@@ -274,7 +274,7 @@ namespace WebConsole.Dpm.WebPage
                         cell = DPMUtility.CreateTextSortCell(scenarioName, scenarioInfo.ScenarioTagInfo);
                         break;
                     case COL_EDIT:
-                        string editIconJsFormat = "javascript:editScenario('" + scenarioInfo.ScenarioName.Replace("'", "\\'") + "','" + DPMUtility.ConvertToBase64String(scenarioInfo.ScenarioName) + "')";
+                        string editIconJsFormat = "javascript:editScenario('" + HttpUtility.JavaScriptStringEncode(scenarioInfo.ScenarioName).Replace("\\\"", "\\u0022").Replace("%", "\\u0025") + "','" + DPMUtility.ConvertToBase64String(scenarioInfo.ScenarioName) + "')";
                         cell = DPMUtility.CreatePropertyCell(editIconJsFormat);
                         break;
                     default:
