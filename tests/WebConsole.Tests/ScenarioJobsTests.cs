@@ -118,6 +118,22 @@ public class ScenarioJobsTests : IClassFixture<WebConsoleFixture>
         Assert.Empty(Groups().Where(x => ((string)x.Attribute("Name")).StartsWith("W41")));
     }
 
+    // W41's move dialog: the source group it names is the group the scenarios leave, and the
+    // move posted with it takes them to the chosen group.
+    [Fact]
+    public void W41_MoveDialogNamesTheSourceGroup()
+    {
+        Browser b = Console("Resource", GroupDetail);
+        string g = AddGroup(b, "0", "MoveDialog"), s1 = AddGroup(b, g, "MoveDialog-s1");
+        AddScenario(b, g, "MoveDialog-a", "");
+
+        Reply dialog = Ok(b.Post(GroupDetail, "action=moveScenario&id=" + Node(g, "SG") + "&scenarios=MoveDialog-a", "Default.aspx"));
+        string source = (string)dialog["sourceParentId"];
+        Assert.Equal(g, Encoding.UTF8.GetString(Convert.FromBase64String(source)).Split('_')[1]);
+        Ok(b.Post(GroupDetail, "action=submit_moveScenario&id=" + Uri.EscapeDataString(source) + "&parentID=" + Node(s1, "SG") + "&scenarios=MoveDialog-a", "Default.aspx"));
+        Assert.Equal(s1, (string)Scenario("MoveDialog-a").Attribute("Group"));
+    }
+
     // W42: a scenario (OS, an update and an application package, options) is created, then edited
     // and copied to another group; each goes to the server in the scenario layout and comes back
     // the same through the edit dialog and the detail. A name already used and an empty name are

@@ -137,7 +137,7 @@ namespace WebConsole.Dpm.WebPage
                             param.Add(string.Format("'{0}'", ToJavaScriptString(scInfo.ScenarioName)));
                             param.Add(string.Format("'{0}'", DPMUtility.ConvertToBase64String(scInfo.ScenarioName)));
                             param.Add(string.Format("'{0}'", ToJavaScriptString(parentId)));
-                            url = string.Format(" javascript: CheckScenarioName({0},{1});", param.ToArray());
+                            url = string.Format(" javascript: CheckScenarioName({0},{1},{2});", param.ToArray());
                         }
                         else
                         {
@@ -201,7 +201,6 @@ namespace WebConsole.Dpm.WebPage
             // This is the converted resource id of the current group; delayLoad and the table
             // helpers read the raw id value instead.
             var id = DPMUtility.GetObjectResourceId(Request["id"]);
-            string parentId = string.Empty;
             ScenarioGroupListInfo groupInfo = new ScenarioGroupListInfo();
             string act = Request["action"];
             // Any action not listed falls to the default case, which adds no data before the
@@ -332,7 +331,7 @@ namespace WebConsole.Dpm.WebPage
                     SSCTree tree = ScenarioUtility.GetScenarioGroupTree(false);
 
                     // Create Nodepath.
-                    var nodepath = DPMUtility.CreateTreeNodeId("00000002", parentId, TreeNodeType.ScenarioGroup);
+                    var nodepath = DPMUtility.CreateTreeNodeId("00000002", id, TreeNodeType.ScenarioGroup);
 
                     // The tree and the source node id are the whole response for this step; the
                     // move itself happens only in submit_moveScenario.
