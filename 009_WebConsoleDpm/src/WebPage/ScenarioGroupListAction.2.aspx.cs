@@ -32,7 +32,10 @@ namespace WebConsole.Dpm.WebPage
                 case "refresh":
                     break;
                 case "deleteScenarioGroup":
-                    DpmAPIManager.GetAPI(Session.SessionID).Resource.DeleteScenarioGroup(Request["selected"]);
+                    foreach (string selectedId in Request["selected"].Split(','))
+                    {
+                        DpmAPIManager.GetAPI(Session.SessionID).Resource.DeleteScenarioGroup(selectedId);
+                    }
                     break;
                 case "show":
                     Initialize(returnData);
