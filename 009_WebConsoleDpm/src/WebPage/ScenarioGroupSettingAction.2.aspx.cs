@@ -17,7 +17,7 @@ namespace WebConsole.Dpm.WebPage
     /// Web Forms page that answers scenario group add and rename requests with JSON, in two phases:
     /// a first request that supplies screen data and a submit request that applies the change.
     /// </summary>
-    public class Resource_Scenario_Action_ScenarioGroupSettingAction : WebConsole.Dpm.Util.SSCPage, System.Web.SessionState.IRequiresSessionState
+    public partial class Resource_Scenario_Action_ScenarioGroupSettingAction : WebConsole.Dpm.Util.SSCPage, System.Web.SessionState.IRequiresSessionState
     {
         protected new ASP.global_asax ApplicationInstance
         {
