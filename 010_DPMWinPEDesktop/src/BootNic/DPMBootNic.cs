@@ -62,6 +62,7 @@ namespace DPMWinPEDesktop.BootNic
             foreach (NetworkInterface ni in nis)
             {
                 nicCount++;
+                Socket pSck = null;
                 // Any exception for this adapter, such as an address parse failure or a socket
                 // error in Send or Receive, lands in the catch at the bottom, is logged at Info
                 // level, and the loop goes on to the next adapter.
@@ -122,7 +123,7 @@ namespace DPMWinPEDesktop.BootNic
 
                             IPAddress pSrcIp = IPAddress.Parse(localIp);
                             IPEndPoint pRemoteEP = new IPEndPoint(IPAddress.Parse(remoteIp), iDPMBootNicPort);
-                            Socket pSck = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                            pSck = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                             // Binding to the adapter's own IPv4 address makes it the connection's
                             // source address, and port 0 lets the system pick a free local port.
                             pSck.Bind(new IPEndPoint(pSrcIp, 0));
@@ -234,6 +235,13 @@ namespace DPMWinPEDesktop.BootNic
                 catch (Exception ex)
                 {
                     _log.Info(ex.Message);
+                }
+                finally
+                {
+                    if (pSck != null)
+                    {
+                        pSck.Close();
+                    }
                 }
             }
             _log.Info("BootNic End.");
