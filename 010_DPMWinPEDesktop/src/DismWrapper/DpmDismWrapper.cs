@@ -72,8 +72,8 @@ namespace DPMWinPEDesktop.DismWrapper
                 }
                 try
                 {
-                    // ret changes only when a run completes, so the returned value comes from the
-                    // last completed run, or is 0 if every attempt threw.
+                    // ret is set by each completed run, or to -1 when an attempt throws, so the
+                    // returned value comes from the last attempt.
                     ret = DPMUtils.RunExe(_fileName, "status", ref status);
                     
                     if (ret != 0)
@@ -90,6 +90,7 @@ namespace DPMWinPEDesktop.DismWrapper
                 catch(Exception ex)
                 {
                     _log.Error(ex.Message);
+                    ret = -1;
                     continue;                   
                 }
                 break;
