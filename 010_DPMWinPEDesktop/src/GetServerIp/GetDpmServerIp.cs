@@ -29,6 +29,7 @@ namespace DPMWinPEDesktop.GetServerIp
         public static bool Run()
         {
             Process moveDataProcess = new Process();
+            RegistryKey dpmRootKey = null;
 
             try
             {
@@ -46,7 +47,7 @@ namespace DPMWinPEDesktop.GetServerIp
 
                 // The key is opened with write access. A missing key returns false without
                 // changing any setting.
-                RegistryKey dpmRootKey = Registry.LocalMachine.OpenSubKey(DPMRegeditConst.RootName, true);
+                dpmRootKey = Registry.LocalMachine.OpenSubKey(DPMRegeditConst.RootName, true);
                 if (dpmRootKey == null)
                 {
                     _log.Error("Get DPM Server IP Failed.");
@@ -102,7 +103,7 @@ namespace DPMWinPEDesktop.GetServerIp
                     _log.Info("Communication MAC:" + sMac);
                 }
 
-                Registry.LocalMachine.Close();
+                dpmRootKey.Close();
                 
                 _log.Info("Get DPM Server IP End.");
 
@@ -117,6 +118,10 @@ namespace DPMWinPEDesktop.GetServerIp
             }
             finally
             {
+                if (dpmRootKey != null)
+                {
+                    dpmRootKey.Close();
+                }
                 moveDataProcess.Close();                
             }
         }
