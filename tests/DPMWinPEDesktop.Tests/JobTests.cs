@@ -4,6 +4,8 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading;
+using DPMWinPEDesktop.Utils;
 using Xunit;
 
 namespace DPMWinPEDesktop.Tests
@@ -45,6 +47,27 @@ namespace DPMWinPEDesktop.Tests
                 Assert.Equal(new[] { "DPMWinPEDesktop.log", "network.log", "setupact.log" }, archive.Entries.Select(e => e.Name).OrderBy(n => n));
             if (job == "error") Assert.Contains("容量不足", read("app/DPMWinPEDesktop.log"));
             Directory.Delete(run, true);
+        }
+
+        // The backup's status step: a DismWrapper that writes more error text than a pipe holds.
+        [Fact]
+        public void StatusOfAToolWritingMuchErrorTextIsRead()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "winpe-test-tool-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string tool = Path.Combine(dir, "DismWrapper.exe"), pid = Path.Combine(dir, "pid");
+            File.WriteAllText(tool, "#!/bin/sh\necho $$ > " + pid + "\ni=0\nwhile [ $i -lt 5000 ]; do echo \"DISM log line $i of the capture\" >&2; i=$((i + 1)); done\n"
+                + "printf 'process: 40.0%%\\nerror: \\ncode: 0\\n'\n");
+            Process.Start("chmod", "+x " + tool).WaitForExit();
+            string status = null;
+            var statusRun = new Thread(() => DPMUtils.RunExe(tool, "status", ref status)) { IsBackground = true };
+            statusRun.Start();
+            bool ended = statusRun.Join(30000);
+            if (!ended) Process.GetProcessById(int.Parse(File.ReadAllText(pid).Trim())).Kill();
+            statusRun.Join();
+            Directory.Delete(dir, true);
+            Assert.True(ended);
+            Assert.Contains("process: 40.0%", status);
         }
     }
 }

@@ -3,8 +3,8 @@
  * bytes, and they launch child processes. RunPsScript feeds one command line to cmd.exe through
  * standard input, RunPsCommand passes its text as powershell.exe arguments, and RunExe starts a
  * program resolved against the application folder. All of them wait for the child to exit with no
- * overall time limit. The variants with a ref string return the child's standard output, read only
- * after the exit.
+ * overall time limit. The variants with a ref string return the child's standard output, read
+ * while the child runs.
  */
 using System;
 using System.Reflection;
@@ -28,8 +28,16 @@ namespace DPMWinPEDesktop.Utils
         {
             byte[] bytes = new byte[Marshal.SizeOf(obj)];
             
-            IntPtr structPtr = Marshal.UnsafeAddrOfPinnedArrayElement(bytes, 0);
-            Marshal.StructureToPtr(obj, structPtr, true);
+            GCHandle handle = GCHandle.Alloc(bytes, GCHandleType.Pinned);
+            try
+            {
+                IntPtr structPtr = Marshal.UnsafeAddrOfPinnedArrayElement(bytes, 0);
+                Marshal.StructureToPtr(obj, structPtr, true);
+            }
+            finally
+            {
+                handle.Free();
+            }
             
             return bytes;
         }
@@ -40,7 +48,15 @@ namespace DPMWinPEDesktop.Utils
         /// </summary>
         static public T Bytes2Struct<T>(byte[] bytes)
         {
-            return (T)Marshal.PtrToStructure(Marshal.UnsafeAddrOfPinnedArrayElement(bytes, 0), typeof(T));
+            GCHandle handle = GCHandle.Alloc(bytes, GCHandleType.Pinned);
+            try
+            {
+                return (T)Marshal.PtrToStructure(Marshal.UnsafeAddrOfPinnedArrayElement(bytes, 0), typeof(T));
+            }
+            finally
+            {
+                handle.Free();
+            }
         }
 
         /// <summary>
@@ -61,6 +77,7 @@ namespace DPMWinPEDesktop.Utils
                 moveDataProcess.StartInfo.CreateNoWindow = true;
                 moveDataProcess.StartInfo.ErrorDialog = false;
                 moveDataProcess.Start();
+                moveDataProcess.BeginErrorReadLine();
                 // The command is typed into cmd's standard input and followed by exit, so cmd runs
                 // that single line and then ends instead of waiting for more input.
                 moveDataProcess.StandardInput.WriteLine(command);
@@ -106,14 +123,9 @@ namespace DPMWinPEDesktop.Utils
                 moveDataProcess.Start();
                 moveDataProcess.StandardInput.WriteLine(command);
                 moveDataProcess.StandardInput.WriteLine("exit");
+                moveDataProcess.BeginErrorReadLine();
 
-                while (!moveDataProcess.HasExited)
-                {
-                    moveDataProcess.WaitForExit(30000);
-                }
-                log.Debug(moveDataProcess.StartInfo.FileName + " exit with:" + moveDataProcess.ExitCode);
-
-                // Output is collected only after the process has exited, one line at a time with
+                // Output is collected while the process runs, one line at a time with
                 // Environment.NewLine appended, so a non-empty result always ends with a newline.
                 redirectStandard = string.Empty;
 
@@ -121,6 +133,12 @@ namespace DPMWinPEDesktop.Utils
                 {
                     redirectStandard += moveDataProcess.StandardOutput.ReadLine() + Environment.NewLine;
                 }
+
+                while (!moveDataProcess.HasExited)
+                {
+                    moveDataProcess.WaitForExit(30000);
+                }
+                log.Debug(moveDataProcess.StartInfo.FileName + " exit with:" + moveDataProcess.ExitCode);
 
                 if(moveDataProcess.ExitCode == 0)
                 {
@@ -145,7 +163,7 @@ namespace DPMWinPEDesktop.Utils
         {
             // Starts powershell.exe with command as its argument string instead of typing it into
             // a shell, so quoting must suit PowerShell's command-line parsing. Standard input is
-            // redirected but nothing is written to it. The 0 or -1 result and the after-exit
+            // redirected but nothing is written to it. The 0 or -1 result and the
             // output capture match the capturing RunPsScript.
             Process moveDataProcess = new Process();
 
@@ -163,12 +181,7 @@ namespace DPMWinPEDesktop.Utils
                 moveDataProcess.StartInfo.ErrorDialog = false;
 
                 moveDataProcess.Start();
-
-                while (!moveDataProcess.HasExited)
-                {
-                    moveDataProcess.WaitForExit(30000);
-                }
-                log.Debug(moveDataProcess.StartInfo.FileName + " exit with:" + moveDataProcess.ExitCode);
+                moveDataProcess.BeginErrorReadLine();
 
                 redirectStandard = string.Empty;
 
@@ -176,6 +189,12 @@ namespace DPMWinPEDesktop.Utils
                 {
                     redirectStandard += moveDataProcess.StandardOutput.ReadLine() + Environment.NewLine;
                 }
+
+                while (!moveDataProcess.HasExited)
+                {
+                    moveDataProcess.WaitForExit(30000);
+                }
+                log.Debug(moveDataProcess.StartInfo.FileName + " exit with:" + moveDataProcess.ExitCode);
 
                 if(moveDataProcess.ExitCode == 0)
                 {
@@ -273,7 +292,7 @@ namespace DPMWinPEDesktop.Utils
 
         /// <summary>
         /// Uses the same path resolution and checks as the other RunExe. It also captures standard
-        /// output into redirectStandard after the process exits and returns the exit code
+        /// output into redirectStandard while the process runs and returns the exit code
         /// unchanged, nonzero codes included.
         /// </summary>
         static public int RunExe(string filePath, string argument, ref string redirectStandard)
@@ -325,9 +344,7 @@ namespace DPMWinPEDesktop.Utils
                 process.EnableRaisingEvents = true;
 
                 process.Start();
-                process.WaitForExit();
-
-                log.Debug(process.StartInfo.FileName + " exit with:" + process.ExitCode);
+                process.BeginErrorReadLine();
 
                 redirectStandard = string.Empty;
 
@@ -335,6 +352,10 @@ namespace DPMWinPEDesktop.Utils
                 {
                     redirectStandard += process.StandardOutput.ReadLine() + Environment.NewLine;
                 }
+
+                process.WaitForExit();
+
+                log.Debug(process.StartInfo.FileName + " exit with:" + process.ExitCode);
 
                 return process.ExitCode;
             }
