@@ -95,8 +95,7 @@ namespace Caltetix.Dpm
 		{
 			// Wraps any exception under ERR_COMMON, code 7890, keeping the original as
 			// InnerException.
-			InternalOperationException exception = new InternalOperationException(DpmWebErrorCode.ERR_COMMON, innerException);
-			return exception;
+			return new InternalOperationException(DpmWebErrorCode.ERR_COMMON, innerException);
 		}
 		#endregion
 	}
