@@ -1303,8 +1303,7 @@ namespace Caltetix.Dpm
             {
                 Operation operation = new GetDetailSetInfoOperation();
                 operation.Work(this._context);
-                IDetailSetInfo detailSetInfo = operation.Result as IDetailSetInfo;
-                return detailSetInfo;
+                return operation.Result as IDetailSetInfo;
             }
             set
             {
@@ -1560,9 +1559,7 @@ namespace Caltetix.Dpm
             Operation operation = new GetDirectCMPOfCMPGrpOperation(groupId, numOfStartRecord, sortKey, requestRecordNumber);
             operation.Work(this._context);
 
-            ComputerListInfo computerListInfo = operation.Result as ComputerListInfo;
-
-            return computerListInfo;
+            return operation.Result as ComputerListInfo;
 
         }
 
