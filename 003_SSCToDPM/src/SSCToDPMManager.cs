@@ -118,8 +118,7 @@ namespace SSCToDPM
             rsaProvider.FromXmlString(rsaPublicKey);
             byte[] encryptedData = rsaProvider.Encrypt(originalData, false);
 
-            string encryptedString = HttpServerUtility.UrlTokenEncode(encryptedData);
-            return encryptedString;
+            return HttpServerUtility.UrlTokenEncode(encryptedData);
         }
 
         private string RijndaelDecryptString(string encryptString)
