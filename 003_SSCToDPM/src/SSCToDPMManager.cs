@@ -239,10 +239,9 @@ namespace SSCToDPM
                 return string.Empty;
             }
 
-            string encryptedSSCUrlHostPattern = recievedData.SSCUrl;
-            string decryptSendToSSCString = RijndaelEncryptString(recievedData.GetSendToSSCString());
+            string encryptedSendToSSCString = RijndaelEncryptString(recievedData.GetSendToSSCString());
             string urlFormat = "{0}?responsefromdpm={1}";
-            return string.Format(urlFormat, encryptedSSCUrlHostPattern, decryptSendToSSCString);
+            return string.Format(urlFormat, recievedData.SSCUrl, encryptedSendToSSCString);
         }
 
         public bool AllowToLogon(string result)
