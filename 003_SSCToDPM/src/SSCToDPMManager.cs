@@ -202,7 +202,7 @@ namespace SSCToDPM
                             }
 
                             DateTime now = DateTime.Now;
-                            if ((now.ToUniversalTime().Ticks - beginSendTimeTicks) > ((long)(invalidSeconds * 10 * 1000 * 1000)))
+                            if ((now.ToUniversalTime().Ticks - beginSendTimeTicks) > (invalidSeconds * TimeSpan.TicksPerSecond))
                             {
                                 appLogonDPMData.Remove(sessionID);
                                 return;
