@@ -68,7 +68,7 @@ namespace Caltetix.Dpm
             if (null == repository)
             {
                 DpmLog.Error.Error("Configure() isn't executed.");
-                throw new InternalOperationException(7890);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
             }
             else
             {
@@ -120,12 +120,12 @@ namespace Caltetix.Dpm
             if (null == _repository)
             {
                 DpmLog.Error.Error("Configure() isn't executed.");
-                throw new InternalOperationException(7890);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
             }
             if (string.IsNullOrEmpty(id))
             {
                 DpmLog.Error.Error("GetAPI's parameter : id is null or empty.");
-                throw new InternalOperationException(7890);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
             }
 
             // The duplicate flag is consumed on use. After DuplicateLogOn("abc"), the first

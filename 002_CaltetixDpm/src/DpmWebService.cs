@@ -241,7 +241,7 @@ namespace Caltetix.Dpm
 
             if ((account == null) || (account.Password != password))
             {
-                throw new InternalOperationException(7878);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_ACCOUNT_AUTHORITY);
             }
         }
 
@@ -526,7 +526,7 @@ namespace Caltetix.Dpm
                 }
                 else
                 {
-                    throw new InternalOperationException(7907);
+                    throw new InternalOperationException(DpmWebErrorCode.ERR_NOAUTHORITY);
                 }
                 JSOXLog.GetAllAccounts().Success();
                 return ret;
@@ -548,7 +548,7 @@ namespace Caltetix.Dpm
                 }
                 else
                 {
-                    throw new InternalOperationException(7907);
+                    throw new InternalOperationException(DpmWebErrorCode.ERR_NOAUTHORITY);
                 }
                 JSOXLog.AddAccount(_context.UserName, account).Success();
             }
@@ -569,7 +569,7 @@ namespace Caltetix.Dpm
                 }
                 else
                 {
-                    throw new InternalOperationException(7907);
+                    throw new InternalOperationException(DpmWebErrorCode.ERR_NOAUTHORITY);
                 }
 
                 JSOXLog.UpdateAccount(_context.UserName, newAccount).Success();
@@ -591,7 +591,7 @@ namespace Caltetix.Dpm
                 }
                 else
                 {
-                    throw new InternalOperationException(7907);
+                    throw new InternalOperationException(DpmWebErrorCode.ERR_NOAUTHORITY);
                 }
 
                 JSOXLog.DeleteAccount(_context.UserName, accounts).Success();
@@ -734,7 +734,7 @@ namespace Caltetix.Dpm
             }
             else
             {
-                throw new InternalOperationException(7907);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_NOAUTHORITY);
             }
         }
 
@@ -753,7 +753,7 @@ namespace Caltetix.Dpm
             {
                 if (_context.IsWebConsoleRequest && !Operation.CheckPermissions(this._context.CurrentPermissions, 28))
                 {
-                    throw new InternalOperationException(7907);
+                    throw new InternalOperationException(DpmWebErrorCode.ERR_NOAUTHORITY);
                 }
                 account = _authManager.GetAccount(userName);
                 JSOXLog.GetAccount(userName, account).Success();
@@ -797,7 +797,7 @@ namespace Caltetix.Dpm
                 account = CheckAccount(account, userName, userpwd, sessionID);
                 if (account == null)
                 {
-                    throw new InternalOperationException(7903);
+                    throw new InternalOperationException(DpmWebErrorCode.ERR_USER_DELETED);
                 }
             }
             return account;
@@ -812,7 +812,7 @@ namespace Caltetix.Dpm
             {
                 if (_context.IsWebConsoleRequest && !Operation.CheckPermissions(this._context.CurrentPermissions, 28))
                 {
-                    throw new InternalOperationException(7907);
+                    throw new InternalOperationException(DpmWebErrorCode.ERR_NOAUTHORITY);
                 }
                 _authManager.UpdateAccount(newAccount);
                 JSOXLog.UpdatePassword(newAccount.UserName).Success();

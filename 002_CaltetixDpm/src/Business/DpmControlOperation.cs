@@ -156,7 +156,7 @@ namespace Caltetix.Dpm.Business
             {
                 DpmLog.Trace.ErrorFormat("Receive RecAuTimeSetting is null. : {0}.Do"
                     , GetType().Name);
-                throw new InternalOperationException(7891);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_GET_OBJECTINFO);
             }
 
             DpmLog.Trace.Debug("Exit : GetAUTimeOperation");
@@ -671,7 +671,7 @@ namespace Caltetix.Dpm.Business
             else
             {
                 DpmLog.Trace.ErrorFormat("Receive RecBackupInfo is null. : {0}.Do", GetType().Name);
-                throw new InternalOperationException(7891);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_GET_OBJECTINFO);
             }
         }
 

@@ -47,7 +47,7 @@ namespace Caltetix.Dpm.Business
             else
             {
                 DpmLog.Trace.ErrorFormat("Receive RecNetworkInfo is null. : {0}.Do", this.GetType().Name);
-                throw new InternalOperationException(7891);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_GET_OBJECTINFO);
             }
         }
 

@@ -184,7 +184,7 @@ namespace Caltetix.Dpm.Business
             else
             {
                 // A refused web console request raises code 7907 without calling Do.
-                throw new InternalOperationException(7907);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_NOAUTHORITY);
             }
 
 			DpmLog.Trace.DebugFormat("Exit : {0}.Do()", op.OperationName);
@@ -277,7 +277,7 @@ namespace Caltetix.Dpm.Business
                 {
                     DpmLog.Error.Error(string.Format("Failed to execute {0}", OperationName), e);
                     // Wrapped as code 7890, with the original kept as inner exception.
-                    throw new InternalOperationException(7890, e);
+                    throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON, e);
                 }
                 catch (Exception e)
                 {
@@ -286,11 +286,11 @@ namespace Caltetix.Dpm.Business
                     // the connection fail, and 7890 otherwise.
                     if (DataManager.Data.SocketOccurs.OccuredSockError)
                     {
-                        throw new InternalOperationException(7895);
+                        throw new InternalOperationException(DpmWebErrorCode.ERR_SOCKET);
                     }
                     else
                     {
-                        throw new InternalOperationException(7890);
+                        throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
                     }
                 }
             }
