@@ -520,7 +520,7 @@ namespace Caltetix.Dpm
             {
                 IList<IAccountInfo> ret;
 
-                if (Operation.CheckPermissions(this._context.CurrentPermissions, 4))
+                if (Operation.CheckPermissions(this._context.CurrentPermissions, Permissions.Administrator))
                 {
                     ret = _authManager.GetAllAccounts();
                 }
@@ -542,7 +542,7 @@ namespace Caltetix.Dpm
         {
             try
             {
-                if (Operation.CheckPermissions(this._context.CurrentPermissions, 4))
+                if (Operation.CheckPermissions(this._context.CurrentPermissions, Permissions.Administrator))
                 {
                     _authManager.AddAccount(account);
                 }
@@ -563,7 +563,7 @@ namespace Caltetix.Dpm
         {
             try
             {
-                if (Operation.CheckPermissions(this._context.CurrentPermissions, 4))
+                if (Operation.CheckPermissions(this._context.CurrentPermissions, Permissions.Administrator))
                 {
                     _authManager.UpdateAccount(newAccount);
                 }
@@ -585,7 +585,7 @@ namespace Caltetix.Dpm
         {
             try
             {
-                if (Operation.CheckPermissions(this._context.CurrentPermissions, 4))
+                if (Operation.CheckPermissions(this._context.CurrentPermissions, Permissions.Administrator))
                 {
                     _authManager.DeleteAccount(accounts);
                 }
@@ -728,7 +728,7 @@ namespace Caltetix.Dpm
 
         public IList<ILogOnUserInfo> GetLogOnUsers()
         {
-            if (Operation.CheckPermissions(this._context.CurrentPermissions, 28))
+            if (Operation.CheckPermissions(this._context.CurrentPermissions, Permissions.AllUser))
             {
                 return _authManager.GetLogOnUsers();
             }
@@ -751,7 +751,7 @@ namespace Caltetix.Dpm
 
             try
             {
-                if (_context.IsWebConsoleRequest && !Operation.CheckPermissions(this._context.CurrentPermissions, 28))
+                if (_context.IsWebConsoleRequest && !Operation.CheckPermissions(this._context.CurrentPermissions, Permissions.AllUser))
                 {
                     throw new InternalOperationException(DpmWebErrorCode.ERR_NOAUTHORITY);
                 }
@@ -810,7 +810,7 @@ namespace Caltetix.Dpm
         {
             try
             {
-                if (_context.IsWebConsoleRequest && !Operation.CheckPermissions(this._context.CurrentPermissions, 28))
+                if (_context.IsWebConsoleRequest && !Operation.CheckPermissions(this._context.CurrentPermissions, Permissions.AllUser))
                 {
                     throw new InternalOperationException(DpmWebErrorCode.ERR_NOAUTHORITY);
                 }

@@ -27,7 +27,7 @@ namespace Caltetix.Dpm.Business
                                         AutoUpdateTimeSetting auTimeSetting)
         {
             this.IsRequireUpdatePrivilege = true;
-            this.ExecutePermissions = 12;
+            this.ExecutePermissions = Permissions.Administrator | Permissions.PowerUser;
 
             // Stored as given with no null or range checks, so the command receives exactly what
             // the caller passed.

@@ -21,7 +21,7 @@ namespace Caltetix.Dpm.Business
         public AddGroupDataOperation(IGroupInfo GroupInfo)
         {
             this.IsRequireUpdatePrivilege = true;
-            this.ExecutePermissions = 12;
+            this.ExecutePermissions = Permissions.Administrator | Permissions.PowerUser;
 
             this.groupInfo = GroupInfo;
         }

@@ -32,7 +32,7 @@ namespace Caltetix.Dpm.Business
                                         ReflectSign reflectSign)
         {
             this.IsRequireUpdatePrivilege = true;
-            this.ExecutePermissions = 12;
+            this.ExecutePermissions = Permissions.Administrator | Permissions.PowerUser;
 
             // The group ID and the computer list are both kept whatever selectGroup is. The
             // command receives the flag along with both values.

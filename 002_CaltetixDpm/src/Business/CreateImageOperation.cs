@@ -23,7 +23,7 @@ namespace Caltetix.Dpm.Business
         public CreateImageOperation(CreateType CreateType, object Data)
         {
             this.IsRequireUpdatePrivilege = true;
-            this.ExecutePermissions = 12;
+            this.ExecutePermissions = Permissions.Administrator | Permissions.PowerUser;
             this._CreateType = CreateType;
             // Kept as object with no type check here; what it must hold depends on CreateType.
             this._data = Data;

@@ -17,7 +17,7 @@ namespace Caltetix.Dpm.Business
         public DeleteNewComputerGroupOperation()
         {
             this.IsRequireUpdatePrivilege = true;
-            this.ExecutePermissions = 12;
+            this.ExecutePermissions = Permissions.Administrator | Permissions.PowerUser;
         }
 
         /// <summary>

@@ -20,7 +20,7 @@ namespace Caltetix.Dpm.Business
         public DeleteScenarioGroupOperation(string groupId)
         {
             this.IsRequireUpdatePrivilege = true;
-            this.ExecutePermissions = 12;
+            this.ExecutePermissions = Permissions.Administrator | Permissions.PowerUser;
 
             // Replaces the empty-string default; a null argument is passed on as null.
             _groupId = groupId;

@@ -29,7 +29,7 @@ namespace Caltetix.Dpm.Business
         public DeleteScenarioOperation(string groupId, string[] scenarioNames, OperateMode mode)
         {
             this.IsRequireUpdatePrivilege = true;
-            this.ExecutePermissions = 12;
+            this.ExecutePermissions = Permissions.Administrator | Permissions.PowerUser;
 
             // Created once per instance; entries are added in the order the names are processed.
             _operateResultList = new List<OperateResult>();

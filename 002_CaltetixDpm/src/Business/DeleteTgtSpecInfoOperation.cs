@@ -21,7 +21,7 @@ namespace Caltetix.Dpm.Business
         public DeleteTgtSpecInfoOperation(ComputerIdentifier computer)
         {
             this.IsRequireUpdatePrivilege = true;
-            this.ExecutePermissions = 12;
+            this.ExecutePermissions = Permissions.Administrator | Permissions.PowerUser;
             this._computerId = computer;
         }
 

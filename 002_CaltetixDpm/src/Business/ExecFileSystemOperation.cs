@@ -22,7 +22,7 @@ namespace Caltetix.Dpm.Business
         public ExecFileSystemOperation(IComputerFileInfo computer)
         {
             this.IsRequireUpdatePrivilege = true;
-            this.ExecutePermissions = 12;
+            this.ExecutePermissions = Permissions.Administrator | Permissions.PowerUser;
 
             this._computerId = computer;
         }

@@ -21,7 +21,7 @@ namespace Caltetix.Dpm.Business
         /// </summary>
         public GetAllCMPGroupForTreeOperation()
         {
-            this.ExecutePermissions = 28;
+            this.ExecutePermissions = Permissions.AllUser;
 
             _result = new List<IGroupInfo>();
         }

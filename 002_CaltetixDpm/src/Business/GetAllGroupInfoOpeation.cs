@@ -21,7 +21,7 @@ namespace Caltetix.Dpm.Business
         /// </summary>
         public GetAllGroupInfoOpeation()
         {
-            this.ExecutePermissions = 28;
+            this.ExecutePermissions = Permissions.AllUser;
         }
 
         /// <summary>

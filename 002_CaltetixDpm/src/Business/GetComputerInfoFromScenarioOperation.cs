@@ -22,7 +22,7 @@ namespace Caltetix.Dpm.Business
         /// <param name="scenarioId">シナリオのId</param>
 		public GetComputerInfoFromScenarioOperation(string scenarioId)
         {
-            this.ExecutePermissions = 28;
+            this.ExecutePermissions = Permissions.AllUser;
 
             this._scenarioId = scenarioId;
         }

@@ -22,7 +22,7 @@ namespace Caltetix.Dpm.Business
 		/// <param name="groupId">ID</param>
 		public GetDirectGroupOfScenarioGroupOperation(string groupId)
         {
-            this.ExecutePermissions = 28;
+            this.ExecutePermissions = Permissions.AllUser;
 
 			_groupId = groupId;
         }

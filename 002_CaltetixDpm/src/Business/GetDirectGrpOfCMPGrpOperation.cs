@@ -23,7 +23,7 @@ namespace Caltetix.Dpm.Business
 		/// <param name="ParentGrpId">親グループId</param>
         public GetDirectGrpOfCMPGrpOperation(string ParentGrpId)
         {
-            this.ExecutePermissions = 28;
+            this.ExecutePermissions = Permissions.AllUser;
 			this._ParentGrpId = ParentGrpId;
 			// Set here as well as in Do, so Result is never null.
 			_result = new List<IGroupInfo>();

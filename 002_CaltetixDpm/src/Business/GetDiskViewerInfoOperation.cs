@@ -25,7 +25,7 @@ namespace Caltetix.Dpm.Business
         /// <param name="computerId">computerId</param>
         public GetDiskViewerInfoOperation(ComputerIdentifier identifier, int computerId)
         {
-            this.ExecutePermissions = 28;
+            this.ExecutePermissions = Permissions.AllUser;
 
             this._identifier = identifier;
             this._computerId = computerId;

@@ -33,7 +33,7 @@ namespace Caltetix.Dpm.Business
         /// <param name="count">RequestItems</param>
         public GetFileSystemOperation(string uuid, string mac, string curpath, int num, int key, int count)
         {
-            this.ExecutePermissions = 28;
+            this.ExecutePermissions = Permissions.AllUser;
 
             // All six values are forwarded unchanged in Do. Nothing here checks ranges or nulls,
             // so the manager sees exactly what the caller passed.

@@ -20,7 +20,7 @@ namespace Caltetix.Dpm.Business
         /// </summary>
         public GetKernelInfoListOperation()
         {
-            this.ExecutePermissions = 28;
+            this.ExecutePermissions = Permissions.AllUser;
         }
 
         /// <summary>

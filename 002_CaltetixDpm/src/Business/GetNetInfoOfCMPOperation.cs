@@ -22,7 +22,7 @@ namespace Caltetix.Dpm.Business
         /// <param name="computer">コンピュータ情報</param>
         public GetNetInfoOfCMPOperation(ComputerIdentifier computer)
         {
-            this.ExecutePermissions = 28;
+            this.ExecutePermissions = Permissions.AllUser;
 
             _computer = computer;
 

@@ -19,7 +19,7 @@ namespace Caltetix.Dpm.Business
 		/// </summary>
         public GetNewCMPCountOperation()
         {
-            this.ExecutePermissions = 28;
+            this.ExecutePermissions = Permissions.AllUser;
         }
 		/// <summary>
 		/// Doメソッド

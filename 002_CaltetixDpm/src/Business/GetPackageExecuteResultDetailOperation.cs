@@ -24,7 +24,7 @@ namespace Caltetix.Dpm.Business
 		/// <param name="indexNo">IndexNo</param>
         public GetPackageExecuteResultDetailOperation(int actionType, int indexNo)
         {
-            this.ExecutePermissions = 28;
+            this.ExecutePermissions = Permissions.AllUser;
            
             _actionType = actionType;
             // Both values are forwarded as given, with no range check here.

@@ -42,7 +42,7 @@ namespace Caltetix.Dpm.Business
                                                     int search_PackageType, string search_PackageName, string search_MacAddress,
                                                     string search_StartDate, string search_EndDate)
         {
-            this.ExecutePermissions = 28;
+            this.ExecutePermissions = Permissions.AllUser;
 
             _actionType = actionType;
             _sortKey = sortKey;
