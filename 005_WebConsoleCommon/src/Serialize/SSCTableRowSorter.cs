@@ -210,15 +210,15 @@ namespace WebConsole.Common.Serialize
                         SSCTableRow[] tableRows = this.tableModel.GetAllRows();
                         // Without a column comparator, one is chosen by CommonUtility.GetComparer
                         // from the first sort value in this column that is not null.
-                        IComparer<object> tenComparator = this.GetComparator(sortColumn);
-                        if (tenComparator == null)
+                        IComparer<object> columnComparator = this.GetComparator(sortColumn);
+                        if (columnComparator == null)
                         {
                             object obj = null;
                             for (int i = 0; obj == null && i < rowCount; i++)
                             {
                                 obj = this.tableModel.GetSortValueAt(i, sortColumn);
                             }
-                            tenComparator = CommonUtility.GetComparer(obj);
+                            columnComparator = CommonUtility.GetComparer(obj);
                         }
                         //排序算法
                         IEnumerable<SSCTableRow> rowEnumer = null;
@@ -233,7 +233,7 @@ namespace WebConsole.Common.Serialize
                                     //获得排序列数据
                                     object obj = t.cells[sortColumn].GetSortValue();
                                     return obj;
-                                }, tenComparator);
+                                }, columnComparator);
                         }
                         else
                         {
@@ -243,7 +243,7 @@ namespace WebConsole.Common.Serialize
                                     //获得排序列数据
                                     object obj = t.cells[sortColumn].GetSortValue();
                                     return obj;
-                                }, tenComparator);
+                                }, columnComparator);
                         }
                         //改变Table Model的row排序
                         tableModel.rows = rowEnumer.ToArray();
