@@ -48,8 +48,7 @@ namespace WebConsole.Common.Serialize
         {
             // A column without a comparator gives null, because a Hashtable lookup of a missing
             // key returns null.
-            IComparer<object> obj = comparatorHashTable[column] as IComparer<object>;
-            return obj;
+            return comparatorHashTable[column] as IComparer<object>;
         }
 
         public void SetComparator(IComparer<object> comparator, int column)
@@ -145,8 +144,7 @@ namespace WebConsole.Common.Serialize
                                     delegate(SortIndexObject t)
                                     {
                                         //获得排序列数据
-                                        object obj = t.ObjValue;
-                                        return obj;
+                                        return t.ObjValue;
                                     }, comparator);
                         }
                         else
@@ -155,8 +153,7 @@ namespace WebConsole.Common.Serialize
                                     delegate(SortIndexObject t)
                                     {
                                         //获得排序列数据
-                                        object obj = t.ObjValue;
-                                        return obj;
+                                        return t.ObjValue;
                                     });
                         }
                     }
@@ -168,8 +165,7 @@ namespace WebConsole.Common.Serialize
                                    delegate(SortIndexObject t)
                                    {
                                         //获得排序列数据
-                                        object obj = t.ObjValue;
-                                        return obj;
+                                        return t.ObjValue;
                                    }, comparator);
                         }
                         else
@@ -178,8 +174,7 @@ namespace WebConsole.Common.Serialize
                                   delegate(SortIndexObject t)
                                   {
                                       //获得排序列数据
-                                      object obj = t.ObjValue;
-                                      return obj;
+                                      return t.ObjValue;
                                   });
                         }
 
@@ -231,8 +226,7 @@ namespace WebConsole.Common.Serialize
                                 delegate(SSCTableRow t)
                                 {
                                     //获得排序列数据
-                                    object obj = t.cells[sortColumn].GetSortValue();
-                                    return obj;
+                                    return t.cells[sortColumn].GetSortValue();
                                 }, columnComparator);
                         }
                         else
@@ -241,8 +235,7 @@ namespace WebConsole.Common.Serialize
                                 delegate(SSCTableRow t)
                                 {
                                     //获得排序列数据
-                                    object obj = t.cells[sortColumn].GetSortValue();
-                                    return obj;
+                                    return t.cells[sortColumn].GetSortValue();
                                 }, columnComparator);
                         }
                         //改变Table Model的row排序
