@@ -287,7 +287,7 @@ namespace WebConsole.Common.Serialize
                 SSCTableRow row = rowsField[rowCount];
                 if (row != null && row.cells != null && columnCount >= 0 && columnCount < row.cells.Length)
                 {
-                    SSCTableCell cell = (SSCTableCell)row.cells[columnCount];
+                    SSCTableCell cell = row.cells[columnCount];
                     if (cell != null)
                     {
                         sortValue = cell.GetSortValue();
