@@ -897,8 +897,7 @@ namespace WebConsole.Common.Util
             TimeZone timeZone = TimeZone.CurrentTimeZone;
             // TimeZone.ToLocalTime returns a value of Local kind unchanged and treats an
             // Unspecified kind as UTC.
-            DateTime webserverDatetime = timeZone.ToLocalTime(utcDateTime);
-            return webserverDatetime;
+            return timeZone.ToLocalTime(utcDateTime);
         }
 
         /// <summary>
@@ -908,11 +907,9 @@ namespace WebConsole.Common.Util
         /// <returns>date and time in UTC</returns>
         public static DateTime DateTimeConverterFromWebServerToUtc(DateTime webServerDateTime)
         {
-            DateTime utcDatetime = new DateTime(0, System.DateTimeKind.Utc);
             // ToUniversalTime treats an Unspecified kind as server local time and returns a Utc
             // value unchanged.
-            utcDatetime = webServerDateTime.ToUniversalTime();
-            return utcDatetime;
+            return webServerDateTime.ToUniversalTime();
         }
 
         /// <summary>
@@ -933,8 +930,7 @@ namespace WebConsole.Common.Util
             DateTime temp = utcDateTime + span;
             // With offset 480, 02:00 UTC becomes 10:00. The result is rebuilt from ticks with Kind
             // set to Local.
-            DateTime clientTime = new DateTime(temp.Ticks, System.DateTimeKind.Local);
-            return clientTime;
+            return new DateTime(temp.Ticks, System.DateTimeKind.Local);
         }
 
         /// <summary>
@@ -953,8 +949,7 @@ namespace WebConsole.Common.Util
             // Subtracts the same session offset, the inverse of DateTimeConverterFromUtcToClient.
             // With 480, 10:00 client time becomes 02:00 UTC.
             DateTime temp = clientDateTime - span;
-            DateTime utcTime = new DateTime(temp.Ticks, System.DateTimeKind.Utc);
-            return utcTime;
+            return new DateTime(temp.Ticks, System.DateTimeKind.Utc);
         }
 
         /// <summary>
@@ -966,8 +961,7 @@ namespace WebConsole.Common.Util
         {
             // Goes through UTC, so both the server zone and the session offset apply.
             DateTime utcTime = DateTimeConverterFromWebServerToUtc(webServerDateTime);
-            DateTime clientTime = DateTimeConverterFromUtcToClient(utcTime);
-            return clientTime;
+            return DateTimeConverterFromUtcToClient(utcTime);
 
         }
 
@@ -981,9 +975,8 @@ namespace WebConsole.Common.Util
             // The UTC step marks the value as Utc, which lets ToLocalTime convert it to server
             // time.
             DateTime utcTime = DateTimeConverterFromClientToUtc(clientDateTime);
-            DateTime webServerTime = DateTimeConverterFromUtcToWebServer(utcTime);
 
-            return webServerTime;
+            return DateTimeConverterFromUtcToWebServer(utcTime);
         }
 
         /// <summary>
