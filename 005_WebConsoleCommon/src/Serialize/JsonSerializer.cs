@@ -74,8 +74,7 @@ namespace WebConsole.Common.Serialize
         /// <returns></returns>
         public T ObjectFromJson<T>(string jsonString)
         {
-            T result = serializer.Deserialize<T>(jsonString);
-            return result;
+            return serializer.Deserialize<T>(jsonString);
         }
 
         /// <summary>
@@ -85,8 +84,7 @@ namespace WebConsole.Common.Serialize
         /// <returns></returns>
         public T[] ArrayFromJson<T>(string jsonString)
         {
-            T[] result = serializer.Deserialize<T[]>(jsonString);
-            return result;
+            return serializer.Deserialize<T[]>(jsonString);
         }
     }
 }
