@@ -33,13 +33,11 @@ namespace WebConsole.Common.Serialize
                     {
                         if (rowCount % maxRowsField != 0)
                         {
-                            int totalPage = (rowCount / maxRowsField) + 1;
-                            return totalPage;
+                            return (rowCount / maxRowsField) + 1;
                         }
                         else
                         {
-                            int totalPage = rowCount / maxRowsField;
-                            return totalPage;
+                            return rowCount / maxRowsField;
                         }
                     }
                 }
