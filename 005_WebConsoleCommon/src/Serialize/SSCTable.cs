@@ -708,8 +708,7 @@ namespace WebConsole.Common.Serialize
         {
             // For example, 75 becomes value "75", and 0 becomes "0", which is non-empty and so
             // still sent; the range is not checked.
-            string value = progress.ToString();
-            return new SSCTableCell() { type = SSCTableCellType.progress, value = value };
+            return new SSCTableCell() { type = SSCTableCellType.progress, value = progress.ToString() };
         }
 
         /// <summary>
@@ -793,8 +792,7 @@ namespace WebConsole.Common.Serialize
         {
             // Formatting is left to CommonUtility; the cell keeps only the resulting text, so
             // sorting by date needs a separate SetSortValue call.
-            string dateTimeValue = CommonUtility.ConverteDateTimeToString(dateTime, format);
-            return CreateDateTimeCell(dateTimeValue);
+            return CreateDateTimeCell(CommonUtility.ConverteDateTimeToString(dateTime, format));
         }
 
         /// <summary>
@@ -822,8 +820,7 @@ namespace WebConsole.Common.Serialize
         {
             // Only the CommonUtility method called differs between the conversion factories; the
             // resulting cell is built the same way.
-            string dateTimeValue = CommonUtility.ConverteWebServerToUtcDateTimeToString(webServerDateTime, format);
-            return CreateDateTimeCell(dateTimeValue);
+            return CreateDateTimeCell(CommonUtility.ConverteWebServerToUtcDateTimeToString(webServerDateTime, format));
         }
 
         /// <summary>
@@ -848,8 +845,7 @@ namespace WebConsole.Common.Serialize
         /// <returns></returns>
         public static SSCTableCell CreateUtcToWebServerDateTimeCell(DateTime utcDateTime, string format)
         {
-            string dateTimeValue = CommonUtility.ConverteUtcToWebServerDateTimeToString(utcDateTime, format);
-            return CreateDateTimeCell(dateTimeValue);
+            return CreateDateTimeCell(CommonUtility.ConverteUtcToWebServerDateTimeToString(utcDateTime, format));
         }
 
         /// <summary>
@@ -874,8 +870,7 @@ namespace WebConsole.Common.Serialize
         /// <returns></returns>
         public static SSCTableCell CreateUtcToClientDateTimeCell(DateTime utcDateTime, string format)
         {
-            string dateTimeValue = CommonUtility.ConverteUtcToClientDateTimeToString(utcDateTime, format);
-            return CreateDateTimeCell(dateTimeValue);
+            return CreateDateTimeCell(CommonUtility.ConverteUtcToClientDateTimeToString(utcDateTime, format));
         }
 
         /// <summary>
@@ -899,8 +894,7 @@ namespace WebConsole.Common.Serialize
         /// <returns></returns>
         public static SSCTableCell CreateWebServerToClientDateTimeCell(DateTime webServerDateTime, string format)
         {
-            string dateTimeValue = CommonUtility.ConverteWebServerToClientDateTimeToString(webServerDateTime, format);
-            return CreateDateTimeCell(dateTimeValue);
+            return CreateDateTimeCell(CommonUtility.ConverteWebServerToClientDateTimeToString(webServerDateTime, format));
         }
 
         /// <summary>
