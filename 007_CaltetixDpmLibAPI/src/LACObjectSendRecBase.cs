@@ -112,11 +112,10 @@ namespace Caltetix.Dpm.LibAPI {
         private static void ExecutionTimeRec(Object obj, LibAPIConnTunnel ConnTunnel) {
             DpmLog.LibAPI.Debug(ResourceMessages.GetMessageFromResource(ResourceMessages.ENTER));
 
-            // The local is named weekday, but it holds an ExecutionTime.
-            ExecutionTime weekday = obj as ExecutionTime;
-            weekday.PoweronTime = ConnTunnel.ReadUTF8();
-            weekday.ShutDownTime = ConnTunnel.ReadUTF8();
-            weekday.ForceShutdown = ConnTunnel.ReadBoolean();
+            ExecutionTime executionTime = obj as ExecutionTime;
+            executionTime.PoweronTime = ConnTunnel.ReadUTF8();
+            executionTime.ShutDownTime = ConnTunnel.ReadUTF8();
+            executionTime.ForceShutdown = ConnTunnel.ReadBoolean();
 
             DpmLog.LibAPI.Debug(ResourceMessages.GetMessageFromResource(ResourceMessages.LEAVE));
         }
