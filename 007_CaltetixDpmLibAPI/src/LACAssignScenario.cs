@@ -71,7 +71,7 @@ namespace Caltetix.Dpm.LibAPI
             // The computer is identified by the UUID and MAC read in Recv; if the API throws, Exec
             // leaves before the result code is set.
             DpmAPIManager.GetAPI(SessionID).Execute.UpdateScenarioAssignment(this._computerInfo, this._mode);
-            this._webResult = 0;
+            this._webResult = (int)LibAPIRetCode.LAE_Success;
 
             // log
             DpmLog.LibAPI.Debug(ResourceMessages.GetMessageFromResource(ResourceMessages.LEAVE));

@@ -45,7 +45,7 @@ namespace Caltetix.Dpm.LibAPI
 			// CheckAdminPassword returns without throwing, because a thrown exception leaves Exec
 			// before the next line.
 			DpmAPIManager.GetAPI(SessionID).CheckAdminPassword(this._passWord);
-            this._webResult = 0;
+            this._webResult = (int)LibAPIRetCode.LAE_Success;
 
             // log
             DpmLog.LibAPI.Debug(ResourceMessages.GetMessageFromResource(ResourceMessages.LEAVE));

@@ -31,7 +31,7 @@ namespace Caltetix.Dpm.LibAPI
 
             // The returned trial value is discarded; only whether the call completes matters.
             DpmAPIManager.GetAPI(SessionID).CheckTrial();
-            this._webResult = 0;
+            this._webResult = (int)LibAPIRetCode.LAE_Success;
 
             // log
             DpmLog.LibAPI.Info(ResourceMessages.GetMessageFromResource(ResourceMessages.LEAVE));

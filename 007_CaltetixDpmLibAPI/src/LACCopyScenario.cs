@@ -64,7 +64,7 @@ namespace Caltetix.Dpm.LibAPI
             DpmLog.LibAPI.Debug(ResourceMessages.GetMessageFromResource(ResourceMessages.ENTER));
 
             DpmAPIManager.GetAPI(SessionID).Resource.AddScenario(this._scenarioInfo);
-            this._webResult = 0;
+            this._webResult = (int)LibAPIRetCode.LAE_Success;
 
             // log
             DpmLog.LibAPI.Debug(ResourceMessages.GetMessageFromResource(ResourceMessages.LEAVE));

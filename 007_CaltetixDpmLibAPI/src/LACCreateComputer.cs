@@ -168,7 +168,7 @@ namespace Caltetix.Dpm.LibAPI
             // ForceCreate from the attachment is passed through, and the list holds only this one
             // computer.
             DpmAPIManager.GetAPI(SessionID).Resource.AddComputer(_computers, this._computerAttachInfo.ForceCreate, false, this._mode);
-            this._webResult = 0;
+            this._webResult = (int)LibAPIRetCode.LAE_Success;
 
             // log
             DpmLog.LibAPI.Debug(ResourceMessages.GetMessageFromResource(ResourceMessages.LEAVE));

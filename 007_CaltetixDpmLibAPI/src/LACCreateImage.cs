@@ -146,7 +146,7 @@ namespace Caltetix.Dpm.LibAPI
             // The result is set to zero only after the web API call returns normally. If that call
             // throws, this line is skipped and the exception leaves Exec, so zero is the only
             // value Exec ever stores in the result.
-            _webResult = 0;
+            _webResult = (int)LibAPIRetCode.LAE_Success;
 
             DpmLog.LibAPI.Debug(ResourceMessages.GetMessageFromResource(ResourceMessages.LEAVE));
         }

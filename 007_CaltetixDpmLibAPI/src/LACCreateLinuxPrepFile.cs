@@ -118,7 +118,7 @@ namespace Caltetix.Dpm.LibAPI
             // If SetPrepInfo throws, the assignment below is skipped and the exception leaves
             // Exec.
             DpmAPIManager.GetAPI(this.SessionID).Execute.SetPrepInfo(_linuxRepInfo);
-            _webResult = 0;
+            _webResult = (int)LibAPIRetCode.LAE_Success;
 
             DpmLog.LibAPI.Debug(ResourceMessages.GetMessageFromResource(ResourceMessages.LEAVE));
         }

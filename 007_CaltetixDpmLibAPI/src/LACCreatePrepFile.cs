@@ -118,7 +118,7 @@ namespace Caltetix.Dpm.LibAPI
             // If SetPrepInfo throws, _webResult is not assigned and the exception propagates out
             // of Exec.
             DpmAPIManager.GetAPI(this.SessionID).Execute.SetPrepInfo(_perCompInfo);
-            _webResult = 0;
+            _webResult = (int)LibAPIRetCode.LAE_Success;
 
             DpmLog.LibAPI.Debug(ResourceMessages.GetMessageFromResource(ResourceMessages.LEAVE));
         }

@@ -866,7 +866,7 @@ namespace Caltetix.Dpm.LibAPI
             // AddScenario receives the object Recv built and CheckScenarioData normalized.
             // _webResult is set only after AddScenario returns without throwing.
             DpmAPIManager.GetAPI(SessionID).Resource.AddScenario(_scenarioInfo);
-            _webResult = 0;
+            _webResult = (int)LibAPIRetCode.LAE_Success;
             DpmLog.LibAPI.Debug(ResourceMessages.GetMessageFromResource(ResourceMessages.LEAVE));
         }
 

@@ -62,7 +62,7 @@ namespace Caltetix.Dpm.LibAPI
             DpmAPIManager.GetAPI(SessionID).Resource.DeleteComputer(_computerInd, _delFlag);
 
             // 応答メッセージは現状使用せず
-            _webResult = 0;
+            _webResult = (int)LibAPIRetCode.LAE_Success;
             DpmLog.LibAPI.Debug(ResourceMessages.GetMessageFromResource(ResourceMessages.LEAVE));
         }
 	

@@ -55,7 +55,7 @@ namespace Caltetix.Dpm.LibAPI
             DpmAPIManager.GetAPI(SessionID).Resource.DeleteTgtSpecInfo(_computerInd);
 
             // 応答メッセージは現状使用せず
-            _webResult = 0;
+            _webResult = (int)LibAPIRetCode.LAE_Success;
             DpmLog.LibAPI.Debug(ResourceMessages.GetMessageFromResource(ResourceMessages.LEAVE));
         }
 	

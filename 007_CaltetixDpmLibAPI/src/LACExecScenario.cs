@@ -92,7 +92,7 @@ namespace Caltetix.Dpm.LibAPI
             DpmAPIManager.GetAPI(SessionID).Execute.StartScenario(_computerIdentifierList, _mode);
 
             // 応答メッセージは現状使用せず
-            _webResult = 0;
+            _webResult = (int)LibAPIRetCode.LAE_Success;
             DpmLog.LibAPI.Debug(ResourceMessages.GetMessageFromResource(ResourceMessages.LEAVE));
         }
 	

@@ -97,7 +97,7 @@ namespace Caltetix.Dpm.LibAPI
             _callBackID = DpmAPIManager.GetAPI(SessionID).Remote.ExecFileSystem(computerinfor);
 
             // 応答メッセージは現状使用せず
-            _webResult = 0;
+            _webResult = (int)LibAPIRetCode.LAE_Success;
 
             DpmLog.LibAPI.Debug(ResourceMessages.GetMessageFromResource(ResourceMessages.LEAVE));
         }

@@ -58,7 +58,7 @@ namespace Caltetix.Dpm.LibAPI
 
             if (fileinfo != null)
             {
-                _webResult = 0;
+                _webResult = (int)LibAPIRetCode.LAE_Success;
             }
             else
             {

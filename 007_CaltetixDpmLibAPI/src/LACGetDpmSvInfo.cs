@@ -51,7 +51,7 @@ namespace Caltetix.Dpm.LibAPI
                 DpmLog.LibAPI.Error(Convert.ToString( e.Error.ErrorCode ) + ResourceMessages.SPLITCOLON + e.Error.Message);
                 throw e;
             }
-            _webResult = 0;
+            _webResult = (int)LibAPIRetCode.LAE_Success;
 
             DpmLog.LibAPI.Debug( ResourceMessages.GetMessageFromResource( ResourceMessages.LEAVE ) );
         }

@@ -39,7 +39,7 @@ namespace Caltetix.Dpm.LibAPI
             DpmLog.LibAPI.Debug( ResourceMessages.GetMessageFromResource( ResourceMessages.ENTER ) );
 
             hwinfo = DpmAPIManager.GetAPI(SessionID).Remote.GetHWInfo(uuid, mac);
-            _webResult = 0;
+            _webResult = (int)LibAPIRetCode.LAE_Success;
 
             DpmLog.LibAPI.Debug( ResourceMessages.GetMessageFromResource( ResourceMessages.LEAVE ) );
         }

@@ -75,7 +75,7 @@ namespace Caltetix.Dpm.LibAPI
 
             // イメージ情報取得
             imageList = DpmAPIManager.GetAPI(SessionID).Package.GetImageList(this.sendImageType, "_ALLOS_", this.sendPackageType, "", "", "", out imageNamelist);
-            _webResult = 0;
+            _webResult = (int)LibAPIRetCode.LAE_Success;
 
             DpmLog.LibAPI.Debug( ResourceMessages.GetMessageFromResource( ResourceMessages.LEAVE));
         }

@@ -32,7 +32,7 @@ namespace Caltetix.Dpm.LibAPI
             _pollingLog = DpmAPIManager.GetAPI(SessionID).Polling.GetForwardPolling();
             if (null != _pollingLog)
             {
-                _webResult = 0;
+                _webResult = (int)LibAPIRetCode.LAE_Success;
             }
             else
             {

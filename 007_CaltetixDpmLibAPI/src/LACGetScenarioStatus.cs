@@ -59,7 +59,7 @@ namespace Caltetix.Dpm.LibAPI
             scenarioStatusInfoList = DpmAPIManager.GetAPI(SessionID).Resource.GetScenarioStatus(computerIds, isPolling ? 1: 0);
             if (null != scenarioStatusInfoList)
             {
-                _webResult = 0;
+                _webResult = (int)LibAPIRetCode.LAE_Success;
             }
             else
             {

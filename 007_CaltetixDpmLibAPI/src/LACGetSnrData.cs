@@ -56,7 +56,7 @@ namespace Caltetix.Dpm.LibAPI
             // throwing.
             if (_scenarioInfo != null)
             {
-                _webResult = 0;
+                _webResult = (int)LibAPIRetCode.LAE_Success;
             }
             else
             {

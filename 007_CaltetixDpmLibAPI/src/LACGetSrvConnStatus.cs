@@ -23,7 +23,7 @@ namespace Caltetix.Dpm.LibAPI
             // having run first.
             _socketInfo = DpmAPIManager.GetAPI(SessionID).GetOccuredSocketError();
             
-            _webResult = 0;
+            _webResult = (int)LibAPIRetCode.LAE_Success;
               
 
             DpmLog.LibAPI.Debug(Caltetix.Dpm.Model.ResourceMessages.GetMessageFromResource(Caltetix.Dpm.Model.ResourceMessages.LEAVE));

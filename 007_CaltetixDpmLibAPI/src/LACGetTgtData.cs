@@ -75,7 +75,7 @@ namespace Caltetix.Dpm.LibAPI
             
             if (_computerInfoList != null)
             {
-                  _webResult = 0;
+                  _webResult = (int)LibAPIRetCode.LAE_Success;
             }
             else
             {

@@ -49,7 +49,7 @@ namespace Caltetix.Dpm.LibAPI
             DpmAPIManager.GetAPI(SessionID).Execute.StopScenario(_computerIdentifierList);
             // Set to 0 only once StopScenario returns; if that call throws, Exec leaves before
             // this line.
-            _webResult = 0;  
+            _webResult = (int)LibAPIRetCode.LAE_Success;  
             DpmLog.LibAPI.Debug(Caltetix.Dpm.Model.ResourceMessages.GetMessageFromResource(Caltetix.Dpm.Model.ResourceMessages.LEAVE));
         }
 

@@ -58,7 +58,7 @@ namespace Caltetix.Dpm.LibAPI
             DpmAPIManager.GetAPI(SessionID).Execute.ChangeParafileInfo(_parafileInfo);
             // Set to 0 only once ChangeParafileInfo returns; an exception from it leaves Exec
             // before this line.
-            _webResult = 0;
+            _webResult = (int)LibAPIRetCode.LAE_Success;
   
             DpmLog.LibAPI.Debug(Caltetix.Dpm.Model.ResourceMessages.GetMessageFromResource(Caltetix.Dpm.Model.ResourceMessages.LEAVE));
         }

@@ -40,7 +40,7 @@ namespace Caltetix.Dpm.LibAPI
           // 対象コンピュータ再起動を実行
             IDpmAPI apiManager = DpmAPIManager.GetAPI(this.SessionID);
                   apiManager.Power.Reboot(_computerIdentifier);
-            _webResult = 0;
+            _webResult = (int)LibAPIRetCode.LAE_Success;
             DpmLog.LibAPI.Debug(ResourceMessages.GetMessageFromResource(ResourceMessages.LEAVE));
         }
 

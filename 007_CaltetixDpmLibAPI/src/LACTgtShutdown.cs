@@ -46,7 +46,7 @@ namespace Caltetix.Dpm.LibAPI
             IDpmAPI apiManager = DpmAPIManager.GetAPI(this.SessionID);
             apiManager.Power.PowerOff(_computerIdentifierList);
 
-            _webResult = 0;
+            _webResult = (int)LibAPIRetCode.LAE_Success;
             DpmLog.LibAPI.Debug(ResourceMessages.GetMessageFromResource(ResourceMessages.LEAVE));
         }
 

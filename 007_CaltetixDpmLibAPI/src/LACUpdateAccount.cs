@@ -48,7 +48,7 @@ namespace Caltetix.Dpm.LibAPI
             _user.ID = temp.ID;
             _user.IsBuiltinUser = temp.IsBuiltinUser;
             DpmAPIManager.GetAPI(this.SessionID).Auth.UpdatePassword(_user);
-            _webResult = 0;
+            _webResult = (int)LibAPIRetCode.LAE_Success;
             DpmLog.LibAPI.Debug(ResourceMessages.GetMessageFromResource(ResourceMessages.LEAVE));
         }
 

@@ -55,7 +55,7 @@ namespace Caltetix.Dpm.LibAPI
             DpmLog.LibAPI.Debug(ResourceMessages.GetMessageFromResource(ResourceMessages.ENTER));
             // 機器情報更新を実行
             DpmAPIManager.GetAPI(this.SessionID).Resource.UpDateComputerKeyinfor(this._computerInfo);
-            _webResult = 0;
+            _webResult = (int)LibAPIRetCode.LAE_Success;
             DpmLog.LibAPI.Debug(ResourceMessages.GetMessageFromResource(ResourceMessages.LEAVE));
         }
 

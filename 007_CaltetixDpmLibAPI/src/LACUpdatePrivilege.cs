@@ -63,7 +63,7 @@ namespace Caltetix.Dpm.LibAPI
             {
                 DpmAPIManager.GetAPI(this.SessionID).ReleaseUpdatePrivilege();
             }
-            _webResult = 0;
+            _webResult = (int)LibAPIRetCode.LAE_Success;
             DpmLog.LibAPI.Debug(ResourceMessages.GetMessageFromResource(ResourceMessages.LEAVE));
         }
 
