@@ -83,7 +83,7 @@ namespace DPMEnvCheck
         /// </summary>
         private static string m_InstalledServiceStr = "";             
         //データベース情報
-        private static int m_DBRemoteFlag = 0;    
+        private static int m_DBRemoteFlag = DBType.LOCAL_SQLSERVER;    
         /// <summary>
         /// Starts as Windows authentication until the registry says otherwise. ConnectToDB combines
         /// it with m_DBRemoteFlag to choose the form of the connection string.
