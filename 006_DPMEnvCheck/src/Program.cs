@@ -2560,7 +2560,7 @@ namespace DPMEnvCheck
             }
 
 
-             string[] serviceNames = m_InstalledServiceStr.ToString().Split(',');
+             string[] serviceNames = m_InstalledServiceStr.Split(',');
             foreach (string service in serviceNames)
             {
                 ServiceController sc = new ServiceController(service);
