@@ -22,59 +22,59 @@ namespace Caltetix.Dpm.Command
         /// assigning them needs no cast. The numbering has gaps (2 to 4, 13 to 15 and others), so a
         /// new code must not reuse a listed value, or two commands would carry the same code.
         /// </summary>
-        public const short GetAllGroupName = (short)0;
-        public const short GetGroup = (short)1;
-        public const short GetAllComputerProperty = (short)5;
-        public const short GetRegisterLicense = (short)6;
-        public const short GetGuardParameter = (short)7;
-        public const short GetBackupRestoreProgressInfo = (short)8;
-        public const short SetPlaceDHCP = (short)9;
-        public const short AddGroupData = (short)10;
-        public const short UpdateScenarioAssignment = (short)11;
-        public const short AddIconPosition = (short)12;
-        public const short DeleteLicenseKey = (short)16;
-        public const short AddLicenseKey = (short)17;
-        public const short DeleteComputer = (short)18;
-        public const short SetGuardParameter = (short)19;
-        public const short StartScenario = (short)20;
-        public const short StopScenario = (short)21;
-        public const short StartScenarioForBackupRestore = (short)22;
-        public const short StopScenarioForBackupRestore = (short)23;
-        public const short GetAllIconInfo = (short)24;
-        public const short GetShareFolder = (short)25;
-        public const short DeleteGroup = (short)26;
-        public const short GetAdmServerLog = (short)27;
-        public const short ChangeAdmPassword = (short)28;
-        public const short GetScenarioProgressInfo = (short)29;
-        public const short MoveIcon = (short)30;
-        public const short GetDirectCMPOfCMPGrp = (short)31;
-        public const short MoveComputer = (short)33;
-        public const short PowerOn = (short)34;
-        public const short PowerOff = (short)35;
-        public const short SetAllClientPassword = (short)36;
-        public const short DeleteIcon = (short)39;
-        public const short DeleteAdmServerLog = (short)40;
-        public const short UpdateGroupName = (short)41;
-        public const short UpdateComputerName = (short)42;
-        public const short AddComputer = (short)44;
-        public const short CheckAdminPassword = (short)45;
-        public const short ClearStatusInfo = (short)46;
-        public const short GetScenarioNameForBackupRestore = (short)47;
-        public const short GetComputerNameFromScenario = (short)48;
-        public const short ClearStatusInfoForComputer = (short)50;
-        public const short CheckTrial = (short)51;
-        public const short Lock = (short)52;
-        public const short UnLock = (short)53;
-        public const short GetShareFile = (short)54;
-        public const short CreateFolder = (short)61;
-        public const short ICMBPowerOff = (short)62;  
+        public const short GetAllGroupName = 0;
+        public const short GetGroup = 1;
+        public const short GetAllComputerProperty = 5;
+        public const short GetRegisterLicense = 6;
+        public const short GetGuardParameter = 7;
+        public const short GetBackupRestoreProgressInfo = 8;
+        public const short SetPlaceDHCP = 9;
+        public const short AddGroupData = 10;
+        public const short UpdateScenarioAssignment = 11;
+        public const short AddIconPosition = 12;
+        public const short DeleteLicenseKey = 16;
+        public const short AddLicenseKey = 17;
+        public const short DeleteComputer = 18;
+        public const short SetGuardParameter = 19;
+        public const short StartScenario = 20;
+        public const short StopScenario = 21;
+        public const short StartScenarioForBackupRestore = 22;
+        public const short StopScenarioForBackupRestore = 23;
+        public const short GetAllIconInfo = 24;
+        public const short GetShareFolder = 25;
+        public const short DeleteGroup = 26;
+        public const short GetAdmServerLog = 27;
+        public const short ChangeAdmPassword = 28;
+        public const short GetScenarioProgressInfo = 29;
+        public const short MoveIcon = 30;
+        public const short GetDirectCMPOfCMPGrp = 31;
+        public const short MoveComputer = 33;
+        public const short PowerOn = 34;
+        public const short PowerOff = 35;
+        public const short SetAllClientPassword = 36;
+        public const short DeleteIcon = 39;
+        public const short DeleteAdmServerLog = 40;
+        public const short UpdateGroupName = 41;
+        public const short UpdateComputerName = 42;
+        public const short AddComputer = 44;
+        public const short CheckAdminPassword = 45;
+        public const short ClearStatusInfo = 46;
+        public const short GetScenarioNameForBackupRestore = 47;
+        public const short GetComputerNameFromScenario = 48;
+        public const short ClearStatusInfoForComputer = 50;
+        public const short CheckTrial = 51;
+        public const short Lock = 52;
+        public const short UnLock = 53;
+        public const short GetShareFile = 54;
+        public const short CreateFolder = 61;
+        public const short ICMBPowerOff = 62;  
         
         /// <summary>
         /// Marks a new-API request. When SendRequestID holds this value, the real operation is the
         /// APIREQ_ code in SendRequestType, which is what every constructor with IsOldApi = false
         /// sets.
         /// </summary>
-        public const short RequestAPI = (short)63;
+        public const short RequestAPI = 63;
         /*-- APIリクエスト-----------------------------------------------*/
         public const int APIREQ_GetOSInfo = 301;
         /// <summary>
