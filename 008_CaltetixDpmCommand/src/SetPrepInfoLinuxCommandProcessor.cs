@@ -56,43 +56,43 @@ namespace Caltetix.Dpm.Command
                 {
                     connect.WriteString(info.MacAddress, this.Command.IsOldApi);
                     connect.WriteInt(info.IPAddress.Length);
-                    foreach (string str in info.IPAddress)
+                    foreach (string ipaddress in info.IPAddress)
                     {
-                        connect.WriteString(str, this.Command.IsOldApi);
+                        connect.WriteString(ipaddress, this.Command.IsOldApi);
                     }
                     connect.WriteInt(info.NetMask.Length);
-                    foreach (string str2 in info.NetMask)
+                    foreach (string netmask in info.NetMask)
                     {
-                        connect.WriteString(str2, this.Command.IsOldApi);
+                        connect.WriteString(netmask, this.Command.IsOldApi);
                     }
                     connect.WriteInt(info.GateWay.Length);
-                    foreach (string str3 in info.GateWay)
+                    foreach (string gateway in info.GateWay)
                     {
-                        connect.WriteString(str3, this.Command.IsOldApi);
+                        connect.WriteString(gateway, this.Command.IsOldApi);
                     }
                     // V6
                     connect.WriteInt(info.IPV6Address.Length);
-                    foreach (string str4 in info.IPV6Address)
+                    foreach (string ipaddressV6 in info.IPV6Address)
                     {
-                        connect.WriteString(str4, this.Command.IsOldApi);
+                        connect.WriteString(ipaddressV6, this.Command.IsOldApi);
                     }
                     // Dhcpv6 is a single int and not a list, so it has no count before it. It sits
                     // between the IPv6 address list and the DNS list.
                     connect.WriteInt(info.Dhcpv6);
                     connect.WriteInt(info.Dsnv6.Length);
-                    foreach (string str5 in info.Dsnv6)
+                    foreach (string dnsv6 in info.Dsnv6)
                     {
-                        connect.WriteString(str5, this.Command.IsOldApi);
+                        connect.WriteString(dnsv6, this.Command.IsOldApi);
                     }
                     connect.WriteInt(info.Prefixv6.Length);
-                    foreach (string str5 in info.Prefixv6)
+                    foreach (string prefixV6 in info.Prefixv6)
                     {
-                        connect.WriteString(str5, this.Command.IsOldApi);
+                        connect.WriteString(prefixV6, this.Command.IsOldApi);
                     }
                     connect.WriteInt(info.GateWayv6.Length);
-                    foreach (string str5 in info.GateWayv6)
+                    foreach (string gateWayV6 in info.GateWayv6)
                     {
-                        connect.WriteString(str5, this.Command.IsOldApi);
+                        connect.WriteString(gateWayV6, this.Command.IsOldApi);
                     }
                     // V6
                     connect.WriteString(info.HostNameForIP, this.Command.IsOldApi);
@@ -100,9 +100,9 @@ namespace Caltetix.Dpm.Command
                 // ScriptList is counted with Count, while the NIC fields are arrays counted with
                 // Length. In both cases the count is written before the items.
                 connect.WriteInt(((SetPrepInfoLinuxCommand)this.Command).SendPrepInfoLinux.ScriptList.Count);
-                foreach (string str6 in ((SetPrepInfoLinuxCommand)this.Command).SendPrepInfoLinux.ScriptList)
+                foreach (string script in ((SetPrepInfoLinuxCommand)this.Command).SendPrepInfoLinux.ScriptList)
                 {
-                    connect.WriteString(str6, this.Command.IsOldApi);
+                    connect.WriteString(script, this.Command.IsOldApi);
                 }
                 connect.WriteString(((SetPrepInfoLinuxCommand)this.Command).SendPrepInfoLinux.GatewayIP, this.Command.IsOldApi);
                 connect.WriteString(((SetPrepInfoLinuxCommand)this.Command).SendPrepInfoLinux.PrimaryDNSIP, this.Command.IsOldApi);
