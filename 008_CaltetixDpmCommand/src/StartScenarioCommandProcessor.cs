@@ -70,9 +70,9 @@ namespace Caltetix.Dpm.Command
                     DpmLog.Trace.Info(string.Format(ResourceMessages.GetMessageFromResource(ResourceMessages.IMAGENAME), computeridentifierList[j].ImageName));
                 }
                 // SendMode is sent as its enum's underlying int value.
-                int num4 = (int)((StartScenarioCommand)this.Command).SendMode;
-                connect.WriteInt(num4);
-                DpmLog.Trace.Info(string.Format(ResourceMessages.GetMessageFromResource(ResourceMessages.MODE), num4));
+                int sendMode = (int)((StartScenarioCommand)this.Command).SendMode;
+                connect.WriteInt(sendMode);
+                DpmLog.Trace.Info(string.Format(ResourceMessages.GetMessageFromResource(ResourceMessages.MODE), sendMode));
                 DpmLog.Trace.Info(ResourceMessages.GetMessageFromResource(ResourceMessages.SENDEND));
                 connect.WriteSerialEnd();
             }
