@@ -37,9 +37,9 @@ namespace Caltetix.Dpm.Command
                 flag = base.UnPack(connect);
                 // The reply's count is followed by that many strings, kept in RecObjects; the
                 // result comes only from base.UnPack.
-                int num = connect.ReadPositiveInt();
-                ((ForwardPollingCommand)this.Command).RecObjects = new string[num];
-                for (int i = 0; i < num; i++)
+                int count = connect.ReadPositiveInt();
+                ((ForwardPollingCommand)this.Command).RecObjects = new string[count];
+                for (int i = 0; i < count; i++)
                 {
                     ((ForwardPollingCommand)this.Command).RecObjects[i] = connect.ReadString(this.Command.IsOldApi);
                 }

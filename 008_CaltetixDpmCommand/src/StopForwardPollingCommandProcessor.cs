@@ -38,9 +38,9 @@ namespace Caltetix.Dpm.Command
                 flag = base.UnPack(connect);
                 // All counted strings are read into RecObjects so the reply is consumed and kept.
                 // Success comes only from base.UnPack.
-                int num0 = connect.ReadPositiveInt();
-                ((ForwardPollingCommand)this.Command).RecObjects = new string[num0];
-                for (int i = 0; i < num0; i++)
+                int count = connect.ReadPositiveInt();
+                ((ForwardPollingCommand)this.Command).RecObjects = new string[count];
+                for (int i = 0; i < count; i++)
                 {
                     ((ForwardPollingCommand)this.Command).RecObjects[i] = connect.ReadString(this.Command.IsOldApi);
                 }
