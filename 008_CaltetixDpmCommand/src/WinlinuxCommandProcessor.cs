@@ -73,8 +73,7 @@ namespace Caltetix.Dpm.Command
 				// InternalOperationException 7906, so callers never see the original exception.
 				conn.Terminate();
 				DpmLog.Trace.Error(string.Format("Failed to execute {0}",this.command.GetType().ToString()),e);
-				InternalOperationException rEx = new InternalOperationException(7906);
-				throw rEx;
+				throw new InternalOperationException(7906);
 			}
 			catch (InternalOperationException )
 			{

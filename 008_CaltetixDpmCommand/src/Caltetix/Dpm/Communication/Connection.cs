@@ -499,8 +499,7 @@ namespace Caltetix.Dpm.Communication
 		{
 			
 			// Sending and receiving character strings Acquisition of the byte array
-			byte[] receiveByteArray = this.ReadDataBySize(length); 
-			return receiveByteArray;
+			return this.ReadDataBySize(length);
 		}
 		/// <summary>Arranged of  Byte array transmission.</summary>
 		public void WriteByteArray(byte[] sendByte)
