@@ -83,7 +83,7 @@ namespace DPMWinPEDesktop.Brcomc
 
                 // Send CMDENQ to DPMServer
                 cmdenq = new DPMPacket_Brcomc_CMDENQ();
-                cmdenq.usOpcode = (ushort)(Brcomc_Opcode.OPCODE_CMDENQ);
+                cmdenq.usOpcode = Brcomc_Opcode.OPCODE_CMDENQ;
                 cmdenq.usLastOpcode = 0;
                 cmdenq.ulDataSize = 8;
                 cmdenq.Status1 = 0;
@@ -211,7 +211,7 @@ namespace DPMWinPEDesktop.Brcomc
                 // still returns operationInfo with just this opcode.
                 operationInfo.OpCode = header.usOpcode;
 
-                if (header.usOpcode == (ushort)(Brcomc_Opcode.OPCODE_OPINFO))
+                if (header.usOpcode == Brcomc_Opcode.OPCODE_OPINFO)
                 {
                     // Zeroes the whole buffer before each read, so a short read leaves zeros, not
                     // bytes from the previous message, in the part a struct is built from.
@@ -228,12 +228,12 @@ namespace DPMWinPEDesktop.Brcomc
                     DPMPacket_Operation_Info op_info = DPMUtils.Bytes2Struct<DPMPacket_Operation_Info>(recvBytes);
 
                     //Set operation infomation
-                    if (op_info.CompressionType == (byte)(OperationConst.COMPRESS))
+                    if (op_info.CompressionType == OperationConst.COMPRESS)
                     {
                         _log.Info("Receive Compress");
                         operationInfo.IsCompress = true;
                     }
-                    else if (op_info.CompressionType == (byte)(OperationConst.UNCOMPRESS))
+                    else if (op_info.CompressionType == OperationConst.UNCOMPRESS)
                     {
                         _log.Info("Receive UnCompress");
                         operationInfo.IsCompress = false;
@@ -436,13 +436,13 @@ namespace DPMWinPEDesktop.Brcomc
 
                     // Command selects the closing handshake. A backup sends a ready enquiry and
                     // waits for BKRDY, while a restore only sends its ready packet and returns.
-                    if (op_info.Command == (byte)(OperationConst.Backup))
+                    if (op_info.Command == OperationConst.Backup)
                     {
                         // The same cmdenq struct is reused, with its MAC and flags unchanged; only
                         // the opcodes change, and usLastOpcode carries the OPINFO opcode back to
                         // the server.
                         cmdenq.usLastOpcode = header.usOpcode;
-                        cmdenq.usOpcode = (ushort)(Brcomc_Opcode.OPCODE_BKRDYENQ);
+                        cmdenq.usOpcode = Brcomc_Opcode.OPCODE_BKRDYENQ;
                         myBytes = DPMUtils.Struct2Bytes<DPMPacket_Brcomc_CMDENQ>(cmdenq);
                         // Only the first 16 bytes of the serialized struct are sent, the same size
                         // as a received header, whereas the first CMDENQ was sent whole.
@@ -462,7 +462,7 @@ namespace DPMWinPEDesktop.Brcomc
                         // carrying that opcode.
                         header = DPMUtils.Bytes2Struct<DPMPacket_Brcomc_Header>(recvBytes);
                         operationInfo.OpCode = header.usOpcode;
-                        if (header.usOpcode == (ushort)(Brcomc_Opcode.OPCODE_BKRDY))
+                        if (header.usOpcode == Brcomc_Opcode.OPCODE_BKRDY)
                         {
                             _log.Info("Receive Backup Ready.");
                             // Receive Type3 BackupReady Dummy data
@@ -478,10 +478,10 @@ namespace DPMWinPEDesktop.Brcomc
                             }
                         }
                     }
-                    else if (op_info.Command == (byte)(OperationConst.Restore))
+                    else if (op_info.Command == OperationConst.Restore)
                     {
                         cmdenq.usLastOpcode = header.usOpcode;
-                        cmdenq.usOpcode = (ushort)(Brcomc_Opcode.OPCODE_RESTORERDYENQ);
+                        cmdenq.usOpcode = Brcomc_Opcode.OPCODE_RESTORERDYENQ;
                         myBytes = DPMUtils.Struct2Bytes<DPMPacket_Brcomc_CMDENQ>(cmdenq);
                         // No reply is read for the restore-ready packet; the next bytes from the
                         // server are read by SendProgress.
@@ -497,7 +497,7 @@ namespace DPMWinPEDesktop.Brcomc
                         return null;
                     }
                 }
-                else if (header.usOpcode == (ushort)(Brcomc_Opcode.OPCODE_ERROR))
+                else if (header.usOpcode == Brcomc_Opcode.OPCODE_ERROR)
                 {
                     ClearBytes(recvBytes);
                     // An ERROR reply carries a 39-byte denial block, the same size as the fixed
@@ -792,7 +792,7 @@ namespace DPMWinPEDesktop.Brcomc
                     progressInfo.ulDataSize = 8;
                     progressInfo.Status1 = 0;
                     progressInfo.Status2 = 0;
-                    progressInfo.usOpcode = (ushort)(Brcomc_Opcode.OPCODE_PROGRESS_Type3);
+                    progressInfo.usOpcode = Brcomc_Opcode.OPCODE_PROGRESS_Type3;
                     progressInfo.Progress = 0;
                     // A value above 100 skips the send and falls through to the retry log and
                     // sleep, so it uses up every attempt and ends in 0. Negative values are sent
@@ -807,7 +807,7 @@ namespace DPMWinPEDesktop.Brcomc
 
                         // The reply must be a full 16-byte header; a short read is logged and the
                         // attempt is retried.
-                        recvLen = this.ReceiveData(recvBytes, 16, (ushort)(Brcomc_Opcode.OPCODE_PROGRESS_ACK_Type3));
+                        recvLen = this.ReceiveData(recvBytes, 16, Brcomc_Opcode.OPCODE_PROGRESS_ACK_Type3);
                         if (recvLen != 16)
                         {
                             _log.Error("Receive Progress head info failed =="+recvLen);
@@ -815,7 +815,7 @@ namespace DPMWinPEDesktop.Brcomc
                         else
                         {
                             header = DPMUtils.Bytes2Struct<DPMPacket_Brcomc_Header>(recvBytes);
-                            if (header.usOpcode == (ushort)(Brcomc_Opcode.OPCODE_PROGRESS_ACK_Type3))
+                            if (header.usOpcode == Brcomc_Opcode.OPCODE_PROGRESS_ACK_Type3)
                             {
                                 ClearBytes(recvBytes);
                                 // The 48-byte ACK body is read to clear it from the stream. Only a
@@ -830,13 +830,13 @@ namespace DPMWinPEDesktop.Brcomc
                                     break;
                                 }
                             }
-                            else if (header.usOpcode == (ushort)(Brcomc_Opcode.OPCODE_ERROR))
+                            else if (header.usOpcode == Brcomc_Opcode.OPCODE_ERROR)
                             {
                                 // ERROR and ABORT are returned immediately without reading a body,
                                 // leaving the caller to act on the opcode.
                                 return header.usOpcode;
                             }
-                            else if (header.usOpcode == (ushort)(Brcomc_Opcode.OPCODE_ABORT))
+                            else if (header.usOpcode == Brcomc_Opcode.OPCODE_ABORT)
                             {
                                 return header.usOpcode;
                             }
@@ -881,12 +881,12 @@ namespace DPMWinPEDesktop.Brcomc
                     sendHeader.ulDataSize = 0;
                     sendHeader.Status1 = 0;
                     sendHeader.Status2 = 0;
-                    sendHeader.usOpcode = (ushort)(Brcomc_Opcode.OPCODE_DTDONE);
+                    sendHeader.usOpcode = Brcomc_Opcode.OPCODE_DTDONE;
                     if (operationType == OPERATION_TYPE_RESTORE)
                     {
                         // Restore operations use the restore-specific data-done opcode instead of
                         // OPCODE_DTDONE.
-                        sendHeader.usOpcode = (ushort)Brcomc_Opcode.OPCODE_BKRES_CIFS_RSTR_DTDONE_Type3;
+                        sendHeader.usOpcode = Brcomc_Opcode.OPCODE_BKRES_CIFS_RSTR_DTDONE_Type3;
                     }
                     
                     Byte[] myWriteBuffer = DPMUtils.Struct2Bytes<DPMPacket_Brcomc_Header>(sendHeader);
@@ -897,15 +897,15 @@ namespace DPMWinPEDesktop.Brcomc
                     ClearBytes(recvBytes);
                     // The reply header is parsed from whatever arrived. Because the buffer was
                     // cleared first, a missing reply yields opcode 0.
-                    recvLen = this.ReceiveData(recvBytes, 16, (ushort)(Brcomc_Opcode.OPCODE_PROGRESS_ACK_Type3));
+                    recvLen = this.ReceiveData(recvBytes, 16, Brcomc_Opcode.OPCODE_PROGRESS_ACK_Type3);
                     header = DPMUtils.Bytes2Struct<DPMPacket_Brcomc_Header>(recvBytes);
                     // Both acknowledgement opcodes are accepted, and any other is only logged. In
                     // every case the opcode is returned to the caller.
-                    if (header.usOpcode == ((ushort)Brcomc_Opcode.OPCODE_DTDACK))
+                    if (header.usOpcode == Brcomc_Opcode.OPCODE_DTDACK)
                     {
                         _log.Info("Receive OPCODE_DTDACK");
                     }
-                    else if (header.usOpcode == ((ushort)Brcomc_Opcode.OPCODE_BKRES_CIFS_RSTR_DTDACKEPE_Type3))
+                    else if (header.usOpcode == Brcomc_Opcode.OPCODE_BKRES_CIFS_RSTR_DTDACKEPE_Type3)
                     {
                         _log.Info("Receive OPCODE_BKRES_UNI_RSTR_DTDACKEPE");
                     }
@@ -956,8 +956,8 @@ namespace DPMWinPEDesktop.Brcomc
 
             // An ERROR or ABORT received from the server is never answered with another error
             // packet.
-            if (recvOpcode == (ushort)(Brcomc_Opcode.OPCODE_ERROR) ||
-                                recvOpcode == (ushort)(Brcomc_Opcode.OPCODE_ABORT))
+            if (recvOpcode == Brcomc_Opcode.OPCODE_ERROR ||
+                                recvOpcode == Brcomc_Opcode.OPCODE_ABORT)
             {
                 _log.Info("Send ErrorPacket Skip.");
                 return;
@@ -969,7 +969,7 @@ namespace DPMWinPEDesktop.Brcomc
             {
                 DPMPacket_Brcomc_Header myHeader = new DPMPacket_Brcomc_Header();
 
-                myHeader.usOpcode = (ushort)(Brcomc_Opcode.OPCODE_ERROR);
+                myHeader.usOpcode = Brcomc_Opcode.OPCODE_ERROR;
                 if (recvOpcode != 0)
                 {
                     myHeader.usLastOpcode = recvOpcode;
