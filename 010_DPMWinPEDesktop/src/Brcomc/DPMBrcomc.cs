@@ -98,8 +98,8 @@ namespace DPMWinPEDesktop.Brcomc
                     cmdenq.MacAddr[i] = Convert.ToByte(s, 16);
                     i++;
                 }
-                cmdenq.IsWinPE = 1;
-                cmdenq.SupportFlag = 1;
+                cmdenq.IsWinPE = DPMBrcomcConst.ISWINPE;
+                cmdenq.SupportFlag = DPMBrcomcConst.SUPPORT_SEND_MODEL_SERIALNUMBER;
                 
                 string stdOut = string.Empty;
                 string sModelName = string.Empty;
@@ -196,8 +196,8 @@ namespace DPMWinPEDesktop.Brcomc
                 }
 
                 //Receive Header
-                int recvLen = this.ReceiveData(recvBytes, 16, 0);
-                if (recvLen != 16)
+                int recvLen = this.ReceiveData(recvBytes, DPMBrcomcConst.BKRES_PACKET_HEADER_LENGTH, 0);
+                if (recvLen != DPMBrcomcConst.BKRES_PACKET_HEADER_LENGTH)
                 {
                     _log.Error("Received operation info header failed =="+ recvLen);
                     // The last opcode is reported as 0 because no header has been parsed yet.
@@ -261,8 +261,8 @@ namespace DPMWinPEDesktop.Brcomc
                     for (i = 0; i < op_info.DiskNumber; i++)
                     {
                         ClearBytes(recvBytes);
-                        recvLen = this.ReceiveData(recvBytes, 24, header.usOpcode);
-                        if (recvLen != 24)
+                        recvLen = this.ReceiveData(recvBytes, DPMBrcomcConst.BKRES_PACKET_DISKINFO_LENGTH, header.usOpcode);
+                        if (recvLen != DPMBrcomcConst.BKRES_PACKET_DISKINFO_LENGTH)
                         {
                             _log.Error("Receive operation disk info failed =="+ recvLen);
                             SendErrorPacket(header.usOpcode, DPMErrNoConst.BRCOMC_ERRNO_4, "Receive operation disk info failed.");
@@ -446,11 +446,11 @@ namespace DPMWinPEDesktop.Brcomc
                         myBytes = DPMUtils.Struct2Bytes<DPMPacket_Brcomc_CMDENQ>(cmdenq);
                         // Only the first 16 bytes of the serialized struct are sent, the same size
                         // as a received header, whereas the first CMDENQ was sent whole.
-                        _clientSocket.Send(myBytes, 16, SocketFlags.None);
+                        _clientSocket.Send(myBytes, DPMBrcomcConst.BKRES_PACKET_HEADER_LENGTH, SocketFlags.None);
 
                         ClearBytes(recvBytes);
-                        recvLen = this.ReceiveData(recvBytes, 16, header.usOpcode);
-                        if (recvLen != 16)
+                        recvLen = this.ReceiveData(recvBytes, DPMBrcomcConst.BKRES_PACKET_HEADER_LENGTH, header.usOpcode);
+                        if (recvLen != DPMBrcomcConst.BKRES_PACKET_HEADER_LENGTH)
                         {
                             _log.Error("Receive OPCODE_BKRDY header failed ====" + recvLen);
                             SendErrorPacket(header.usOpcode, DPMErrNoConst.BRCOMC_ERRNO_E, "Receive OPCODE_BKRDY header failed.");
@@ -485,7 +485,7 @@ namespace DPMWinPEDesktop.Brcomc
                         myBytes = DPMUtils.Struct2Bytes<DPMPacket_Brcomc_CMDENQ>(cmdenq);
                         // No reply is read for the restore-ready packet; the next bytes from the
                         // server are read by SendProgress.
-                        _clientSocket.Send(myBytes, 16, SocketFlags.None);
+                        _clientSocket.Send(myBytes, DPMBrcomcConst.BKRES_PACKET_HEADER_LENGTH, SocketFlags.None);
 
                         _log.Info("Send Restore Ready to DPM Server.");
                     }
@@ -503,8 +503,8 @@ namespace DPMWinPEDesktop.Brcomc
                     // An ERROR reply carries a 39-byte denial block, the same size as the fixed
                     // part SendErrorPacket builds after its own header. Its ulMessageLength gives
                     // the size of the text that follows.
-                    recvLen = this.ReceiveData(recvBytes, 39, header.usOpcode);
-                    if (recvLen != 39)
+                    recvLen = this.ReceiveData(recvBytes, DPMBrcomcConst.BKRES_PACKET_DENIAL_LENGTH, header.usOpcode);
+                    if (recvLen != DPMBrcomcConst.BKRES_PACKET_DENIAL_LENGTH)
                     {
                         // Read failures in this branch are only logged. The method still returns
                         // operationInfo with OpCode set to OPCODE_ERROR and RecvErrorMessage left
@@ -807,8 +807,8 @@ namespace DPMWinPEDesktop.Brcomc
 
                         // The reply must be a full 16-byte header; a short read is logged and the
                         // attempt is retried.
-                        recvLen = this.ReceiveData(recvBytes, 16, Brcomc_Opcode.OPCODE_PROGRESS_ACK_Type3);
-                        if (recvLen != 16)
+                        recvLen = this.ReceiveData(recvBytes, DPMBrcomcConst.BKRES_PACKET_HEADER_LENGTH, Brcomc_Opcode.OPCODE_PROGRESS_ACK_Type3);
+                        if (recvLen != DPMBrcomcConst.BKRES_PACKET_HEADER_LENGTH)
                         {
                             _log.Error("Receive Progress head info failed =="+recvLen);
                         }
@@ -897,7 +897,7 @@ namespace DPMWinPEDesktop.Brcomc
                     ClearBytes(recvBytes);
                     // The reply header is parsed from whatever arrived. Because the buffer was
                     // cleared first, a missing reply yields opcode 0.
-                    recvLen = this.ReceiveData(recvBytes, 16, Brcomc_Opcode.OPCODE_PROGRESS_ACK_Type3);
+                    recvLen = this.ReceiveData(recvBytes, DPMBrcomcConst.BKRES_PACKET_HEADER_LENGTH, Brcomc_Opcode.OPCODE_PROGRESS_ACK_Type3);
                     header = DPMUtils.Bytes2Struct<DPMPacket_Brcomc_Header>(recvBytes);
                     // Both acknowledgement opcodes are accepted, and any other is only logged. In
                     // every case the opcode is returned to the caller.
@@ -985,7 +985,7 @@ namespace DPMWinPEDesktop.Brcomc
                 // ulDataSize counts the 39-byte fixed part plus the message but not the 16-byte
                 // header. For example, "Received operation info header failed." is 38 bytes, which
                 // gives ulDataSize 77 and a buffer of 93 bytes.
-                myHeader.ulDataSize = (uint)(39 + denialMessage.Length);
+                myHeader.ulDataSize = (uint)(DPMBrcomcConst.BKRES_PACKET_DENIAL_LENGTH + denialMessage.Length);
                 myHeader.Status1 = 0;
                 myHeader.Status2 = 0;
 
@@ -1000,7 +1000,7 @@ namespace DPMWinPEDesktop.Brcomc
                 myError.ulMessageLength = (uint)(denialMessage.Length);
                 //***** End of Variable Decleration *****
 
-                myBytes = new byte[16 + myHeader.ulDataSize];
+                myBytes = new byte[DPMBrcomcConst.BKRES_PACKET_HEADER_LENGTH + myHeader.ulDataSize];
 
                 //Send my Message
                 DPMUtils.Struct2Bytes<DPMPacket_Brcomc_Header>(myHeader).CopyTo(myBytes, 0);
@@ -1008,10 +1008,10 @@ namespace DPMWinPEDesktop.Brcomc
                 // type from 26 in a 12-byte field, error struct from 38, and message from 55 (16 +
                 // 39). Unused bytes in the fields stay zero, and the serialized error struct must
                 // fit within bytes 38 to 54.
-                ComponentType.CopyTo(myBytes, 16);
-                MachineType.CopyTo(myBytes, 26);
-                DPMUtils.Struct2Bytes<DPMPacket_Brcomc_Error>(myError).CopyTo(myBytes, 38);
-                denialMessage.CopyTo(myBytes, 55);
+                ComponentType.CopyTo(myBytes, DPMBrcomcConst.BKRES_ERR_PACKET_ERR_FILE_OFFSET);
+                MachineType.CopyTo(myBytes, DPMBrcomcConst.BKRES_ERR_PACKET_FILE_DATA_OFFSET);
+                DPMUtils.Struct2Bytes<DPMPacket_Brcomc_Error>(myError).CopyTo(myBytes, DPMBrcomcConst.BKRES_ERR_PACKET_ERR_DATA_OFFSET);
+                denialMessage.CopyTo(myBytes, DPMBrcomcConst.BKRES_ERR_PACKET_MESSAGE_DATA_OFFSET);
 
                 // The whole packet is sent in one call; a failure is only logged, and the caller
                 // is not told.
