@@ -153,7 +153,7 @@ namespace DPMWinPEDesktop.BootNic
                             // continues.
                             if (nRetryCount >= DPMBrcomcConst.CONNECT_COUNT_TIMEOUT && nicCount == nis.Length)
                             {
-                                return 255;
+                                return DPMBootNicConst.BOOTNIC_ERROR;
                             }
                             
                             // Build BOOTNIC packet
@@ -200,15 +200,15 @@ namespace DPMWinPEDesktop.BootNic
                                 // logged and still returned.
                                 operationType = rcvPak.OperationType;
 
-                                if (operationType == 1)
+                                if (operationType == DPMBootNicConst.SNR_PROBE)
                                 {
                                     _log.Debug("OperationType == Probe");
                                 }
-                                else if (operationType == 2)
+                                else if (operationType == DPMBootNicConst.SNR_BACKUP)
                                 {
                                     _log.Debug("OperationType == Backup");
                                 }
-                                else if (operationType == 3)
+                                else if (operationType == DPMBootNicConst.SNR_RESTORE)
                                 {
                                     _log.Debug("OperationType == Restore");
                                 }
