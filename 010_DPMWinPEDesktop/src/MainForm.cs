@@ -752,7 +752,7 @@ namespace DPMWinPEDesktop
             }
 
             // Reboot system
-            if (bErrLogFlag == false || DPMSettinInfo.RebootAfterErrorForPE == 1)
+            if (bErrLogFlag == false || DPMSettinInfo.RebootAfterErrorForPE == DPMBrcomcConst.RebootAfterError)
             {
                 if(_operationInfo !=  null)
                 {
@@ -1003,7 +1003,7 @@ namespace DPMWinPEDesktop
 
                             //Disk Backup/Restore Reboot After Error in WinPE
                             case "RebootAfterErrorForPE":
-                                if (iTmp == 1  || iTmp == 0)
+                                if (iTmp == DPMBrcomcConst.RebootAfterError  || iTmp == DPMBrcomcConst.NoRebootAfterError)
                                 {
                                     DPMSettinInfo.RebootAfterErrorForPE = iTmp;
                                 }
