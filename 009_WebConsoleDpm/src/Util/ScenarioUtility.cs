@@ -17,10 +17,6 @@ using WebConsole.Common.Util;
 using Caltetix.Dpm;
 using System.Web;
 using WebConsole.Dpm.Business;
-using WebConsole.Dpm.Business;
-using WebConsole.Dpm.Business;
-using WebConsole.Dpm.Business;
-using WebConsole.Dpm.Business;
 
 namespace WebConsole.Dpm.Util
 {
