@@ -973,10 +973,10 @@ namespace WebConsole.Dpm.Util
                     case "stopsnr":
                         // List<ComputerIdentifier> already implements IList<ComputerIdentifier>,
                         // so the cast changes nothing at run time.
-                        DpmAPIManager.GetAPI(HttpContext.Current.Session.SessionID).Execute.StopScenario((IList<ComputerIdentifier>)computerList);
+                        DpmAPIManager.GetAPI(HttpContext.Current.Session.SessionID).Execute.StopScenario(computerList);
                         break;
                     case "executesnr":
-                        DpmAPIManager.GetAPI(HttpContext.Current.Session.SessionID).Execute.StartScenario((IList<ComputerIdentifier>)computerList);
+                        DpmAPIManager.GetAPI(HttpContext.Current.Session.SessionID).Execute.StartScenario(computerList);
                         break;
                     case "removeerror":
                         // Counts the computers that were cleared; the exception below is thrown
@@ -1062,7 +1062,7 @@ namespace WebConsole.Dpm.Util
             }
             // Passes OperateMode.ResourceOnly and false as the delete options for every selected
             // computer.
-            DpmAPIManager.GetAPI(HttpContext.Current.Session.SessionID).Resource.DeleteComputer((IList<ComputerIdentifier>)computerList, OperateMode.ResourceOnly, false);
+            DpmAPIManager.GetAPI(HttpContext.Current.Session.SessionID).Resource.DeleteComputer(computerList, OperateMode.ResourceOnly, false);
             logger.Debug("Exit :ComputerUtility.DeleteSeletedComputer");
         }
 
