@@ -2064,17 +2064,17 @@ namespace WebConsole.Dpm.Util
 			}
 			else if (size >= (1024 * 1024 * 1024))
 			{
-				newsize = (ulong)size / (double)(1024 * 1024 * 1024);
+				newsize = size / (double)(1024 * 1024 * 1024);
 				sizelevel = "GB";
 			}
 			else if (size >= (1024 * 1024))
 			{
-				newsize = (ulong)size / (double)(1024 * 1024);
+				newsize = size / (double)(1024 * 1024);
 				sizelevel = "MB";
 			}
 			else if (size >= 1024)
 			{
-				newsize = (ulong)size / (double)1024;
+				newsize = size / (double)1024;
 				sizelevel = "KB";
 			}
             // An empty unit means no threshold was reached, that is, fewer than 1024 bytes; 0
