@@ -792,7 +792,7 @@ namespace WebConsole.Dpm.Business
                 {
                     return strPath;
                 }
-                return (string)HttpContext.Current.Server.MapPath(strPath);
+                return HttpContext.Current.Server.MapPath(strPath);
             }
         }
         private string profileFile = string.Empty;
