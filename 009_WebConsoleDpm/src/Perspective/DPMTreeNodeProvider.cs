@@ -76,7 +76,7 @@ namespace WebConsole.Dpm.Perspective
             if (newComputerCount > 0)
             {
                 SSCTreeNode node = new SSCTreeNode();
-                node.id = DPMUtility.CreateTreeNodeId(managerInfo.ID, "00000011", TreeNodeType.NewComputerGroup);
+                node.id = DPMUtility.CreateTreeNodeId(managerInfo.ID, TreeID.Resource_NewComputerGroupID, TreeNodeType.NewComputerGroup);
                 node.SetNodeText = new SetResourceNewComputerGroupNodeNameText();
                 node.itemCount = newComputerCount.ToString();
                 node.Value = "NewComputerGroup";

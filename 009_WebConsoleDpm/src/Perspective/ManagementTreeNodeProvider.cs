@@ -19,7 +19,7 @@ namespace WebConsole.Dpm.Perspective
             SSCTreeNode root = this.NodeMaker.CreateTreeNode(ViewType.ManagementView, TreeNodeName.Management_Root);
             // Fixed ids in the 5000000x range identify the management nodes; the children use
             // 50000001 to 50000003.
-            root.id = "50000000";
+            root.id = TreeID.Management_ManagementRootID;
             root.nameText = Resources.Messages.Menu_Management;
 
             // AccountType = Administrator の場合のみ
@@ -27,7 +27,7 @@ namespace WebConsole.Dpm.Perspective
             {
                 // User management is added only for a system administrator.
                 SSCTreeNode child1 = this.NodeMaker.CreateTreeNode(ViewType.ManagementView, TreeNodeName.Management_User);
-                child1.id = "50000001";
+                child1.id = TreeID.Management_UserID;
                 child1.nameText = Resources.Messages.Text_User;
                 child1.delayStatus = TreeNodeDelayStatus.NotDelay;
                 root.Add(child1);
@@ -47,7 +47,7 @@ namespace WebConsole.Dpm.Perspective
             if (DPMUtility.GetTrialPeriod() != -2)
             {
                 SSCTreeNode child3 = this.NodeMaker.CreateTreeNode(ViewType.ManagementView, TreeNodeName.Management_ManagerServer);
-                child3.id = "50000003";
+                child3.id = TreeID.Management_ManagerServerID;
                 child3.nameText = Resources.Messages.Text_MgrServer;
                 child3.delayStatus = TreeNodeDelayStatus.NotDelay;
                 root.Add(child3);

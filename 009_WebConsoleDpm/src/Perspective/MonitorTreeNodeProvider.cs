@@ -19,7 +19,7 @@ namespace WebConsole.Dpm.Perspective
             SSCTreeNode rootNode = NodeMaker.CreateTreeNode(ViewType.MonitorView, "Root");
             // Ids are fixed: the root is 40000000 and the children run 40000001 to 40000005 in the
             // order they are added.
-            rootNode.id = "40000000";
+            rootNode.id = TreeID.Monitor_MonitorRootID;
             // Labels read Resources.Messages directly, so the edition-specific lookup in
             // DpmValidatorResourceManager does not apply here.
             rootNode.nameText = Resources.Messages.Menu_Monitor;
@@ -28,19 +28,19 @@ namespace WebConsole.Dpm.Perspective
             if (DPMUtility.GetTrialPeriod() != -2)
             {
                 SSCTreeNode scenarioExecuteListNode = NodeMaker.CreateTreeNode(ViewType.MonitorView, "ScenarioExecuteList");
-                scenarioExecuteListNode.id = "40000001";
+                scenarioExecuteListNode.id = TreeID.Monitor_ScenarioExecuteListID;
                 scenarioExecuteListNode.nameText = Resources.Messages.Text_ScenarioExecuteList;
                 scenarioExecuteListNode.delayStatus = TreeNodeDelayStatus.TreeNodeDelayStatus_ChildNodeOnly;
                 rootNode.Add(scenarioExecuteListNode);
 
                 SSCTreeNode scenarioExecuteResultListNode = NodeMaker.CreateTreeNode(ViewType.MonitorView, "ScenarioExecuteResultList");
-                scenarioExecuteResultListNode.id = "40000002";
+                scenarioExecuteResultListNode.id = TreeID.Monitor_ScenarioExecuteResultListID;
                 scenarioExecuteResultListNode.nameText = Resources.Messages.Text_ScenarioExecuteResultList;
                 scenarioExecuteResultListNode.delayStatus = TreeNodeDelayStatus.TreeNodeDelayStatus_ChildNodeOnly;
                 rootNode.Add(scenarioExecuteResultListNode);
 
                 SSCTreeNode autoUpdateResultList = NodeMaker.CreateTreeNode(ViewType.MonitorView, "AutoUpdateResultList");
-                autoUpdateResultList.id = "40000003";
+                autoUpdateResultList.id = TreeID.Monitor_AutoUpdateResultListID;
                 autoUpdateResultList.nameText = Resources.Messages.Text_AutoUpdateResultList;
                 autoUpdateResultList.delayStatus = TreeNodeDelayStatus.TreeNodeDelayStatus_ChildNodeOnly;
                 rootNode.Add(autoUpdateResultList);

@@ -42,7 +42,7 @@ namespace WebConsole.Dpm.Perspective
                 // Each child id is built from the root id, a fixed suffix ("00000001", "00000002",
                 // "00000003") and its node type, which keeps the three sibling ids distinct.
                 computergroupRootNode.id = WebConsole.Dpm.Util.DPMUtility.CreateTreeNodeId(rootnode.id,
-                    "00000001", TreeNodeType.ComputerGroupList);
+                    TreeID.Resource_ComputerGroupRootID, TreeNodeType.ComputerGroupList);
                 computergroupRootNode.SetNodeText = new SetResourceComputerGroupRootNodeNameText();
                 computergroupRootNode.itemCount = summary.ComputerRootGroupCount.ToString();
                 // With zero or fewer root groups, the node is marked _2ndLoaded; otherwise it
@@ -61,7 +61,7 @@ namespace WebConsole.Dpm.Perspective
                 // ルートノードにシナリオグループリストノードを追加
                 var scenariogroupRootNode = this.NodeMaker.CreateTreeNode(ViewType.ResourceView, "ScenarioGroupRoot");
                 scenariogroupRootNode.id = WebConsole.Dpm.Util.DPMUtility.CreateTreeNodeId(rootnode.id,
-                    "00000002", TreeNodeType.ScenarioGroupList);
+                    TreeID.Resource_ScenarioGroupRootID, TreeNodeType.ScenarioGroupList);
                 scenariogroupRootNode.SetNodeText = new SetResourceScenarioGroupRootNodeNameText();
                 scenariogroupRootNode.itemCount = summary.ScenraioRootGroupCount.ToString();
                 if (0 >= summary.ScenraioRootGroupCount)
@@ -77,7 +77,7 @@ namespace WebConsole.Dpm.Perspective
                 // ルートノードにイメージノードを追加
                 var imageNode = this.NodeMaker.CreateTreeNode(ViewType.ResourceView, "Image");
                 imageNode.id = WebConsole.Dpm.Util.DPMUtility.CreateTreeNodeId(rootnode.id,
-                    "00000003", TreeNodeType.Image);
+                    TreeID.Resource_ImageID, TreeNodeType.Image);
                 imageNode.SetNodeText = new SetResourceImageNodeNameText();
                 // The image node gets no itemCount and is always marked _3rdLoaded, whatever the
                 // summary contains.

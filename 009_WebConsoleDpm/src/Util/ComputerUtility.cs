@@ -547,8 +547,8 @@ namespace WebConsole.Dpm.Util
                     // Switches to the "Monitor" perspective and opens detail view "40000001", with
                     // status value "1" in both parameter sets.
                     href = DPMUtility.GetChangePerspectiveAndOpenDetailViewUrl("Monitor",
-                       "40000001",
-                       ComputerUtility.GetOpenDetailViewUrl("40000001", string.Format(para, "1", groupiD, uuid, mac), "true"),
+                       TreeID.Monitor_ScenarioExecuteListID,
+                       ComputerUtility.GetOpenDetailViewUrl(TreeID.Monitor_ScenarioExecuteListID, string.Format(para, "1", groupiD, uuid, mac), "true"),
                        "true",
                        "null");
                     break;
@@ -558,8 +558,8 @@ namespace WebConsole.Dpm.Util
                     // These three events share one link that differs from SomethingEvent's only in
                     // its status value, "2".
                     href = DPMUtility.GetChangePerspectiveAndOpenDetailViewUrl("Monitor",
-                        "40000001",
-                        ComputerUtility.GetOpenDetailViewUrl("40000001", string.Format(para, "2", groupiD, uuid, mac), "true"),
+                        TreeID.Monitor_ScenarioExecuteListID,
+                        ComputerUtility.GetOpenDetailViewUrl(TreeID.Monitor_ScenarioExecuteListID, string.Format(para, "2", groupiD, uuid, mac), "true"),
                         "true",
                         "null");
                     break;

@@ -284,7 +284,7 @@ namespace WebConsole.Dpm.Util
             // The root id is built from constant arguments with type ComputerGroupList, so it is
             // identical on every call.
             rootNode.id = DPMUtility.CreateTreeNodeId(
-                "ComputerGroupTree", "00000001", TreeNodeType.ComputerGroupList);
+                TreeID.ComputerGroupTreeID, TreeID.Resource_ComputerGroupRootID, TreeNodeType.ComputerGroupList);
             rootNode.nameText = Messages.TreeNode_Resource_ComputerGroupRoot;
             rootNode.icon = Images.Img_Tree_CMPGroup;
             // The root is a non-navigating text node marked IsAllExpand.
@@ -373,7 +373,7 @@ namespace WebConsole.Dpm.Util
             SSCTreeNode node = new SSCTreeNode();
             // Node ids use the same "ComputerGroupTree" prefix as the root, combined with the
             // group's Id and type ComputerGroup.
-            node.id = DPMUtility.CreateTreeNodeId("ComputerGroupTree", groupInfo.Id, TreeNodeType.ComputerGroup);
+            node.id = DPMUtility.CreateTreeNodeId(TreeID.ComputerGroupTreeID, groupInfo.Id, TreeNodeType.ComputerGroup);
             node.nameText = groupInfo.Name;
             // Tree nodes always use the ordinary group icon, whatever the group's type, unlike
             // GetGroupIcon.
@@ -765,7 +765,7 @@ namespace WebConsole.Dpm.Util
                 // it.
                 managerId = DPMUtility.GetManagerTreeNodeId(id);
                 this.id = id;
-                this.newGroupId = DPMUtility.CreateTreeNodeId(this.managerId, "00000011", TreeNodeType.NewComputerGroup);
+                this.newGroupId = DPMUtility.CreateTreeNodeId(this.managerId, TreeID.Resource_NewComputerGroupID, TreeNodeType.NewComputerGroup);
             }
 
             /// <summary>

@@ -365,7 +365,7 @@ namespace WebConsole.Dpm.Util
             logger.Debug("Enter : ScenarioUtility.GetScenarioGroupTree");
 
             SSCTreeNode root = new SSCTreeNode();
-            root.id = DPMUtility.CreateTreeNodeId("ScenarioGroupTree", "00000002", TreeNodeType.ScenarioGroupList);
+            root.id = DPMUtility.CreateTreeNodeId(TreeID.ScenarioGroupTreeID, TreeID.Resource_ScenarioGroupRootID, TreeNodeType.ScenarioGroupList);
             root.nameText = Resources.Messages.TreeNode_Resource_ScenarioGroupRoot; ;
             root.icon = Resources.Images.Img_ScenarioGroup_Root;
             root.action = "javascript:void(0);";
@@ -473,7 +473,7 @@ namespace WebConsole.Dpm.Util
         {
             SSCTreeNode node = new SSCTreeNode();
 
-            node.id = DPMUtility.CreateTreeNodeId("ScenarioGroupTree", groupInfo.GroupId, TreeNodeType.ScenarioGroup);
+            node.id = DPMUtility.CreateTreeNodeId(TreeID.ScenarioGroupTreeID, groupInfo.GroupId, TreeNodeType.ScenarioGroup);
             node.nameText = groupInfo.GroupName;
             node.icon = Resources.Images.Img_ScenarioGroup;
             node.action = includeScenario ? "javascript:selectSnrGrp();" : "javascript:void(0);";
@@ -509,7 +509,7 @@ namespace WebConsole.Dpm.Util
         {
             SSCTreeNode node = new SSCTreeNode();
 
-            node.id = DPMUtility.CreateTreeNodeId("ScenarioGroupTree", scenarioInfo.ScenarioName, TreeNodeType.Scenario);
+            node.id = DPMUtility.CreateTreeNodeId(TreeID.ScenarioGroupTreeID, scenarioInfo.ScenarioName, TreeNodeType.Scenario);
             node.nameText = scenarioInfo.ScenarioName;
             node.icon = Resources.Images.Img_Scenario;
             node.action = "javascript:selectSnr();";
