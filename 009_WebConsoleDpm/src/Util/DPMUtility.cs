@@ -493,8 +493,7 @@ namespace WebConsole.Dpm.Util
 			lst_SSCTableCell.Add(valueCell);
 
 			//返回SSCTableRow
-			SSCTableRow row = CreateSSCTableRow(lst_SSCTableCell);
-			return row;
+			return CreateSSCTableRow(lst_SSCTableCell);
 		}
 
         /// <summary>
@@ -544,8 +543,7 @@ namespace WebConsole.Dpm.Util
 			lst_SSCTableCell.Add(valueCell);
 
 			//返回SSCTableRow
-			SSCTableRow row = CreateSSCTableRow(lst_SSCTableCell);
-			return row;
+			return CreateSSCTableRow(lst_SSCTableCell);
 		}
 
 		/// <summary>
@@ -568,8 +566,7 @@ namespace WebConsole.Dpm.Util
 			lst_SSCTableCell.Add(valueCell);
 
 			//返回SSCTableRow
-			SSCTableRow row = CreateSSCTableRow(lst_SSCTableCell);
-			return row;
+			return CreateSSCTableRow(lst_SSCTableCell);
 		}
 
 		/// <summary>
@@ -592,8 +589,7 @@ namespace WebConsole.Dpm.Util
 			lst_SSCTableCell.Add(valueCell);
 
 			//返回SSCTableRow
-			SSCTableRow row = CreateSSCTableRow(lst_SSCTableCell);
-			return row;
+			return CreateSSCTableRow(lst_SSCTableCell);
 		}
 
 		/// <summary>
@@ -616,8 +612,7 @@ namespace WebConsole.Dpm.Util
 			lst_SSCTableCell.Add(valueCell);
 
 			//返回SSCTableRow
-			SSCTableRow row = CreateSSCTableRow(lst_SSCTableCell);
-			return row;
+			return CreateSSCTableRow(lst_SSCTableCell);
 		}
 		/// <summary>
 		/// Create SSCTableCell, and save the sortValue in Attributes.
@@ -1170,8 +1165,7 @@ namespace WebConsole.Dpm.Util
 				perspective.Init();
 			}
 
-			SSCTreeNode[] nodepath = perspective.GetTreeNodePath(targetObjectId);
-			return nodepath;
+			return perspective.GetTreeNodePath(targetObjectId);
 		}
 		#endregion NodePath
 
@@ -1660,9 +1654,7 @@ namespace WebConsole.Dpm.Util
 			// the original exception.
 			if (exception is BelveDorException)
 			{
-				SSCException e = new SSCException(exception.Message);
-
-				return e;
+				return new SSCException(exception.Message);
 
 			}
 
@@ -1979,8 +1971,7 @@ namespace WebConsole.Dpm.Util
 		public static GuardParameter GetGuardParameter()
 		{
 			// Fetched fresh from the per-session API on each call, with no caching.
-			GuardParameter guardParameter = DpmAPIManager.GetAPI(HttpContext.Current.Session.SessionID).DpmSetting.GuardParameter;
-			return guardParameter;
+			return DpmAPIManager.GetAPI(HttpContext.Current.Session.SessionID).DpmSetting.GuardParameter;
 
 		}
 
@@ -2113,8 +2104,7 @@ namespace WebConsole.Dpm.Util
             }
 
             byte[] stringSrc = Encoding.Default.GetBytes(resourceId);
-            string encodeStr = Convert.ToBase64String(stringSrc);
-            return encodeStr;
+            return Convert.ToBase64String(stringSrc);
         }
 
         /// <summary>
