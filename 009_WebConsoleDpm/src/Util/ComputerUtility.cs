@@ -791,8 +791,7 @@ namespace WebConsole.Dpm.Util
             // Uses ComputerName, or HostName when ComputerName is empty, as the text and for the
             // final two arguments of the call below.
             string cmpName = GetComputerDisplayName(computer);
-            SSCTableCell cell = DPMUtility.CreateImageLinkSortCell(cmpName, href, GetComputerIcon(computer), cmpName, cmpName);
-            return cell;
+            return DPMUtility.CreateImageLinkSortCell(cmpName, href, GetComputerIcon(computer), cmpName, cmpName);
         }
 
         /// <summary>

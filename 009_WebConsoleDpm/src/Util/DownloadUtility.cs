@@ -322,9 +322,7 @@ namespace WebConsole.Dpm.Util
             {
                 showMsg = Resources.Messages.Text_NO;
             }
-            SSCTableCell cell = DPMUtility.CreateTextSortCell(showMsg, showMsg);
-
-            return cell;
+            return DPMUtility.CreateTextSortCell(showMsg, showMsg);
         }
 
         /// <summary>
@@ -342,9 +340,7 @@ namespace WebConsole.Dpm.Util
             {
                 showMsg = Resources.Messages.Text_NO;
             }
-            SSCTableCell cell = DPMUtility.CreateTextSortCell(showMsg, showMsg);
-
-            return cell;
+            return DPMUtility.CreateTextSortCell(showMsg, showMsg);
         }
 
         /// <summary>

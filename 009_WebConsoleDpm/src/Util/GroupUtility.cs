@@ -101,8 +101,7 @@ namespace WebConsole.Dpm.Util
                 sortText.Append(group.AllSubGrpCount);
                 numberSortValue = group.AllSubGrpCount + 1;
             }
-            SSCTableCell cell = DPMUtility.CreateNumberSortCell(sortText.ToString(), numberSortValue);
-            return cell;
+            return DPMUtility.CreateNumberSortCell(sortText.ToString(), numberSortValue);
         }
 
         /// <summary>
@@ -130,8 +129,7 @@ namespace WebConsole.Dpm.Util
             }
             // Sorting uses only the direct count, passed as text, and not the total shown after
             // the slash.
-            SSCTableCell cell = DPMUtility.CreateNumberSortCell(sortText.ToString(), group.DirectCMPCount.ToString());
-            return cell;
+            return DPMUtility.CreateNumberSortCell(sortText.ToString(), group.DirectCMPCount.ToString());
         }
 
         /// <summary>

@@ -47,9 +47,7 @@ namespace WebConsole.Dpm.Util
             }
 
             string pkgId = packageInfo.PackageID;
-            SSCTableCell cell = DPMUtility.CreateTextSortCell(pkgId, pkgId);
-
-            return cell;
+            return DPMUtility.CreateTextSortCell(pkgId, pkgId);
         }
 
         /// <summary>
