@@ -404,8 +404,7 @@ namespace WebConsole.Dpm.Business
         public override ProfileInfoCollection FindProfilesByUserName(ProfileAuthenticationOption authenticationOption, string usernameToMatch, int pageIndex, int pageSize, out int totalRecords)
         {
             // DateTime.MaxValue as the cutoff lets every profile pass the inactivity test.
-            ProfileInfoCollection infos = FindInactiveProfilesByUserName(authenticationOption, usernameToMatch, DateTime.MaxValue, pageIndex, pageSize, out totalRecords);
-            return infos;
+            return FindInactiveProfilesByUserName(authenticationOption, usernameToMatch, DateTime.MaxValue, pageIndex, pageSize, out totalRecords);
         }
 
         public override ProfileInfoCollection GetAllInactiveProfiles(ProfileAuthenticationOption authenticationOption, DateTime userInactiveSinceDate, int pageIndex, int pageSize, out int totalRecords)
@@ -494,8 +493,7 @@ namespace WebConsole.Dpm.Business
 
         public override ProfileInfoCollection GetAllProfiles(ProfileAuthenticationOption authenticationOption, int pageIndex, int pageSize, out int totalRecords)
         {
-            ProfileInfoCollection infos = GetAllInactiveProfiles(authenticationOption, DateTime.MaxValue, pageIndex, pageSize, out totalRecords);
-            return infos;
+            return GetAllInactiveProfiles(authenticationOption, DateTime.MaxValue, pageIndex, pageSize, out totalRecords);
         }
 
         public override int GetNumberOfInactiveProfiles(ProfileAuthenticationOption authenticationOption, DateTime userInactiveSinceDate)
