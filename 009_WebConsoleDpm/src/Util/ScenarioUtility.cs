@@ -953,7 +953,7 @@ namespace WebConsole.Dpm.Util
 
                 logger.DebugFormat("GetScenarioType.ScenarioType = {0}", type);
 
-                List<ScenarioType> templateKind2 = new List<ScenarioType>();
+                List<ScenarioType> scenarioTypeList = new List<ScenarioType>();
 
                 //逐次変更するところ
                 int templateKind;
@@ -965,12 +965,12 @@ namespace WebConsole.Dpm.Util
                     {
                         templateKind = i;
                         ScenarioType templateKind1 = (ScenarioType)Caltetix.Dpm.Model.DataAccessHelper.ReadEnum(typeof(ScenarioType), templateKind);
-                        templateKind2.Add(templateKind1);
+                        scenarioTypeList.Add(templateKind1);
                     }
                 }
                 
                 logger.DebugFormat("Exit : {0}.GetScenarioType", "ScenarioUtility");
-                return templateKind2;
+                return scenarioTypeList;
             }
 
             /// <summary>
