@@ -715,8 +715,7 @@ namespace WebConsole.Dpm.Util
                 if ((type & isTypeList[i]) != 0)
                 {
                     templateKind = i;
-                    ScenarioKiand templateKind1=(ScenarioKiand)Caltetix.Dpm.Model.DataAccessHelper.ReadEnum(typeof(ScenarioKiand), templateKind); 
-                    scenarioKiandType.Add(templateKind1);
+                    scenarioKiandType.Add((ScenarioKiand)Caltetix.Dpm.Model.DataAccessHelper.ReadEnum(typeof(ScenarioKiand), templateKind));
                 }
             }
 
@@ -964,8 +963,7 @@ namespace WebConsole.Dpm.Util
                     if ((type & isTypeList[i]) != 0)
                     {
                         templateKind = i;
-                        ScenarioType templateKind1 = (ScenarioType)Caltetix.Dpm.Model.DataAccessHelper.ReadEnum(typeof(ScenarioType), templateKind);
-                        scenarioTypeList.Add(templateKind1);
+                        scenarioTypeList.Add((ScenarioType)Caltetix.Dpm.Model.DataAccessHelper.ReadEnum(typeof(ScenarioType), templateKind));
                     }
                 }
                 
