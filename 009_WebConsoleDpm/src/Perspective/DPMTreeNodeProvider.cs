@@ -83,10 +83,10 @@ namespace WebConsole.Dpm.Perspective
                 node.delayStatus = TreeNodeDelayStatus.NoChildrenNode;
 
                 // Falls back to the node's default icon when the resource has no "Normal" entry.
-                ITreeNodeResource ss = DPMTreeUtil.GetTreeResource(ViewType.ResourceView,node.Value);
-                if (ss.TreeIcons.ContainsKey("Normal"))
+                ITreeNodeResource treeNodeResource = DPMTreeUtil.GetTreeResource(ViewType.ResourceView,node.Value);
+                if (treeNodeResource.TreeIcons.ContainsKey("Normal"))
                 {
-                    node.icon = ss.TreeIcons["Normal"];
+                    node.icon = treeNodeResource.TreeIcons["Normal"];
                 }
 
                 root.Add(node);
