@@ -253,13 +253,13 @@ namespace WebConsole.Dpm.Util
                 // Columns other than 0 return this empty cell unchanged.
                 SSCTableCell cell = new SSCTableCell();
                 // Anything that is not a string becomes null text in column 0.
-                string CMIstr = obj as string;
+                string text = obj as string;
 
                 switch (column)
                 {
 
                     case 0:
-                        cell = SSCTableCell.CreateTextCell(CMIstr);
+                        cell = SSCTableCell.CreateTextCell(text);
                         break;
 
                     default:
