@@ -861,7 +861,7 @@ namespace WebConsole.Dpm.Util
             if (string.IsNullOrEmpty(strSelected))
             {
                 logger.Error("Parameter is null");
-                throw new InternalOperationException(7890);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
             }
 
             // Each comma-separated piece is passed unchanged to the ComputerIdentifier
@@ -905,7 +905,7 @@ namespace WebConsole.Dpm.Util
             if (string.IsNullOrEmpty(strSelected) || string.IsNullOrEmpty(groupName))
             {
                 logger.Error("Parameter is null");
-                throw new InternalOperationException(7890);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
             }
 
             string[] arSelectedCMPUuidMac = strSelected.Split(new char[] { ',' });
@@ -1047,7 +1047,7 @@ namespace WebConsole.Dpm.Util
             if (string.IsNullOrEmpty(strSelected))
             {
                 logger.Error("Parameter is null");
-                throw new InternalOperationException(7890);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
             }
 
             string[] arSelectedCMPUuidMac = strSelected.Split(new char[] { ',' });
