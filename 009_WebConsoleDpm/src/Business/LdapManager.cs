@@ -101,9 +101,9 @@ namespace WebConsole.Dpm.Business
                 if (E is System.Runtime.InteropServices.COMException
                     && (E as System.Runtime.InteropServices.COMException).ErrorCode == -2147016646)
                 {
-                    string errorMessage = string.Format(ErrorMessage.GetErrorMessage(7866), serveripe);
+                    string errorMessage = string.Format(ErrorMessage.GetErrorMessage(DpmWebErrorCode.ERR_LDAPSERVER_CON), serveripe);
                     DpmLog.Trace.Error(errorMessage);
-                    throw new OperationException(7866, errorMessage);
+                    throw new OperationException(DpmWebErrorCode.ERR_LDAPSERVER_CON, errorMessage);
                 }
                 else
                 {
