@@ -602,8 +602,7 @@ namespace WebConsole.Dpm.WebPage
                 SSCTableCell valueCell = SSCTableCell.CreateProgressCell(progress);
                 valueCell.width = "50%";
                 cells.Add(valueCell);
-                SSCTableRow row = CommonUtility.CreateSSCTableRow(cells);
-                return row;
+                return CommonUtility.CreateSSCTableRow(cells);
             }
             private SSCTableRow CreateScenarioTypeRow(BackupRestoreInfo brInfo)
             {
@@ -702,8 +701,7 @@ namespace WebConsole.Dpm.WebPage
                 SSCTableCell valueCell = SSCTableCell.CreateProgressCell(progress);
                 valueCell.width = "50%";
                 cells.Add(valueCell);
-                SSCTableRow row = CommonUtility.CreateSSCTableRow(cells);
-                return row;
+                return CommonUtility.CreateSSCTableRow(cells);
             }
 
             private SSCTableRow CreateScenarioTypeRow(BackupRestoreInfo brInfo)

@@ -233,8 +233,7 @@ namespace WebConsole.Dpm.WebPage
                 }
                 // The same text is passed as both arguments, so the shown value and the value rows
                 // are sorted by are identical.
-                SSCTableCell cellName = DPMUtility.CreateTextSortCell(name, name);
-                return cellName;
+                return DPMUtility.CreateTextSortCell(name, name);
             }
         }
 

@@ -535,8 +535,7 @@ namespace WebConsole.Dpm.WebPage
                 // skipped computers, and then AddCSVFileHead prepends the header and drops those
                 // null slots.
                 string[] strArrayCsvFile = ConvertComputerInfoToStringArray(arrayComputerInfo);
-                String strReturn = AddCSVFileHead(strArrayCsvFile);
-                return strReturn;
+                return AddCSVFileHead(strArrayCsvFile);
             }
 
             /// <summary>

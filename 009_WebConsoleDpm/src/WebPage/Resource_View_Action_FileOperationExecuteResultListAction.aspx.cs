@@ -408,8 +408,7 @@ namespace WebConsole.Dpm.WebPage {
                 string logKind = GetLogKind(logInfo);
                 // The kind text is used as the cell text and also as the cell's third argument,
                 // next to the icon.
-                SSCTableCell result = SSCTableCell.CreateImageTextCell(logKind, logImg, logKind);
-                return result;
+                return SSCTableCell.CreateImageTextCell(logKind, logImg, logKind);
             }
 
             private string GetLogKindImg(FileLogInfo logInfo) {

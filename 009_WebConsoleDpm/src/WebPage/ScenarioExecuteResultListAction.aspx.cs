@@ -461,8 +461,7 @@ namespace WebConsole.Dpm.WebPage
             {
                 string imageURL = LogUtility.GetLogKindImg(logInfo);
                 string logKind = LogUtility.GetLogKind(logInfo);
-                SSCTableCell cell = SSCTableCell.CreateImageTextCell(logKind, imageURL, logKind);
-                return cell;
+                return SSCTableCell.CreateImageTextCell(logKind, imageURL, logKind);
             }
         }
         #endregion
@@ -478,8 +477,7 @@ namespace WebConsole.Dpm.WebPage
                 // The export asks for up to 1000000 rows in one call, so every log ends up in a
                 // single CSV file instead of one page. The parameter is the session ID that
                 // PrepareExportData passed in, and it picks the API instance for that session.
-                var logs = DpmAPIManager.GetAPI(parameter.ToString()).Remote.GetAdmServerLog((int)TableViewOperation.Init, -9, 1000000, 1);
-                return logs;
+                return DpmAPIManager.GetAPI(parameter.ToString()).Remote.GetAdmServerLog((int)TableViewOperation.Init, -9, 1000000, 1);
             }
             public override void ResponseDataCore(object data)
             {
