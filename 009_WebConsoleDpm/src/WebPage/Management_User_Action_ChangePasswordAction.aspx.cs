@@ -93,8 +93,8 @@ namespace WebConsole.Dpm.WebPage
 
             if ("change".Equals(Request["changepasswordcheckbox"]))
             {
-                string oldpassword = (string)Request["oldpassword"];
-                string newpassword = (string)Request["newpassword"];
+                string oldpassword = Request["oldpassword"];
+                string newpassword = Request["newpassword"];
 
                 IAccountInfo user = DpmAPIManager.GetAPI(Session.SessionID).Auth.GetAccount(LogOnManager.UserName);
 

@@ -371,7 +371,7 @@ namespace WebConsole.Dpm.WebPage
                         // index 3 gives "2". The PackageSearchConditions constructor parses it
                         // back to a PackageKind, so field positions and numeric enum values must
                         // correspond.
-                        packageTypeArray.Add(((int)(i - 1)).ToString());
+                        packageTypeArray.Add((i - 1).ToString());
                     }
                 }
                 else
@@ -379,7 +379,7 @@ namespace WebConsole.Dpm.WebPage
                     // Values come from the position, not from a running count, so hiding
                     // AfterDownload and AfterInstall leaves gaps instead of renumbering the later
                     // kinds.
-                    packageTypeArray.Add(((int)(i - 1)).ToString());
+                    packageTypeArray.Add((i - 1).ToString());
                 }
             }
             logger.DebugFormat("Exit : {0}.GetPackageTypeValues", this.GetType().Name);

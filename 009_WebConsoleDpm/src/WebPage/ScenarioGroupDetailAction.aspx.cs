@@ -519,7 +519,7 @@ namespace WebConsole.Dpm.WebPage
             SSCObjectTableModel baseInfoTableModel = new BaseInfoTableModel(this);
             // The order here must match ConvertToRows: parent name first, group name second.
             var objs = new string[] { parentGroupName, groupName };
-            baseInfoTableModel.SetObject((object)objs);
+            baseInfoTableModel.SetObject(objs);
 
             SSCObjectTableView baseInfoTable = new SSCObjectTableView();
             baseInfoTable.tableModel = baseInfoTableModel;

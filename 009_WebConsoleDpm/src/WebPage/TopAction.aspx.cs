@@ -60,7 +60,7 @@ namespace WebConsole.Dpm.WebPage
             logger.DebugFormat("Enter : {0} :: ChangePerspective", pageName);
             DPMUtility.DeleteNodePathFromSession();
             
-            string perspectiveName = (string)Request["PerspectiveName"];
+            string perspectiveName = Request["PerspectiveName"];
 
             IPerspectiveManager aPManager = Session["PerspectiveManager"] as IPerspectiveManager; 
             IPerspective currentPerspective = aPManager.CurrentPerspective; 
