@@ -102,7 +102,7 @@ namespace WebConsole.Dpm.WebPage
             if (string.IsNullOrEmpty(computerIDs))
             {
                 logger.Error("computerID is null");
-                throw new InternalOperationException(7890);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
             }
 
             string[] macIDArray = computerIDs.Split(',');
@@ -198,7 +198,7 @@ namespace WebConsole.Dpm.WebPage
             if (string.IsNullOrEmpty(computerIDs))
             {
                 logger.Error("computerID is null");
-                throw new InternalOperationException(7890);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
             }
 
             // Each id is handled on its own. An exception on one computer ends the loop, and
@@ -237,7 +237,7 @@ namespace WebConsole.Dpm.WebPage
             if (string.IsNullOrEmpty(computerIDs))
             {
                 logger.Error("computerID is null");
-                throw new InternalOperationException(7890);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
             }
             
             string[] macIDArray = computerIDs.Split(',');

@@ -151,7 +151,7 @@ namespace WebConsole.Dpm.WebPage
             if (String.IsNullOrEmpty(machine))
             {
                 logger.Error("machineID is null");
-                throw new InternalOperationException(7890);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
             }
             // The "machines" value is taken as a single identifier; it is not split.
             ComputerIdentifier computerId = new ComputerIdentifier(machine);

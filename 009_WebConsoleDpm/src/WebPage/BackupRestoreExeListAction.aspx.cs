@@ -117,7 +117,7 @@ namespace WebConsole.Dpm.WebPage
                     // When opened from a computer, that computer's id is required; an empty one
                     // throws before anything is written to the response.
                     logger.Error("computerID is null");
-                    throw new InternalOperationException(7890);
+                    throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
                 }
                 // Looks the computer up by its id without querying power state. The result gives
                 // the display name and the key used to link back to its detail page.

@@ -80,7 +80,7 @@ namespace WebConsole.Dpm.WebPage
                 if(!action.Equals("delayLoad"))
                 {
                     logger.Error("computerID is null");
-                    throw new InternalOperationException(7890);
+                    throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
                 }
             }
 

@@ -71,7 +71,7 @@ namespace WebConsole.Dpm.WebPage
             if (string.IsNullOrEmpty(extensionData))
             {
                 logger.Error("computerID is null");
-                throw new InternalOperationException(7890);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
             }
 
             // Any non-empty "submit" value selects the post path; a missing or empty one returns

@@ -83,7 +83,7 @@ namespace WebConsole.Dpm.WebPage
                 logger.Error("computerID is null");
                 // An empty extensionData stops the request before any branch runs or any response
                 // is written.
-                throw new InternalOperationException(7890);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
             }
 
             if (Request["path"] != null)

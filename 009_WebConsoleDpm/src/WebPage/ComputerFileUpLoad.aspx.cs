@@ -106,7 +106,7 @@ namespace WebConsole.Dpm.WebPage
             if (string.IsNullOrEmpty(computerId))
             {
                 logger.Error("computerID is null");
-                throw new InternalOperationException(7890);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
             }
 
             // コンピュータ情報を取得する

@@ -188,7 +188,7 @@ namespace WebConsole.Dpm.WebPage
                     else
                     {
                         logger.Error("Parameter is null");
-                        throw new InternalOperationException(7890);
+                        throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
                     }
                     break;
 
@@ -350,7 +350,7 @@ namespace WebConsole.Dpm.WebPage
                     else
                     {
                         logger.Error("Parameter is null");
-                        throw new InternalOperationException(7890);
+                        throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
                     }
                 // Starts gathering export data for groupId. The session id goes to PerpareData,
                 // and GetDataCore later uses its parameter as a session id. The response comes

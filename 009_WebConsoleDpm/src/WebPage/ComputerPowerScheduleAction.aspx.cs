@@ -71,7 +71,7 @@ namespace WebConsole.Dpm.WebPage
             if (string.IsNullOrEmpty(extensionData))
             {
                 logger.Error("computerID is null");
-                throw new InternalOperationException(7890);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
             }
 
             // A non-empty value without a comma yields exactly one element, so a length of zero
@@ -192,7 +192,7 @@ namespace WebConsole.Dpm.WebPage
             if (string.IsNullOrEmpty(clientIDStr))
             {
                 logger.Error("computerID is null");
-                throw new InternalOperationException(7890);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
             }
 
             string[] clientIDs = clientIDStr.Split(

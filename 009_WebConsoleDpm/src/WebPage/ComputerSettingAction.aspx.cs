@@ -252,13 +252,13 @@ namespace WebConsole.Dpm.WebPage
             if (string.IsNullOrEmpty(extensionData))
             {
                 logger.Error("computerID is null");
-                throw new InternalOperationException(7890);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
             }
             string[] computerIDs = extensionData.Split(':');
             if (computerIDs.Length != 3)
             {
                 logger.Error("computerID is error.");
-                throw new InternalOperationException(7890);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
             }
 
             result.Add("UUID", computerIDs[0]);
@@ -298,7 +298,7 @@ namespace WebConsole.Dpm.WebPage
             if (string.IsNullOrEmpty(extensionData))
             {
                 logger.Error("computerID is null");
-                throw new InternalOperationException(7890);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
             }
 
             // With a single entry the reply matches initAddNewComputer, and three parts are
@@ -309,7 +309,7 @@ namespace WebConsole.Dpm.WebPage
                 if (computerIDs.Length != 3)
                 {
                     logger.Error("computerID is error.");
-                    throw new InternalOperationException(7890);
+                    throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
                 }
 
                 result.Add("UUID", computerIDs[0]);

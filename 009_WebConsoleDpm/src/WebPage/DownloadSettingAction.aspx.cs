@@ -180,7 +180,7 @@ namespace WebConsole.Dpm.WebPage
             if (string.IsNullOrEmpty(Request["Servers"]))
             {
                 logger.Error("Parameter is null.");
-                throw new InternalOperationException(7890);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
             }
             string[] servers = CommonUtility.StringSplit(Request["Servers"]);
             List<Caltetix.Dpm.Model.PackageServer> packageserver = new List<Caltetix.Dpm.Model.PackageServer>();

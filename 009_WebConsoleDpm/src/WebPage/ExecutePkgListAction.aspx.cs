@@ -51,7 +51,7 @@ namespace WebConsole.Dpm.WebPage
                 logger.Error("computerID is null");
                 // The exception is thrown from Page_Load, so nothing has been written to the
                 // response yet.
-                throw new InternalOperationException(7890);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
             }
 
             ComputerIdentifier identifier = new ComputerIdentifier(strcomputerID);

@@ -132,7 +132,7 @@ namespace WebConsole.Dpm.WebPage
             if (selectedIds.Length <= 0)
             {
                 logger.Error("Parameter is null");
-                throw new InternalOperationException(7890);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
             }
 
             // The "00000011" id belongs to the new-computer entry that Page_Load adds; it is taken

@@ -72,7 +72,7 @@ namespace WebConsole.Dpm.WebPage
                 if (string.IsNullOrEmpty(computer))
                 {
                     logger.Error("computerID is null");
-                    throw new InternalOperationException(7890);
+                    throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
                 }
                 ComputerIdentifier identifier = new ComputerIdentifier(computer);
 

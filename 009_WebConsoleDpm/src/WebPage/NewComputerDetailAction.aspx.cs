@@ -124,7 +124,7 @@ namespace WebConsole.Dpm.WebPage
             if (string.IsNullOrEmpty(CMPUuidMacIPStr))
             {
                 logger.Error("computerID is null");
-                throw new Caltetix.Dpm.InternalOperationException(7890);
+                throw new Caltetix.Dpm.InternalOperationException(DpmWebErrorCode.ERR_COMMON);
             }
 
             // Example: "u1:m1:i1" splits into three parts and passes. A MAC written with colons,
@@ -134,7 +134,7 @@ namespace WebConsole.Dpm.WebPage
             if (CMPIdentifires.Length != 3)
             {
                 logger.Error("uuidMacIP is wrong");
-                throw new Caltetix.Dpm.InternalOperationException(7890);
+                throw new Caltetix.Dpm.InternalOperationException(DpmWebErrorCode.ERR_COMMON);
             }
 
             return CMPIdentifires;
@@ -158,7 +158,7 @@ namespace WebConsole.Dpm.WebPage
                 if (string.IsNullOrEmpty(strParams))
                 {
                     logger.Error("Parameter is null");
-                    throw new Caltetix.Dpm.InternalOperationException(7890);
+                    throw new Caltetix.Dpm.InternalOperationException(DpmWebErrorCode.ERR_COMMON);
                 }
 
                 string[] CMPIdentifires = strParams.Split(':');

@@ -815,7 +815,7 @@ namespace WebConsole.Dpm.WebPage
                             if (csvData[row][iIndex] == null)
                             {
                                 logger.Error("Parameter is null.");
-                                throw new InternalOperationException(7890);
+                                throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
                             }
                             // Several MACs in one cell are separated by '|'.
                             string[] macAddresses = CommonUtility.StringSplit(csvData[row][iIndex], '|');
@@ -856,7 +856,7 @@ namespace WebConsole.Dpm.WebPage
                             if (csvData[row][iIndex] == null)
                             {
                                 logger.Error("Parameter is null.");
-                                throw new InternalOperationException(7890);
+                                throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
                             }
                             // The same ReadMutilIP splitting is used later in ConvertCsvFile, so
                             // the checked list is the one that gets stored.

@@ -446,7 +446,7 @@ namespace WebConsole.Dpm.WebPage
                             if (string.IsNullOrEmpty(groupId))
                             {
                                 logger.Error("groupName is null");
-                                throw new InternalOperationException(7890);
+                                throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
                             }
 
                             serializerData.Add("nodepath", DPMUtility.GetNodepath(Request["parentID"], actionTitle, "void(0)"));
@@ -777,7 +777,7 @@ namespace WebConsole.Dpm.WebPage
                             if (string.IsNullOrEmpty(Request["groupName"]))
                             {
                                 logger.Error("groupid is null");
-                                throw new InternalOperationException(7890);
+                                throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
                             }
 
                             // get resourceGroup

@@ -99,7 +99,7 @@ namespace WebConsole.Dpm.WebPage
                 if (string.IsNullOrEmpty(computerID))
                 {
                     logger.Error("computerID is null");
-                    throw new InternalOperationException(7890);
+                    throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
                 }
 
                 IComputerInfo computer = DpmAPIManager.GetAPI(Session.SessionID).Resource.GetComputer(new ComputerIdentifier(computerID), GetPowerStatusKind.None, false);

@@ -427,7 +427,7 @@ namespace WebConsole.Dpm.WebPage
                 if (string.IsNullOrEmpty(computerid))
                 {
                     logger.Error("computerID is null");
-                    throw new InternalOperationException(7890);
+                    throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
                 }
                 string[] computeridParts = computerid.Split('_');
                 if (computeridParts.Length == 1)

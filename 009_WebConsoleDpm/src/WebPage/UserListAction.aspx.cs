@@ -246,7 +246,7 @@ namespace WebConsole.Dpm.WebPage
             if (usernames == null || usernames.Length == 0)
             {
                 DpmLog.WebConsole.Error("UserNames is null");
-                throw new InternalOperationException(7890);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
             }
 
             // ユーザアカウント情報を削除する
