@@ -73,7 +73,7 @@ namespace WebConsole.Dpm.WebPage
                 IAccountInfo info = DpmAPIManager.GetAPI(Session.SessionID).Auth.GetAccount(LogOnManager.UserName, LogOnManager.UserCredential.Password, Session.SessionID);
                 if (info.IsLdap)
                 {
-                    throw new InternalOperationException(7865);
+                    throw new InternalOperationException(DpmWebErrorCode.ERR_ACCOUNT_LDAP);
                 }
                 if (info.Password == oldpasswd)
                 {

@@ -58,7 +58,7 @@ namespace WebConsole.Dpm.WebPage
                     {
                         // A mismatch throws with message code 7909, so the Response.Write below is
                         // skipped and nothing is logged on exit.
-                        throw new InternalOperationException(7909);
+                        throw new InternalOperationException(DpmWebErrorCode.ERR_INCORRECTPW);
                     }
                     break;
                 default:

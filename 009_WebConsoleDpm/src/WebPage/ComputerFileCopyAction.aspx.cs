@@ -242,15 +242,15 @@ namespace WebConsole.Dpm.WebPage
                 {
                     //Maximum length of execution file name over
                     throw new OperationException(
-                        7944,
-                        ErrorMessage.GetErrorMessage(7944));
+                        DpmWebErrorCode.ERR_EXECUTEFILELENGTH_ERROR,
+                        ErrorMessage.GetErrorMessage(DpmWebErrorCode.ERR_EXECUTEFILELENGTH_ERROR));
                 }
                 if (!CommonUtility.CheckParaLength(param, EXECUTEPARAMETERLENGTH))
                 {
                     //Maximum length of parameter over
                     throw new OperationException(
-                        7945,
-                        ErrorMessage.GetErrorMessage(7945));
+                        DpmWebErrorCode.ERR_PARAMETMERLENGTH_ERROR,
+                        ErrorMessage.GetErrorMessage(DpmWebErrorCode.ERR_PARAMETMERLENGTH_ERROR));
                 }
 
                 // IndexOf(...) == 0 tests for a prefix, so names starting with "/", "./" or "../"
@@ -260,8 +260,8 @@ namespace WebConsole.Dpm.WebPage
                 {
                     //文件执行失败：执行文件所在目录必须为管理主机下相对于%SystemRoot%的路径
                     throw new OperationException(
-                        7947,
-                        ErrorMessage.GetErrorMessage(7947));
+                        DpmWebErrorCode.ERR_EXECUTEFILE_INVALID,
+                        ErrorMessage.GetErrorMessage(DpmWebErrorCode.ERR_EXECUTEFILE_INVALID));
                 }
             }
 

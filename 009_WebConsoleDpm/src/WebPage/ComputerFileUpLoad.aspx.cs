@@ -158,7 +158,7 @@ namespace WebConsole.Dpm.WebPage
             // as a missing file.
             if (string.IsNullOrEmpty(fileName))
             {
-                throw new InternalOperationException(7935);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_FILEUPLOAD_FILENOTFOUND_ERROR);
             }
             string savePath = Path.GetFullPath(Path.Combine(uploadFolder, fileName));
             string uploadFolderPrefix = uploadFolder.EndsWith(Path.DirectorySeparatorChar.ToString()) ? uploadFolder : uploadFolder + Path.DirectorySeparatorChar;
@@ -167,7 +167,7 @@ namespace WebConsole.Dpm.WebPage
             // matching how Windows treats paths.
             if (!savePath.StartsWith(uploadFolderPrefix, StringComparison.OrdinalIgnoreCase))
             {
-                throw new InternalOperationException(7935);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_FILEUPLOAD_FILENOTFOUND_ERROR);
             }
 
             //チェック
@@ -175,7 +175,7 @@ namespace WebConsole.Dpm.WebPage
             {
                 // An existing file with no samenamefilecheckbox value is refused with 7934, and
                 // nothing is written.
-                throw new InternalOperationException(7934);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_FILEUPLOAD_EXISTED_ERROR);
             }
 
             // Only the value "1" deletes the old file first. Any other non-empty value skips both
@@ -203,7 +203,7 @@ namespace WebConsole.Dpm.WebPage
             // ignored.
             if (Request.Files.Count <= 0)
             {
-                throw new InternalOperationException(7935);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_FILEUPLOAD_FILENOTFOUND_ERROR);
             }
 
             HttpPostedFile imoprtFile = Request.Files.Get(0);
@@ -211,7 +211,7 @@ namespace WebConsole.Dpm.WebPage
             // 7935.
             if (imoprtFile == null || imoprtFile.ContentLength <= 0)
             {
-                throw new InternalOperationException(7935);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_FILEUPLOAD_FILENOTFOUND_ERROR);
             }
 
             return imoprtFile;
@@ -266,7 +266,7 @@ namespace WebConsole.Dpm.WebPage
                     // conversion below.
                     if (httpException.ErrorCode == -2147467259)
                     {
-                        SSCExceptionHandler.Instance.Push(DPMUtility.ConvertToClientException(7933.ToString(), new InternalOperationException(7933)));
+                        SSCExceptionHandler.Instance.Push(DPMUtility.ConvertToClientException(DpmWebErrorCode.ERR_FILEUPLOAD_SIZE_ERROR.ToString(), new InternalOperationException(DpmWebErrorCode.ERR_FILEUPLOAD_SIZE_ERROR)));
                         Server.ClearError();
                         this.ExitSSCExceptionByJson(false,false);
                         return;

@@ -127,7 +127,7 @@ namespace WebConsole.Dpm.WebPage
                     {
                         // Reached only if parsing yields no array; the numeric code is passed
                         // through unchanged to the shared exception type.
-                        throw new InternalOperationException(7830);
+                        throw new InternalOperationException(DpmWebErrorCode.ERR_INVALIDCSVFILE);
                     }
                     break;
                 case "ExecuteImport":
@@ -419,7 +419,7 @@ namespace WebConsole.Dpm.WebPage
             // A request with no file part at all gets a different code from an empty file.
             if (Request.Files.Count <= 0)
             {
-                throw new InternalOperationException(7831);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_CSV_FILENOTFOUND);
             }
 
             // Only the first uploaded file is used; any others are ignored.
@@ -428,7 +428,7 @@ namespace WebConsole.Dpm.WebPage
             // アップロードされていない
             if (null == file || file.ContentLength <= 0)
             {
-                throw new InternalOperationException(7830);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_INVALIDCSVFILE);
             }
 
             return file;
@@ -512,7 +512,7 @@ namespace WebConsole.Dpm.WebPage
                 {
                     // Any failure while building the kernel or UUID fails the whole file with a
                     // single code rather than skipping the row.
-                    throw new InternalOperationException(7830);
+                    throw new InternalOperationException(DpmWebErrorCode.ERR_INVALIDCSVFILE);
                 }
             }
 
@@ -532,7 +532,7 @@ namespace WebConsole.Dpm.WebPage
             if (string.IsNullOrEmpty(str))
             {
                 logger.ErrorFormat("{0} :: ParseStringLine : CSV file's content is empty.", pageName);
-                throw new InternalOperationException(7830);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_INVALIDCSVFILE);
             }
 
             // One reader serves both the header loop and the data loop, so data rows start right
@@ -575,7 +575,7 @@ namespace WebConsole.Dpm.WebPage
             // leave the column count at 0.
             if (version == CSVFileVersion.Unknown)
             {
-                throw new InternalOperationException(7830); // 未知のバージョンの場合にはエラーとする
+                throw new InternalOperationException(DpmWebErrorCode.ERR_INVALIDCSVFILE); // 未知のバージョンの場合にはエラーとする
             }
 
             // 確定したバージョンごとにエントリの情報を保持
@@ -630,7 +630,7 @@ namespace WebConsole.Dpm.WebPage
                     {
                         // One row whose field count differs from the title stops the whole file at
                         // once, before any field checks.
-                        throw new InternalOperationException(7834);
+                        throw new InternalOperationException(DpmWebErrorCode.ERR_INVALIDCOLCOUNT);
                     }
 
                     // csvの1行文のデータを格納
@@ -1131,7 +1131,7 @@ namespace WebConsole.Dpm.WebPage
                 else
                 {
                     // Any other column count fails before the column count is set.
-                    throw new InternalOperationException(7834);
+                    throw new InternalOperationException(DpmWebErrorCode.ERR_INVALIDCOLCOUNT);
                 }
                 // CSVファイルにデータを含める場合のカラム数をセット
                 iColumnCount = strArray.Length;

@@ -433,20 +433,20 @@ namespace WebConsole.Dpm.WebPage
                 if (computeridParts.Length == 1)
                 {
                     logger.Error("file name is error");
-                    throw new InternalOperationException(7936);
+                    throw new InternalOperationException(DpmWebErrorCode.ERR_FILEERROR_ERROR);
                 }
                 computeridmac = computeridParts[1];
                 string[] macParts = computeridmac.Split('.');
                 if (macParts.Length == 1)
                 {
                     logger.Error("file name is error");
-                    throw new InternalOperationException(7936);
+                    throw new InternalOperationException(DpmWebErrorCode.ERR_FILEERROR_ERROR);
                 }
                 macname = macParts[0];
                 if (macname.Length != 12)
                 {
                     logger.Error("mac is error");
-                    throw new InternalOperationException(7936);
+                    throw new InternalOperationException(DpmWebErrorCode.ERR_FILEERROR_ERROR);
                 }
 
                 List<char> chars = macname.ToList();
@@ -1137,7 +1137,7 @@ namespace WebConsole.Dpm.WebPage
                     string str1 = HttpUtility.UrlDecode(str);
                     if (!CommonUtility.CheckParaLength(str1))
                     {
-                        throw new OperationException(7931, Caltetix.Dpm.Model.ErrorMessage.GetErrorMessage(7931));
+                        throw new OperationException(DpmWebErrorCode.ERR_PARAMETMER_ERROR, Caltetix.Dpm.Model.ErrorMessage.GetErrorMessage(DpmWebErrorCode.ERR_PARAMETMER_ERROR));
                     }
                     UpdatePackageParaList.Add(str1);
                 }
@@ -1219,7 +1219,7 @@ namespace WebConsole.Dpm.WebPage
                         string str1 = HttpUtility.UrlDecode(str);
                         if (!CommonUtility.CheckParaLength(str1))
                         {
-                            throw new OperationException(7931, Caltetix.Dpm.Model.ErrorMessage.GetErrorMessage(7931));
+                            throw new OperationException(DpmWebErrorCode.ERR_PARAMETMER_ERROR, Caltetix.Dpm.Model.ErrorMessage.GetErrorMessage(DpmWebErrorCode.ERR_PARAMETMER_ERROR));
                         }
                         ApplicationSelectParaList.Add(str1);
                     }
