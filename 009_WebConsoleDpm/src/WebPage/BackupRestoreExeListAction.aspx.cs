@@ -757,23 +757,23 @@ namespace WebConsole.Dpm.WebPage
                 {
                     // Column indexes outside 0 to 3 fall through to this default, empty cell.
                     SSCTableCell tablecell = new SSCTableCell();
-                    AssignmentMachine exectemp = obj as AssignmentMachine;
+                    AssignmentMachine assignmentMachine = obj as AssignmentMachine;
 
                     switch (column)
                     {
                         case 0:
                             // Uses the host name when the computer name is null or empty.
-                            string machineName=string.IsNullOrEmpty(exectemp.ComputerName)?exectemp.HostName:exectemp.ComputerName;
+                            string machineName=string.IsNullOrEmpty(assignmentMachine.ComputerName)?assignmentMachine.HostName:assignmentMachine.ComputerName;
                             tablecell = SSCTableCell.CreateTextCell(machineName);
                             break;
                         case 1:
-                            tablecell = SSCTableCell.CreateTextCell(exectemp.MacAddress);
+                            tablecell = SSCTableCell.CreateTextCell(assignmentMachine.MacAddress);
                             break;
                         case 2:
-                            tablecell = SSCTableCell.CreateTextCell(exectemp.GroupName);
+                            tablecell = SSCTableCell.CreateTextCell(assignmentMachine.GroupName);
                             break;
                         case 3:
-                            tablecell = SSCTableCell.CreateTextCell(exectemp.Status);
+                            tablecell = SSCTableCell.CreateTextCell(assignmentMachine.Status);
                             break;
                         default:
                             break;
