@@ -174,11 +174,11 @@ namespace WebConsole.Dpm.WebPage
                     // Takes the previously saved table, records its page in oldnum and resets it
                     // to page 1. A failed fetch puts the recorded page back through the delegate's
                     // catch.
-                    SSCTableView templefileSystemTableView = CommonUtility.GetDetailTableView("filesystemtable");
-                    if (templefileSystemTableView != null)
+                    SSCTableView savedFileSystemTableView = CommonUtility.GetDetailTableView("filesystemtable");
+                    if (savedFileSystemTableView != null)
                     {
-                        oldnum = templefileSystemTableView.currentPage;
-                        templefileSystemTableView.currentPage = 1;
+                        oldnum = savedFileSystemTableView.currentPage;
+                        savedFileSystemTableView.currentPage = 1;
                     }
                     GetFileSystem(serializerData);
                     Response.Write(JsonSerializer.Instance.ToJson(serializerData));
