@@ -27,7 +27,7 @@ using WebConsole.Dpm.Business;
 
 namespace WebConsole.Dpm.Util
 {
-    // Util/SSCPage.2.cs is a partial part holding GetWebServerVersionString.
+    // Util/SSCPage.WebServerVersion.cs is a partial part holding GetWebServerVersionString.
     public partial class SSCPage : Page
     {
         /// <summary>
