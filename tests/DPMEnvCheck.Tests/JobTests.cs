@@ -74,7 +74,7 @@ namespace DPMEnvCheck.Tests
         }
 
         [Fact]
-        public void E1_FullCheckWritesEverySectionFromTheStandIns()
+        public void FullCheckWritesEverySectionFromTheStandIns()
         {
             string runDir = Path.Combine(Path.GetTempPath(), "dpmenvcheck-tests-e1");
             string console = Run(Start(runDir, "bash", "\"" + StartScript() + "\""), (p, line) => { });
@@ -113,7 +113,7 @@ namespace DPMEnvCheck.Tests
         }
 
         [Fact]
-        public void E2_CtrlCWritesTheFinishedSectionsAndTheCancelMessage()
+        public void CtrlCWritesTheFinishedSectionsAndTheCancelMessage()
         {
             // Ctrl+C is typed into a terminal: Mono raises Console.CancelKeyPress only when the
             // console is a terminal, so the start script runs under script(1)'s pseudo-terminal.

@@ -31,7 +31,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
 
     // W24: the detail of a computer, its menus and table; refresh gives the same data again.
     [Fact]
-    public void W24_ComputerDetailShowAndRefresh()
+    public void ComputerDetailShowAndRefresh()
     {
         Browser b = web.NewBrowserBehindCheck();
         Reply show = Post(b, Detail, "action=show&extensionData=" + Lab01);
@@ -47,7 +47,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
     // W25: a computer added in a group is stored there and listed by the group's page; the same
     // UUID and MAC again, or a read-only user, are refused.
     [Fact]
-    public void W25_AddComputerIsListedInItsGroup()
+    public void AddComputerIsListedInItsGroup()
     {
         Browser b = web.NewBrowserBehindCheck();
         Assert.Equal("Lab", Post(b, Setting, "action=add&GId=" + LabNode)["GroupName"]);
@@ -67,7 +67,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
     // W25: several new computers at once, named from their IP and MAC; an entry without its IP
     // refuses the whole batch.
     [Fact]
-    public void W25_AddSeveralNewComputers()
+    public void AddSeveralNewComputers()
     {
         Browser b = web.NewBrowserBehindCheck();
         string list = Ident(71) + ":192.168.1.71," + Ident(72) + ":192.168.1.72";
@@ -90,7 +90,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
     // reported deleted); the edit changes names, address, keys and network; editing is refused
     // while the computer executes a scenario.
     [Fact]
-    public void W26_EditComputer()
+    public void EditComputer()
     {
         Browser b = AdminWith("edit", 27);
         Reply form = Post(b, Setting, "action=edit&extensionData=" + Ident(27));
@@ -117,7 +117,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
 
     // W27: a deleted computer leaves the store, and its detail can no longer be read.
     [Fact]
-    public void W27_DeleteComputer()
+    public void DeleteComputer()
     {
         Browser b = AdminWith("del", 29);
         Assert.Equal(200, Post(b, Detail, "action=delete&extensionData=" + Ident(29)).Status);
@@ -129,7 +129,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
     // W28: a scenario assigned to two computers and run on both; one computer gets its detail,
     // several get defaults; a scenario that does not exist is refused.
     [Fact]
-    public void W28_AssignScenarioToComputersAndRunIt()
+    public void AssignScenarioToComputersAndRunIt()
     {
         Browser b = AdminWith("snr", 31, 32);
         const string page = "Resource/Computer/Action/AssignScenarioAction.aspx";
@@ -150,7 +150,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
     // W29: from the scenario side the dialog lists a group's computers and assigns the scenario to
     // the chosen ones; a submit without a computer is refused.
     [Fact]
-    public void W29_AssignScenarioFromScenario()
+    public void AssignScenarioFromScenario()
     {
         Browser b = AdminWith("from", 33, 34);
         const string page = "Resource/Scenario/Action/AssignScenarioFromScenarioAction.aspx";
@@ -169,7 +169,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
 
     // W30: one weekly power schedule set on two computers, then shown for one of them.
     [Fact]
-    public void W30_PowerSchedule()
+    public void PowerSchedule()
     {
         Browser b = AdminWith("pow", 35, 36);
         const string page = "Resource/Computer/Action/ComputerPowerScheduleAction.aspx";
@@ -197,7 +197,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
     [InlineData("DiskViewerAction", "action=show&showHide=false", "diskListTable", "Disk1|Disk2")]
     [InlineData("HotFixServicePackAction", "action=show", "hotfixtable", "KB5005565|KB5006670")]
     [InlineData("HotFixServicePackAction", "action=refresh", "apptable", "7-Zip|Office 2019")]
-    public void W31_W33_TablesOfComputer(string action, string form, string table, string firstColumn)
+    public void TablesOfComputer(string action, string form, string table, string firstColumn)
     {
         Browser b = web.NewBrowserBehindCheck();
         string page = "Resource/Computer/Action/" + action + ".aspx";
@@ -210,7 +210,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
 
     // W31: the type of the disks and their partitions; a hidden one shows only when asked for.
     [Fact]
-    public void W31_PartitionsHiddenUnlessAsked()
+    public void PartitionsHiddenUnlessAsked()
     {
         Browser b = web.NewBrowserBehindCheck();
         Reply visible = Post(b, "Resource/Computer/Action/DiskViewerAction.aspx", "action=show&showHide=false&extensionData=" + Lab01);
@@ -222,7 +222,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
 
     // W32: packages applied to a computer and the ones not yet applied.
     [Fact]
-    public void W32_PackagesOfComputer()
+    public void PackagesOfComputer()
     {
         Reply show = Post(web.NewBrowserBehindCheck(), "Resource/Computer/Action/ExecutePkgListAction.aspx", "action=show&extensionData=" + Lab01);
         List<string[]> rows = Rows(show["packagelisttable"]);
@@ -234,7 +234,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
     // W34: browse the drives and a folder of a computer, delete a file; deleting a file that is
     // not there is recorded as a failed file operation.
     [Fact]
-    public void W34_BrowseAndDeleteFiles()
+    public void BrowseAndDeleteFiles()
     {
         Browser b = web.NewBrowserBehindCheck();
         const string page = "Resource/Computer/Action/ComputerFileSystemAction.aspx";
@@ -257,7 +257,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
     // W35: copy a file of the manager's share to a computer, and copy and run one; a run file
     // named above its folder is refused.
     [Fact]
-    public void W35_CopyAndRunFiles()
+    public void CopyAndRunFiles()
     {
         Browser b = web.NewBrowserBehindCheck();
         Assert.Equal("pc-lab-01", Post(b, FileCopy, "extensionData=" + Lab01)["computerName"]);
@@ -273,7 +273,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
     // W36: a file uploaded to the web console, then copied from there to the computer; the same
     // name again is refused unless replacing is asked for.
     [Fact]
-    public void W36_UploadFileToComputer()
+    public void UploadFileToComputer()
     {
         Browser b = web.NewBrowserBehindCheck();
         const string view = "Resource/Computer/ComputerFileUpLoad.aspx";
@@ -290,7 +290,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
 
     // W36: a file uploaded for the computers is kept for them only: the site does not serve it.
     [Fact]
-    public void W36_UploadedFileIsNotServed()
+    public void UploadedFileIsNotServed()
     {
         Browser b = web.NewBrowserBehindCheck();
         Assert.Equal("OK", UploadAsForm(b, "Resource/Computer/ComputerFileUpLoad.aspx", "action=fileupload&extensionData=" + Lab01, "notes36.txt", "notes 36").Body);
@@ -302,7 +302,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
     // W37: the detail of each new (unregistered) computer, then both deleted; when none is left
     // the answer points at the computer group list. An identifier without its IP is refused.
     [Fact]
-    public void W37_NewComputers()
+    public void NewComputers()
     {
         Browser b = web.NewBrowserBehindCheck();
         const string page = "Resource/Computer/Action/NewComputerDetailAction.aspx";
@@ -325,7 +325,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
     // stays in force: with no licence registered it answers that the licence count is exceeded,
     // and nothing is imported. A line with a column missing, and a bad MAC address, are refused.
     [Fact]
-    public void W38_ImportComputersFromCsv()
+    public void ImportComputersFromCsv()
     {
         Browser b = web.NewBrowserBehindCheck();
         const string view = "Resource/View/ComputerInfoImport.aspx";

@@ -116,7 +116,7 @@ namespace GroupJobs
         // -2, no licence) the code fetches no counts and the table stays empty. Refresh sends only the
         // table; a request without an action answers nothing.
         [Fact]
-        public void W11_ManagerSummaryShowAndRefresh()
+        public void ManagerSummaryShowAndRefresh()
         {
             Browser browser = web.NewBrowserBehindCheck();
             Reply show = browser.Send(Pages.Summary, "action", "show", "id", Pages.Manager).Ok();
@@ -134,7 +134,7 @@ namespace GroupJobs
         // registered computer with its group path (the new one has none and is left out); a download
         // without a prepared export answers nothing.
         [Fact]
-        public void W12_ExportAllComputersToCsv()
+        public void ExportAllComputersToCsv()
         {
             Browser browser = web.NewBrowserBehindCheck();
             browser.Send(Pages.Summary, "action", "show", "id", Pages.Manager).Ok();
@@ -155,7 +155,7 @@ namespace GroupJobs
         // deleting a selection deletes the groups and, for the entry 00000011, the new computers.
         // Nothing selected is refused (7890).
         [Fact]
-        public void W13_GroupListAndDelete()
+        public void GroupListAndDelete()
         {
             Browser browser = web.NewBrowserBehindCheck();
             string a = browser.AddGroup(web, "List A"), b = browser.AddGroup(web, "List B");
@@ -182,7 +182,7 @@ namespace GroupJobs
         // sub-group and keeps its window; the new groups show in the list and the group tree. An edit
         // with an empty name is refused (7896).
         [Fact]
-        public void W14_AddGroupSubGroupAndEdit()
+        public void AddGroupSubGroupAndEdit()
         {
             Browser browser = web.NewBrowserBehindCheck();
             Assert.Contains("\"aumode\"", browser.Send(Pages.GroupSetting, "action", "adddirectgroup", "id", Pages.Node("00000001", "CGS")).Ok().Body);
@@ -224,7 +224,7 @@ namespace GroupJobs
         // network and auto-update tables; delay-load answers the sub-groups of a tree node. A group
         // that does not exist is answered with the server's error.
         [Fact]
-        public void W15_GroupViewShowRefreshDelayLoad()
+        public void GroupViewShowRefreshDelayLoad()
         {
             Browser browser = web.NewBrowserBehindCheck();
             string office = Pages.Node("1", "CG");
@@ -247,7 +247,7 @@ namespace GroupJobs
         // answer names the list node to open; the delete-error redraw lists what is left. Nothing
         // checked is refused (7890).
         [Fact]
-        public void W16_DeleteGroupsFromGroupView()
+        public void DeleteGroupsFromGroupView()
         {
             Browser browser = web.NewBrowserBehindCheck();
             string wing = browser.AddGroup(web, "Wing");
@@ -304,7 +304,7 @@ namespace GroupJobs
         // W16: the checked computers of a group's view are deleted and the table is drawn again, as is
         // the delete-error redraw. Nothing checked is refused (7890).
         [Fact]
-        public void W16_DeleteComputersFromGroupView()
+        public void DeleteComputersFromGroupView()
         {
             Browser browser = web.NewBrowserBehindCheck();
             string sales = Pages.Node("2", "CG");
@@ -319,7 +319,7 @@ namespace GroupJobs
         // W17: the move dialog's group tree; two computers move from the group's view to Lab and back,
         // one from its detail view. A move into the group it is in is refused.
         [Fact]
-        public void W17_MoveComputers()
+        public void MoveComputers()
         {
             Browser browser = web.NewBrowserBehindCheck();
             string toLab = Convert.ToBase64String(Encoding.ASCII.GetBytes("ComputerGroupTree_3_CG"));
@@ -345,7 +345,7 @@ namespace GroupJobs
         // W18: the checked computers are powered on and shut down from the group's view, one from its
         // detail view. Nothing checked is refused (7890).
         [Fact]
-        public void W18_PowerOnAndShutDown()
+        public void PowerOnAndShutDown()
         {
             Browser browser = web.NewBrowserBehindCheck();
             OnOffice(browser, "poweron", Pages.C1, Pages.C2).Ok();
@@ -363,7 +363,7 @@ namespace GroupJobs
         // cleared; the detail view stops a run and clears it; the assignment is dispatched (released).
         // Clearing errors where none is refused.
         [Fact]
-        public void W19_ExecuteStopAndClearScenario()
+        public void ExecuteStopAndClearScenario()
         {
             Browser browser = web.NewBrowserBehindCheck();
             Restore(browser);
@@ -396,7 +396,7 @@ namespace GroupJobs
         // W20: the batch dialog's title for an action, then power on, shut down, run, stop and dispatch
         // for the computers of the group. A read-only user is refused.
         [Fact]
-        public void W20_BatchOperationsOnGroup()
+        public void BatchOperationsOnGroup()
         {
             Browser browser = web.NewBrowserBehindCheck();
             Restore(browser);
@@ -425,7 +425,7 @@ namespace GroupJobs
         // computers of the one selected; submitting runs them. Neither computers nor group is refused
         // (7890).
         [Fact]
-        public void W21_ExecuteScenarioWithConfirmation()
+        public void ExecuteScenarioWithConfirmation()
         {
             Browser browser = web.NewBrowserBehindCheck();
             Restore(browser);
@@ -448,7 +448,7 @@ namespace GroupJobs
         // group's computers (one result each); applying a scenario answers the checked computers.
         // Nothing checked is refused (7890).
         [Fact]
-        public void W22_AutoUpdateNotifyAndApply()
+        public void AutoUpdateNotifyAndApply()
         {
             Browser browser = web.NewBrowserBehindCheck();
             Func<string[]> results = () => web.Store().Root.Element("AuLogs").Elements().Select(l => l.Field("Computer")).ToArray();
@@ -467,7 +467,7 @@ namespace GroupJobs
         // W23: the CSV of a group holds its computers; the export of a group that does not exist
         // answers the server's error when it is polled.
         [Fact]
-        public void W23_ExportGroupToCsv()
+        public void ExportGroupToCsv()
         {
             Browser browser = web.NewBrowserBehindCheck();
             string csv = browser.Export(Pages.GroupView, "id=" + Uri.EscapeDataString(Office));
@@ -491,7 +491,7 @@ namespace GroupJobs
         // W23: an export started again while the last one was never fetched gives the new
         // group's computers, not the last file.
         [Fact]
-        public void W23_ExportAgainGivesTheNewGroup()
+        public void ExportAgainGivesTheNewGroup()
         {
             Browser browser = web.NewBrowserBehindCheck();
             browser.Send(Pages.GroupView, "action", "PrepareExportData", "id", Office).Ok();

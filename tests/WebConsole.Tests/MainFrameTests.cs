@@ -39,7 +39,7 @@ public class MainFrameTests : IClassFixture<WebConsoleFixture>
     // W5: the main page carries its texts (global resources) and the top frame the product's
     // version and the body frame; an expired trial opens Management, and TopAction switches.
     [Fact]
-    public void W5_MainFrameOpensAndSwitchesPerspective()
+    public void MainFrameOpensAndSwitchesPerspective()
     {
         Browser browser = web.NewBrowserBehindCheck();
         Reply main = browser.Get(MainPage);
@@ -62,7 +62,7 @@ public class MainFrameTests : IClassFixture<WebConsoleFixture>
     [InlineData("power", "Management", "50000000", "")]
     [InlineData("admin", "Resource", "00000001", "")]
     [InlineData("admin", "Monitor", "40000000", "")]
-    public void W6_TreeOfEachPerspective(string user, string perspective, string rootId, string children)
+    public void TreeOfEachPerspective(string user, string perspective, string rootId, string children)
     {
         Browser browser = web.NewBrowserBehindCheck(user);
         browser.Post(TopAction, "PerspectiveName=" + perspective, MainPage);
@@ -83,7 +83,7 @@ public class MainFrameTests : IClassFixture<WebConsoleFixture>
     [InlineData("Management", "50000001", "UserList", "userListtable", 3)]
     [InlineData("Resource", "00000001", "ManagerSummary", "summarytable", 0)]
     [InlineData("Monitor", "40000000", "MonitorSummary", "functionlisttable", 5)]
-    public void W7_DetailPaneOfEachNodeKind(string perspective, string id, string page, string table, int rows)
+    public void DetailPaneOfEachNodeKind(string perspective, string id, string page, string table, int rows)
     {
         Browser browser = web.NewBrowserBehindCheck();
         browser.Post(TopAction, "PerspectiveName=" + perspective, MainPage);
@@ -102,7 +102,7 @@ public class MainFrameTests : IClassFixture<WebConsoleFixture>
     // W8: the user list's table (admin, power, reader) paged two rows a page, then sorted by name
     // descending, from the table the detail pane keeps.
     [Fact]
-    public void W8_TablePagesAndSorts()
+    public void TablePagesAndSorts()
     {
         Browser browser = web.NewBrowserBehindCheck();
         browser.Post(BodyAction, "action=RefreshTree", MainPage);
@@ -120,7 +120,7 @@ public class MainFrameTests : IClassFixture<WebConsoleFixture>
 
     // W9: the manager's share as the stand-in keeps it: a drive's folders, a folder's files.
     [Fact]
-    public void W9_FolderTreeOfTheShare()
+    public void FolderTreeOfTheShare()
     {
         Browser browser = web.NewBrowserBehindCheck();
         string[] files = web.Store().Root.Element("Shares").Elements("Entry")
@@ -148,7 +148,7 @@ public class MainFrameTests : IClassFixture<WebConsoleFixture>
     [Theory]
     [InlineData("admin", 200, null)]
     [InlineData("wrong", 500, "7909")]
-    public void W10_AdminPasswordConfirmation(string password, int status, string errorCode)
+    public void AdminPasswordConfirmation(string password, int status, string errorCode)
     {
         Browser browser = web.NewBrowserBehindCheck();
         Reply reply = browser.Post("Common/GuardParameterAction/CheckGuardParameterAction.aspx", "action=submit&password=" + password, MainPage);

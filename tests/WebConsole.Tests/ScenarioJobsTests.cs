@@ -44,7 +44,7 @@ public class ScenarioJobsTests : IClassFixture<WebConsoleFixture>
     // W39: the scenario groups below the root are listed; two chosen ones are deleted together.
     // Deleting with nothing chosen deletes nothing.
     [Fact]
-    public void W39_ListAndDeleteScenarioGroups()
+    public void ListAndDeleteScenarioGroups()
     {
         Browser b = Console("Resource", GroupList);
         string a = AddGroup(b, "0", "W39-a"), c = AddGroup(b, "0", "W39-b");
@@ -65,7 +65,7 @@ public class ScenarioJobsTests : IClassFixture<WebConsoleFixture>
     // W40: a group is added at the top and one below it; one is renamed. A name its parent
     // already holds is refused by the server and the store keeps one group of that name.
     [Fact]
-    public void W40_AddAndEditScenarioGroups()
+    public void AddAndEditScenarioGroups()
     {
         Browser b = Console("Resource", GroupSetting);
         Reply dialog = Ok(b.Post(GroupSetting, "action=addScenarioGroup&id=" + Node("00000002", "SGS") + "&parentName=Root", "Default.aspx"));
@@ -88,7 +88,7 @@ public class ScenarioJobsTests : IClassFixture<WebConsoleFixture>
     // sub-group (moving them to the group they are in is refused), are deleted there, and the
     // sub-groups and the group itself are deleted.
     [Fact]
-    public void W41_ScenarioGroupDetailMovesAndDeletes()
+    public void ScenarioGroupDetailMovesAndDeletes()
     {
         Browser b = Console("Resource", GroupDetail);
         string g = AddGroup(b, "0", "W41"), s1 = AddGroup(b, g, "W41-s1"), s2 = AddGroup(b, g, "W41-s2");
@@ -121,7 +121,7 @@ public class ScenarioJobsTests : IClassFixture<WebConsoleFixture>
     // W41's move dialog: the source group it names is the group the scenarios leave, and the
     // move posted with it takes them to the chosen group.
     [Fact]
-    public void W41_MoveDialogNamesTheSourceGroup()
+    public void MoveDialogNamesTheSourceGroup()
     {
         Browser b = Console("Resource", GroupDetail);
         string g = AddGroup(b, "0", "MoveDialog"), s1 = AddGroup(b, g, "MoveDialog-s1");
@@ -139,7 +139,7 @@ public class ScenarioJobsTests : IClassFixture<WebConsoleFixture>
     // the same through the edit dialog and the detail. A name already used and an empty name are
     // refused.
     [Fact]
-    public void W42_CreateCopyEditScenario()
+    public void CreateCopyEditScenario()
     {
         Browser b = Console("Resource", Setting);
         Reply dialog = Ok(b.Post(Setting, "action=addscenario&id=" + Node("1", "SG") + "&scenarioGroupName=Deploy", "Default.aspx"));
@@ -188,7 +188,7 @@ public class ScenarioJobsTests : IClassFixture<WebConsoleFixture>
     // added) and two disks go to the server and come back through the edit dialog; the seed's
     // backup scenario, whose disk is given by its number alone, opens in the dialog too.
     [Fact]
-    public void W42_BackupScenarioComesBackThroughTheEditDialog()
+    public void BackupScenarioComesBackThroughTheEditDialog()
     {
         Browser b = Console("Resource", Setting);
         AddScenario(b, "2", "W42-bk", "&SetSelectBackupRestoreAllowed=1&selectbackuprestore=0&backupimagefile=" + Uri.EscapeDataString(@"C:\Deploy\Image\w42.lbr")
@@ -210,7 +210,7 @@ public class ScenarioJobsTests : IClassFixture<WebConsoleFixture>
     // W43: a scenario's detail lists the two computers it is assigned to; it moves to another group
     // (moving it to its own group is refused) and is deleted there, which unassigns the computers.
     [Fact]
-    public void W43_ScenarioDetailMoveAndDelete()
+    public void ScenarioDetailMoveAndDelete()
     {
         Browser b = Console("Resource", Detail);
         AddScenario(b, "2", "W43", "");
@@ -243,7 +243,7 @@ public class ScenarioJobsTests : IClassFixture<WebConsoleFixture>
     // confirmation of the group, which refuses a request naming no group); both show in the
     // execution list, the error filter shows neither, and the results list shows their starts.
     [Fact]
-    public void W44_ExecutedScenariosShowInTheExecutionList()
+    public void ExecutedScenariosShowInTheExecutionList()
     {
         Browser b = Console("Monitor", ExecuteList);
         Reply noGroup = b.Post(ExecuteConfirm, "action=submit&parentID=" + Node("1", "CG") + "&networkReflect=DirectCMPReflect", "Default.aspx");
@@ -275,7 +275,7 @@ public class ScenarioJobsTests : IClassFixture<WebConsoleFixture>
     // W45: the results list shows the logs, exports them as CSV once the export is ready, opens a
     // logged computer's group node, and deletes the logs all.
     [Fact]
-    public void W45_ExecutionResultsListExportDelete()
+    public void ExecutionResultsListExportDelete()
     {
         Browser b = Console("Monitor", ResultList);
         Reply list = Ok(b.Post(ResultList, "action=show&id=40000002", "Default.aspx"));
@@ -307,7 +307,7 @@ public class ScenarioJobsTests : IClassFixture<WebConsoleFixture>
     // W46: a restore whose image is missing fails at once; the error detail of that computer
     // shows the server's error code, message and detail. A computer without an error shows none.
     [Fact]
-    public void W46_ScenarioExecutionErrorDetail()
+    public void ScenarioExecutionErrorDetail()
     {
         Browser b = Console("Monitor", ErrorDetail);
         try
@@ -329,7 +329,7 @@ public class ScenarioJobsTests : IClassFixture<WebConsoleFixture>
     // W47: the monitor summary lists the five monitoring functions; the monitor tree shows its
     // root only, as the expired trial lets it. An unknown action writes nothing.
     [Fact]
-    public void W47_MonitorSummary()
+    public void MonitorSummary()
     {
         Browser b = Console("Monitor", Summary);
         Reply tree = Ok(b.Post("Common/MainPage/BodyAction.aspx", "action=RefreshTree", "Default.aspx"));
@@ -347,7 +347,7 @@ public class ScenarioJobsTests : IClassFixture<WebConsoleFixture>
     // on both, watched (its start time shows while it runs) and stopped on both. Starting a
     // scenario no computer is assigned is refused.
     [Fact]
-    public void W48_StartWatchStopBackupRestore()
+    public void StartWatchStopBackupRestore()
     {
         Browser b = Console("Monitor", BackupRestore);
         Assign(b, Office02, "Backup-Office");
@@ -380,7 +380,7 @@ public class ScenarioJobsTests : IClassFixture<WebConsoleFixture>
     // W49: the scenario status of stopped and failed computers is cleared by the kinds ticked; a
     // submit with nothing ticked clears nothing.
     [Fact]
-    public void W49_ClearScenarioStatus()
+    public void ClearScenarioStatus()
     {
         Browser b = Console("Monitor", ClearStatus);
         try

@@ -22,7 +22,7 @@ public class StartAndLogOnTests : IClassFixture<WebConsoleFixture>
     // W0: the application starts (Global), the log-in page opens with the resources its script
     // reads, and the main page sends a browser without log-on to the log-in page.
     [Fact]
-    public void W0_LogInPageOpensAndMainPageWantsLogOn()
+    public void LogInPageOpensAndMainPageWantsLogOn()
     {
         Browser browser = web.NewBrowser();
         Reply login = browser.Get(LogInPage);
@@ -40,7 +40,7 @@ public class StartAndLogOnTests : IClassFixture<WebConsoleFixture>
     [Theory]
     [InlineData("admin", "7908")]
     [InlineData("wrong", "7878")]
-    public void W1_LogOnIsRefused(string password, string errorCode)
+    public void LogOnIsRefused(string password, string errorCode)
     {
         Browser browser = web.NewBrowser();
         browser.Get(LogInPage);
@@ -54,7 +54,7 @@ public class StartAndLogOnTests : IClassFixture<WebConsoleFixture>
     // W2: taking over a session follows a log-on that found the user logged on elsewhere; after
     // the refused log-on the session holds no user, so listing the logged-on users is refused.
     [Fact]
-    public void W2_TakeOverAfterRefusedLogOnIsRefused()
+    public void TakeOverAfterRefusedLogOnIsRefused()
     {
         Browser browser = web.NewBrowser();
         browser.Get(LogInPage);
@@ -66,7 +66,7 @@ public class StartAndLogOnTests : IClassFixture<WebConsoleFixture>
 
     // W3: log-out (from a browser form) ends the session and answers the log-in page's URL.
     [Fact]
-    public void W3_LogOutAnswersTheLogInUrl()
+    public void LogOutAnswersTheLogInUrl()
     {
         Browser browser = web.NewBrowser();
         browser.Get(LogInPage);
@@ -80,7 +80,7 @@ public class StartAndLogOnTests : IClassFixture<WebConsoleFixture>
     [Theory]
     [InlineData("-540", 200, "")]
     [InlineData("x", 500, "Common_Login_Action_inittimezone")]
-    public void W4_TimeZoneOffsetFromLogInPage(string offset, int status, string body)
+    public void TimeZoneOffsetFromLogInPage(string offset, int status, string body)
     {
         Browser browser = web.NewBrowser();
         browser.Get(LogInPage);

@@ -42,7 +42,7 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
     // file-operation results with their CSV (a file copied and run shows its type and a Detail
     // link); a result detail asked without its index is refused.
     [Fact]
-    public void W50_ImageAndPackageStore()
+    public void ImageAndPackageStore()
     {
         Browser browser = web.NewBrowserBehindCheck();
         const string list = "Resource/View/Action/PackageListAction.aspx";
@@ -94,7 +94,7 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
     // out of range is replaced by the default), the auto-update control's lists and deleting the
     // results.
     [Fact]
-    public void W51_AutoUpdateResults()
+    public void AutoUpdateResults()
     {
         Browser browser = web.NewBrowserBehindCheck();
         const string view = "Resource/View/Action/AutoUpdateResultViewAction.aspx";
@@ -125,7 +125,7 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
     // repeated ID is refused) added, edited, shown and deleted, the download settings, the guard
     // parameters and the manager server detail of this web site.
     [Fact]
-    public void W52_ManagerSettings()
+    public void ManagerSettings()
     {
         Browser browser = web.NewBrowserBehindCheck();
         const string detail = "Resource/Manager/Action/DetailSettingAction.aspx";
@@ -181,7 +181,7 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
     // W52: saving the detail settings with the backup folder inside the image folder is refused,
     // as the folder check refuses it, and the folders stay as stored.
     [Fact]
-    public void W52_BackupFolderInsideImageFolderIsNotSaved()
+    public void BackupFolderInsideImageFolderIsNotSaved()
     {
         Browser browser = web.NewBrowserBehindCheck();
         const string detail = "Resource/Manager/Action/DetailSettingAction.aspx";
@@ -198,7 +198,7 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
     // the added user logs on behind the check and changes its own password and notice setting; a
     // read-only user is refused the user list.
     [Fact]
-    public void W53_Users()
+    public void Users()
     {
         Browser admin = web.NewBrowserBehindCheck();
         const string setting = "Management/User/Action/UserSettingAction.aspx";
@@ -229,7 +229,7 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
     // W53, the password change of an LDAP account: the console refuses it (7865) and the account
     // keeps its password.
     [Fact]
-    public void W53_LdapAccountPasswordChangeIsRefused()
+    public void LdapAccountPasswordChangeIsRefused()
     {
         Reply reply = web.NewBrowserBehindCheck("ldap").Post("Management/User/Action/ChangePasswordAction.aspx",
             "action=submit&changepasswordcheckbox=change&oldpassword=pw&newpassword=pw2&shownoticecheckbox=show", Main);
@@ -241,7 +241,7 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
     // by the console first), deleting one answers the still empty list, and log-on still meets the
     // trial check.
     [Fact]
-    public void W54_LicencesAreRefused()
+    public void LicencesAreRefused()
     {
         Browser browser = web.NewBrowserBehindCheck();
         const string list = "Management/License/Action/LicenseListAction.aspx";
@@ -262,7 +262,7 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
     // the 500 page shows that error with the export link, and the export hands over the error's
     // detail as CSV.
     [Fact]
-    public void W55_ErrorPagesAndErrorDetailExport()
+    public void ErrorPagesAndErrorDetailExport()
     {
         Browser browser = web.NewBrowserBehindCheck();
         foreach (string code in new[] { "401", "403", "404" })
