@@ -7,7 +7,7 @@ using Xunit;
 namespace CaltetixDpmLibAPI.Tests
 {
     /// <summary>
-    /// The LibAPI jobs L1-L18, each a session posting the binary requests through the handler, the
+    /// The LibAPI jobs, each a session posting the binary requests through the handler, the
     /// core and the management-server stand-in, and the handler's error paths. The computers,
     /// groups and scenarios are the stand-in's data file (stubs/DpmServer/dpmserver.xml); each
     /// test changes only objects no other test reads.

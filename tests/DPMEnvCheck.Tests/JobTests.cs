@@ -8,7 +8,7 @@ using Xunit;
 
 namespace DPMEnvCheck.Tests
 {
-    // The jobs E1 and E2 as the program runs them: stubs/EnvCheck/run-envcheck.sh prepares the
+    // The two jobs as the program runs them: stubs/EnvCheck/run-envcheck.sh prepares the
     // stand-ins (PostgreSQL, ODBC, registry, netsh, DHCP probe, services, managed machine) and
     // runs `mono DPMEnvCheck.exe`. Both share PostgreSQL and the listener port, so they are in
     // one class and run one after the other.

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace DPMWinPEDesktop.Tests
 {
-    // P1-P5: the program under Xvfb (run-winpe.sh) against its stand-ins, one run per job.
+    // The program under Xvfb (run-winpe.sh) against its stand-ins, one run per job.
     public class JobTests
     {
         [Theory]

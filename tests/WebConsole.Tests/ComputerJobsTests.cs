@@ -1,4 +1,4 @@
-// Jobs W24-W38 of the web console (a computer's pages and their actions) through HTTP, from behind
+// Jobs of the web console on a computer's pages and their actions, through HTTP, from behind
 // the trial check, against the management-server stand-in; each asserts on the JSON the action
 // builds and on the stand-in's store afterwards. Tests share one store, so each one uses computers
 // of its own (added through the console) or seeded records no other test here changes.
@@ -29,7 +29,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
         this.web = web;
     }
 
-    // W24: the detail of a computer, its menus and table; refresh gives the same data again.
+    // The detail of a computer, its menus and table; refresh gives the same data again.
     [Fact]
     public void ComputerDetailShowAndRefresh()
     {
@@ -44,7 +44,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
         Assert.Equal("7890", Post(b, Detail, "action=refresh").ErrorCode);
     }
 
-    // W25: a computer added in a group is stored there and listed by the group's page; the same
+    // A computer added in a group is stored there and listed by the group's page; the same
     // UUID and MAC again, or a read-only user, are refused.
     [Fact]
     public void AddComputerIsListedInItsGroup()
@@ -64,7 +64,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
         Assert.Null(Computer("ro-26"));
     }
 
-    // W25: several new computers at once, named from their IP and MAC; an entry without its IP
+    // Several new computers at once, named from their IP and MAC; an entry without its IP
     // refuses the whole batch.
     [Fact]
     public void AddSeveralNewComputers()
@@ -86,7 +86,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
         Assert.Equal("3", (string)Computer("PC-192_168_1_72(00-16-3E-00-01-72)", "Host").Attribute("Group"));
     }
 
-    // W26: the edit form starts from the stored computer (pc-lab-01's kernel K1 is listed, not
+    // The edit form starts from the stored computer (pc-lab-01's kernel K1 is listed, not
     // reported deleted); the edit changes names, address, keys and network; editing is refused
     // while the computer executes a scenario.
     [Fact]
@@ -115,7 +115,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
         Assert.Equal("Error: edit machine.", Message(refused));
     }
 
-    // W27: a deleted computer leaves the store, and its detail can no longer be read.
+    // A deleted computer leaves the store, and its detail can no longer be read.
     [Fact]
     public void DeleteComputer()
     {
@@ -126,7 +126,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
         Assert.Equal("7890", Post(b, Detail, "action=delete").ErrorCode);
     }
 
-    // W28: a scenario assigned to two computers and run on both; one computer gets its detail,
+    // A scenario assigned to two computers and run on both; one computer gets its detail,
     // several get defaults; a scenario that does not exist is refused.
     [Fact]
     public void AssignScenarioToComputersAndRunIt()
@@ -147,7 +147,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
         }
     }
 
-    // W29: from the scenario side the dialog lists a group's computers and assigns the scenario to
+    // From the scenario side the dialog lists a group's computers and assigns the scenario to
     // the chosen ones; a submit without a computer is refused.
     [Fact]
     public void AssignScenarioFromScenario()
@@ -167,7 +167,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
         Assert.Equal("7890", Post(b, page, "action=submit_assign&scenario=Backup-Office").ErrorCode);
     }
 
-    // W30: one weekly power schedule set on two computers, then shown for one of them.
+    // One weekly power schedule set on two computers, then shown for one of them.
     [Fact]
     public void PowerSchedule()
     {
@@ -191,7 +191,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
         Assert.Equal("7890", Post(b, page, "action=submit_powerschedule").ErrorCode);
     }
 
-    // W31, W33: the disks, hot-fixes and applications the store holds for a computer, in the table
+    // The disks, hot-fixes and applications the store holds for a computer, in the table
     // each page builds; the hot-fix page refuses a request naming no computer.
     [Theory]
     [InlineData("DiskViewerAction", "action=show&showHide=false", "diskListTable", "Disk1|Disk2")]
@@ -208,7 +208,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
         }
     }
 
-    // W31: the type of the disks and their partitions; a hidden one shows only when asked for.
+    // The type of the disks and their partitions; a hidden one shows only when asked for.
     [Fact]
     public void PartitionsHiddenUnlessAsked()
     {
@@ -220,7 +220,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
         Assert.Equal(4, Rows(all["partitionListTable"]).Count);
     }
 
-    // W32: packages applied to a computer and the ones not yet applied.
+    // Packages applied to a computer and the ones not yet applied.
     [Fact]
     public void PackagesOfComputer()
     {
@@ -231,7 +231,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
         Assert.Equal("7890", Post(web.NewBrowserBehindCheck(), "Resource/Computer/Action/ExecutePkgListAction.aspx", "action=refresh").ErrorCode);
     }
 
-    // W34: browse the drives and a folder of a computer, delete a file; deleting a file that is
+    // Browse the drives and a folder of a computer, delete a file; deleting a file that is
     // not there is recorded as a failed file operation.
     [Fact]
     public void BrowseAndDeleteFiles()
@@ -254,7 +254,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
         Assert.Contains(web.Store().Descendants("FileLogs").Elements(), l => ((string)l.Attribute("CmdLine")).Contains("none.log") && (string)l.Attribute("ErrorCode") == "1");
     }
 
-    // W35: copy a file of the manager's share to a computer, and copy and run one; a run file
+    // Copy a file of the manager's share to a computer, and copy and run one; a run file
     // named above its folder is refused.
     [Fact]
     public void CopyAndRunFiles()
@@ -270,7 +270,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
         Assert.Contains(web.Store().Descendants("FileLogs").Elements(), l => ((string)l.Attribute("Result")).EndsWith("executed C:\\temp\\setup.exe /S"));
     }
 
-    // W36: a file uploaded to the web console, then copied from there to the computer; the same
+    // A file uploaded to the web console, then copied from there to the computer; the same
     // name again is refused unless replacing is asked for.
     [Fact]
     public void UploadFileToComputer()
@@ -288,7 +288,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
         Assert.Contains(web.Store().Descendants("File"), f => (string)f.Attribute("Path") == "C:\\temp\\tool36.bat" && (string)f.Attribute("Size") == "13");
     }
 
-    // W36: a file uploaded for the computers is kept for them only: the site does not serve it.
+    // A file uploaded for the computers is kept for them only: the site does not serve it.
     [Fact]
     public void UploadedFileIsNotServed()
     {
@@ -299,7 +299,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
         Assert.DoesNotContain("notes 36", served.Body);
     }
 
-    // W37: the detail of each new (unregistered) computer, then both deleted; when none is left
+    // The detail of each new (unregistered) computer, then both deleted; when none is left
     // the answer points at the computer group list. An identifier without its IP is refused.
     [Fact]
     public void NewComputers()
@@ -321,7 +321,7 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
         Assert.DoesNotContain(web.Store().Descendants("Computer"), c => (string)c.Attribute("Group") == "-1");
     }
 
-    // W38: a CSV file of two computers passes the file checks and meets the licence check, which
+    // A CSV file of two computers passes the file checks and meets the licence check, which
     // stays in force: with no licence registered it answers that the licence count is exceeded,
     // and nothing is imported. A line with a column missing, and a bad MAC address, are refused.
     [Fact]

@@ -1,9 +1,9 @@
-// Jobs W11-W23 of the web console through HTTP behind the trial check (which stays in force): the
+// Jobs of the web console through HTTP behind the trial check (which stays in force): the
 // manager summary and its CSV export, the group list, the group setting form, a group's view with
 // its computers and sub-groups, and the operations on them, against the management-server
 // stand-in. GroupJobsTests changes only groups it adds itself and the new computer;
 // GroupComputerJobsTests, on a store of its own, acts on the computers: each test leaves the two
-// in Office in their group with their scenarios and no run state; W16 deletes the other two.
+// in Office in their group with their scenarios and no run state; one test deletes the other two.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -112,7 +112,7 @@ namespace GroupJobs
             this.web = web;
         }
 
-        // W11: the summary answers its table and menu; behind the trial check (the stand-in answers
+        // The summary answers its table and menu; behind the trial check (the stand-in answers
         // -2, no licence) the code fetches no counts and the table stays empty. Refresh sends only the
         // table; a request without an action answers nothing.
         [Fact]
@@ -130,7 +130,7 @@ namespace GroupJobs
             Assert.Equal("", browser.Send(Pages.Summary, "id", "x").Ok().Body);
         }
 
-        // W12: from the summary (its menu offers the export), the CSV of all computers lists every
+        // From the summary (its menu offers the export), the CSV of all computers lists every
         // registered computer with its group path (the new one has none and is left out); a download
         // without a prepared export answers nothing.
         [Fact]
@@ -151,7 +151,7 @@ namespace GroupJobs
             Assert.Equal("", browser.Send(Pages.Summary, "action", "ComputerInfoExport").Ok().Body);
         }
 
-        // W13 (issue 22 item 2): the list holds the groups below the root and the new-computer entry;
+        // The list holds the groups below the root and the new-computer entry;
         // deleting a selection deletes the groups and, for the entry 00000011, the new computers.
         // Nothing selected is refused (7890).
         [Fact]
@@ -177,7 +177,7 @@ namespace GroupJobs
             Assert.Equal(deleted.Rows("grouplisttable"), browser.Send(Pages.GroupList, "action", "getdelerrorgroups", "id", list).Ok().Rows("grouplisttable"));
         }
 
-        // W14 (issue 22 item 3): a group is added below the root with network and an auto-update time
+        // A group is added below the root with network and an auto-update time
         // window, a sub-group below it is offered the parent's settings, and an edit renames the
         // sub-group and keeps its window; the new groups show in the list and the group tree. An edit
         // with an empty name is refused (7896).
@@ -220,7 +220,7 @@ namespace GroupJobs
             Assert.Contains("\"text\":\"Room 2\"", browser.Send(Pages.GroupView, "action", "delayLoad", "id", Pages.Node(floorId, "CG")).Ok().Body);
         }
 
-        // W15: a group's view holds its data, its sub-groups and its computers; refresh adds the
+        // A group's view holds its data, its sub-groups and its computers; refresh adds the
         // network and auto-update tables; delay-load answers the sub-groups of a tree node. A group
         // that does not exist is answered with the server's error.
         [Fact]
@@ -243,7 +243,7 @@ namespace GroupJobs
             Assert.Equal("group 999 not found", browser.Send(Pages.GroupView, "action", "show", "id", Pages.Node("999", "CG")).Error());
         }
 
-        // W16: from a group's view its checked sub-groups are deleted, then the group itself, and the
+        // From a group's view its checked sub-groups are deleted, then the group itself, and the
         // answer names the list node to open; the delete-error redraw lists what is left. Nothing
         // checked is refused (7890).
         [Fact]
@@ -301,7 +301,7 @@ namespace GroupJobs
             Assign(browser, "Deploy-Win10", Pages.C2);
         }
 
-        // W16: the checked computers of a group's view are deleted and the table is drawn again, as is
+        // The checked computers of a group's view are deleted and the table is drawn again, as is
         // the delete-error redraw. Nothing checked is refused (7890).
         [Fact]
         public void DeleteComputersFromGroupView()
@@ -316,7 +316,7 @@ namespace GroupJobs
             Assert.Empty(browser.Send(Pages.GroupView, "action", "getdeleteerrormachines", "id", sales).Ok().Rows("machinelisttable"));
         }
 
-        // W17: the move dialog's group tree; two computers move from the group's view to Lab and back,
+        // The move dialog's group tree; two computers move from the group's view to Lab and back,
         // one from its detail view. A move into the group it is in is refused.
         [Fact]
         public void MoveComputers()
@@ -342,7 +342,7 @@ namespace GroupJobs
             Assert.Equal("1", web.Computer(Pages.C1).Field("Group"));
         }
 
-        // W18: the checked computers are powered on and shut down from the group's view, one from its
+        // The checked computers are powered on and shut down from the group's view, one from its
         // detail view. Nothing checked is refused (7890).
         [Fact]
         public void PowerOnAndShutDown()
@@ -358,7 +358,7 @@ namespace GroupJobs
             Assert.Equal("0", web.Computer(Pages.C1).Field("Power"));
         }
 
-        // W19, W15: the assigned scenarios of two computers run and stop (the group's view shows each
+        // The assigned scenarios of two computers run and stop (the group's view shows each
         // status) and have the interrupt cleared; a scenario error (a restore whose image is missing) is
         // cleared; the detail view stops a run and clears it; the assignment is dispatched (released).
         // Clearing errors where none is refused.
@@ -393,7 +393,7 @@ namespace GroupJobs
             Restore(browser);
         }
 
-        // W20: the batch dialog's title for an action, then power on, shut down, run, stop and dispatch
+        // The batch dialog's title for an action, then power on, shut down, run, stop and dispatch
         // for the computers of the group. A read-only user is refused.
         [Fact]
         public void BatchOperationsOnGroup()
@@ -421,7 +421,7 @@ namespace GroupJobs
             Restore(browser);
         }
 
-        // W21: the confirmation of two chosen computers offers both assigned scenarios with the
+        // The confirmation of two chosen computers offers both assigned scenarios with the
         // computers of the one selected; submitting runs them. Neither computers nor group is refused
         // (7890).
         [Fact]
@@ -444,7 +444,7 @@ namespace GroupJobs
             Restore(browser);
         }
 
-        // W22: the auto-update notice goes to the checked computers and, from the batch dialog, to the
+        // The auto-update notice goes to the checked computers and, from the batch dialog, to the
         // group's computers (one result each); applying a scenario answers the checked computers.
         // Nothing checked is refused (7890).
         [Fact]
@@ -464,7 +464,7 @@ namespace GroupJobs
             Assert.Equal(Pages.C1 + "," + Pages.C2, OnOffice(browser, "applysnr", Pages.C1, Pages.C2).Ok()["uuidMac"]);
         }
 
-        // W23: the CSV of a group holds its computers; the export of a group that does not exist
+        // The CSV of a group holds its computers; the export of a group that does not exist
         // answers the server's error when it is polled.
         [Fact]
         public void ExportGroupToCsv()
@@ -488,7 +488,7 @@ namespace GroupJobs
             Assert.Equal("group 999 not found", poll.Error());
         }
 
-        // W23: an export started again while the last one was never fetched gives the new
+        // An export started again while the last one was never fetched gives the new
         // group's computers, not the last file.
         [Fact]
         public void ExportAgainGivesTheNewGroup()

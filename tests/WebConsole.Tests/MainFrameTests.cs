@@ -1,4 +1,4 @@
-// Jobs W5-W10 of the web console behind the trial check (WebConsoleFixture.NewBrowserBehindCheck),
+// Jobs of the web console behind the trial check (WebConsoleFixture.NewBrowserBehindCheck),
 // as the main page's frames and script run them: main frame and perspectives, tree, detail pane,
 // table paging and sorting, the share's folder tree and the admin-password confirmation. The
 // trial check stays in force and answers expired, so the console opens the Management perspective
@@ -36,7 +36,7 @@ public class MainFrameTests : IClassFixture<WebConsoleFixture>
         return ((object[])Dict(table["tableModel"])["rows"]).Select(r => (string)Dict(r)["rowId"]).ToArray();
     }
 
-    // W5: the main page carries its texts (global resources) and the top frame the product's
+    // The main page carries its texts (global resources) and the top frame the product's
     // version and the body frame; an expired trial opens Management, and TopAction switches.
     [Fact]
     public void MainFrameOpensAndSwitchesPerspective()
@@ -56,7 +56,7 @@ public class MainFrameTests : IClassFixture<WebConsoleFixture>
         Assert.Equal("40000000", Root(browser.Post(BodyAction, "action=RefreshTree", MainPage))["id"]);
     }
 
-    // W6: each perspective's tree, refreshed for the user; user management is the administrator's.
+    // Each perspective's tree, refreshed for the user; user management is the administrator's.
     [Theory]
     [InlineData("admin", "Management", "50000000", "50000001")]
     [InlineData("power", "Management", "50000000", "")]
@@ -77,7 +77,7 @@ public class MainFrameTests : IClassFixture<WebConsoleFixture>
         Assert.Equal(children, string.Join(",", ((object[])sub["subTree"]).Select(c => Dict(c)["id"])));
     }
 
-    // W7: a node opens its detail page, and its action (same request, action=show) the pane's data.
+    // A node opens its detail page, and its action (same request, action=show) the pane's data.
     [Theory]
     [InlineData("Management", "50000000", "ManagementDetail", "functionlisttable", 1)]
     [InlineData("Management", "50000001", "UserList", "userListtable", 3)]
@@ -99,7 +99,7 @@ public class MainFrameTests : IClassFixture<WebConsoleFixture>
         Assert.Equal(id, Dict(((object[])Dict(data["nodepath"])["menuitems"]).Last())["action"]);
     }
 
-    // W8: the user list's table (admin, power, reader) paged two rows a page, then sorted by name
+    // The user list's table (admin, power, reader) paged two rows a page, then sorted by name
     // descending, from the table the detail pane keeps.
     [Fact]
     public void TablePagesAndSorts()
@@ -118,7 +118,7 @@ public class MainFrameTests : IClassFixture<WebConsoleFixture>
         Assert.Equal(new[] { "reader", "power" }, RowIds(sorted));
     }
 
-    // W9: the manager's share as the stand-in keeps it: a drive's folders, a folder's files.
+    // The manager's share as the stand-in keeps it: a drive's folders, a folder's files.
     [Fact]
     public void FolderTreeOfTheShare()
     {
@@ -143,7 +143,7 @@ public class MainFrameTests : IClassFixture<WebConsoleFixture>
         return ((object[])Dict(folderTree["foldertree"])["nodes"]).Select(n => Dict(n).TryGetValue("text", out text) ? (string)text : null).ToArray();
     }
 
-    // W10: the logged-on administrator's password confirms a guarded operation; a wrong one is
+    // The logged-on administrator's password confirms a guarded operation; a wrong one is
     // refused with 7909.
     [Theory]
     [InlineData("admin", 200, null)]

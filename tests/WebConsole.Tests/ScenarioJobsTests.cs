@@ -1,4 +1,4 @@
-// Jobs W39-W49 of the web console (scenario groups, scenarios, executions, monitoring) through
+// Jobs of the web console (scenario groups, scenarios, executions, monitoring) through
 // HTTP behind the trial check, against the management-server stand-in: each test loads the main
 // page, opens its perspective and the job's view page, posts the fields that page's form sends to
 // its action, and checks the JSON or file the action builds and what the stand-in's store holds
@@ -41,7 +41,7 @@ public class ScenarioJobsTests : IClassFixture<WebConsoleFixture>
         this.web = web;
     }
 
-    // W39: the scenario groups below the root are listed; two chosen ones are deleted together.
+    // The scenario groups below the root are listed; two chosen ones are deleted together.
     // Deleting with nothing chosen deletes nothing.
     [Fact]
     public void ListAndDeleteScenarioGroups()
@@ -62,7 +62,7 @@ public class ScenarioJobsTests : IClassFixture<WebConsoleFixture>
         Assert.Null(GroupName(c));
     }
 
-    // W40: a group is added at the top and one below it; one is renamed. A name its parent
+    // A group is added at the top and one below it; one is renamed. A name its parent
     // already holds is refused by the server and the store keeps one group of that name.
     [Fact]
     public void AddAndEditScenarioGroups()
@@ -84,7 +84,7 @@ public class ScenarioJobsTests : IClassFixture<WebConsoleFixture>
         Assert.Single(Groups(), g => (string)g.Attribute("Name") == "W40-top");
     }
 
-    // W41: a group's detail lists its two sub-groups and two scenarios; the scenarios move to a
+    // A group's detail lists its two sub-groups and two scenarios; the scenarios move to a
     // sub-group (moving them to the group they are in is refused), are deleted there, and the
     // sub-groups and the group itself are deleted.
     [Fact]
@@ -118,8 +118,8 @@ public class ScenarioJobsTests : IClassFixture<WebConsoleFixture>
         Assert.Empty(Groups().Where(x => ((string)x.Attribute("Name")).StartsWith("W41")));
     }
 
-    // W41's move dialog: the source group it names is the group the scenarios leave, and the
-    // move posted with it takes them to the chosen group.
+    // The move dialog of a scenario group's detail: the source group it names is the group the
+    // scenarios leave, and the move posted with it takes them to the chosen group.
     [Fact]
     public void MoveDialogNamesTheSourceGroup()
     {
@@ -134,7 +134,7 @@ public class ScenarioJobsTests : IClassFixture<WebConsoleFixture>
         Assert.Equal(s1, (string)Scenario("MoveDialog-a").Attribute("Group"));
     }
 
-    // W42: a scenario (OS, an update and an application package, options) is created, then edited
+    // A scenario (OS, an update and an application package, options) is created, then edited
     // and copied to another group; each goes to the server in the scenario layout and comes back
     // the same through the edit dialog and the detail. A name already used and an empty name are
     // refused.
@@ -184,7 +184,7 @@ public class ScenarioJobsTests : IClassFixture<WebConsoleFixture>
         Assert.Single(web.Store().Root.Element("Scenarios").Elements(), x => (string)x.Attribute("Name") == "W42");
     }
 
-    // W42 with a backup: the image file (a path of the management server, with the computer name
+    // A backup scenario: the image file (a path of the management server, with the computer name
     // added) and two disks go to the server and come back through the edit dialog; the seed's
     // backup scenario, whose disk is given by its number alone, opens in the dialog too.
     [Fact]
@@ -207,7 +207,7 @@ public class ScenarioJobsTests : IClassFixture<WebConsoleFixture>
         Assert.Equal("1", Texts(Rows(seed, "DiskTable").Single())[0]);
     }
 
-    // W43: a scenario's detail lists the two computers it is assigned to; it moves to another group
+    // A scenario's detail lists the two computers it is assigned to; it moves to another group
     // (moving it to its own group is refused) and is deleted there, which unassigns the computers.
     [Fact]
     public void ScenarioDetailMoveAndDelete()
@@ -239,7 +239,7 @@ public class ScenarioJobsTests : IClassFixture<WebConsoleFixture>
         }
     }
 
-    // W44: the scenarios assigned to a group's two computers are executed (through the execute
+    // The scenarios assigned to a group's two computers are executed (through the execute
     // confirmation of the group, which refuses a request naming no group); both show in the
     // execution list, the error filter shows neither, and the results list shows their starts.
     [Fact]
@@ -272,7 +272,7 @@ public class ScenarioJobsTests : IClassFixture<WebConsoleFixture>
         }
     }
 
-    // W45: the results list shows the logs, exports them as CSV once the export is ready, opens a
+    // The results list shows the logs, exports them as CSV once the export is ready, opens a
     // logged computer's group node, and deletes the logs all.
     [Fact]
     public void ExecutionResultsListExportDelete()
@@ -304,7 +304,7 @@ public class ScenarioJobsTests : IClassFixture<WebConsoleFixture>
         Assert.Empty(web.Store().Root.Element("Logs").Elements());
     }
 
-    // W46: a restore whose image is missing fails at once; the error detail of that computer
+    // A restore whose image is missing fails at once; the error detail of that computer
     // shows the server's error code, message and detail. A computer without an error shows none.
     [Fact]
     public void ScenarioExecutionErrorDetail()
@@ -326,7 +326,7 @@ public class ScenarioJobsTests : IClassFixture<WebConsoleFixture>
         }
     }
 
-    // W47: the monitor summary lists the five monitoring functions; the monitor tree shows its
+    // The monitor summary lists the five monitoring functions; the monitor tree shows its
     // root only, as the expired trial lets it. An unknown action writes nothing.
     [Fact]
     public void MonitorSummary()
@@ -343,7 +343,7 @@ public class ScenarioJobsTests : IClassFixture<WebConsoleFixture>
         Assert.Equal("", Ok(b.Post(Summary, "action=other&id=40000000", "Default.aspx")).Body);
     }
 
-    // W48: the backup scenario assigned to two computers is started from the backup/restore list
+    // The backup scenario assigned to two computers is started from the backup/restore list
     // on both, watched (its start time shows while it runs) and stopped on both. Starting a
     // scenario no computer is assigned is refused.
     [Fact]
@@ -377,7 +377,7 @@ public class ScenarioJobsTests : IClassFixture<WebConsoleFixture>
         }
     }
 
-    // W49: the scenario status of stopped and failed computers is cleared by the kinds ticked; a
+    // The scenario status of stopped and failed computers is cleared by the kinds ticked; a
     // submit with nothing ticked clears nothing.
     [Fact]
     public void ClearScenarioStatus()

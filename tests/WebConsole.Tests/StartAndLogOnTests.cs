@@ -1,4 +1,4 @@
-// Jobs W0-W4 of the web console through HTTP, as a browser runs them. The shipped manifest is the
+// Web console start and log-on through HTTP, as a browser runs them. The shipped manifest is the
 // trial edition and the management-server stand-in answers the trial check as expired, so log-on
 // with the builtin account is refused (7908); the jobs behind log-on are tested behind the check
 // (MainFrameTests), and here only as the console answers a caller without log-on.
@@ -19,7 +19,7 @@ public class StartAndLogOnTests : IClassFixture<WebConsoleFixture>
         this.web = web;
     }
 
-    // W0: the application starts (Global), the log-in page opens with the resources its script
+    // The application starts (Global), the log-in page opens with the resources its script
     // reads, and the main page sends a browser without log-on to the log-in page.
     [Fact]
     public void LogInPageOpensAndMainPageWantsLogOn()
@@ -35,7 +35,7 @@ public class StartAndLogOnTests : IClassFixture<WebConsoleFixture>
         Assert.Equal("/Login.aspx?ReturnUrl=%2fDefault.aspx", main.Location);
     }
 
-    // W1: the builtin account reaches the trial check, which refuses it; a wrong password is
+    // The builtin account reaches the trial check, which refuses it; a wrong password is
     // refused before it. Either way no forms ticket is given and the main page stays closed.
     [Theory]
     [InlineData("admin", "7908")]
@@ -51,7 +51,7 @@ public class StartAndLogOnTests : IClassFixture<WebConsoleFixture>
         Assert.Equal(302, browser.Get("Default.aspx").Status);
     }
 
-    // W2: taking over a session follows a log-on that found the user logged on elsewhere; after
+    // Taking over a session follows a log-on that found the user logged on elsewhere; after
     // the refused log-on the session holds no user, so listing the logged-on users is refused.
     [Fact]
     public void TakeOverAfterRefusedLogOnIsRefused()
@@ -64,7 +64,7 @@ public class StartAndLogOnTests : IClassFixture<WebConsoleFixture>
         Assert.Equal("7907", reply.ErrorCode);
     }
 
-    // W3: log-out (from a browser form) ends the session and answers the log-in page's URL.
+    // Log-out (from a browser form) ends the session and answers the log-in page's URL.
     [Fact]
     public void LogOutAnswersTheLogInUrl()
     {
@@ -75,7 +75,7 @@ public class StartAndLogOnTests : IClassFixture<WebConsoleFixture>
         Assert.Equal("/Login.aspx", reply["loginUrl"]);
     }
 
-    // W4: the log-in page sends the browser's time-zone offset; an offset that is no number is
+    // The log-in page sends the browser's time-zone offset; an offset that is no number is
     // reported as an error of that action.
     [Theory]
     [InlineData("-540", 200, "")]
@@ -89,7 +89,7 @@ public class StartAndLogOnTests : IClassFixture<WebConsoleFixture>
         Assert.Contains(body, reply.Body);
     }
 
-    // The jobs behind log-on (W5-W10, tested behind the check in MainFrameTests) share this error
+    // The jobs behind log-on (tested behind the check in MainFrameTests) share this error
     // path: an Ajax call from a console page without a forms ticket logs the session out and gets
     // the log-in URL.
     [Fact]

@@ -1,4 +1,4 @@
-// Jobs W50-W55 of the web console through HTTP behind the trial check (which stays in force): the
+// Jobs of the web console through HTTP behind the trial check (which stays in force): the
 // image and package store, auto-update results, manager settings, users, licences and the error
 // pages, each from its action's `action` values as the view page's form sends them, against the
 // management-server stand-in, asserting on the JSON or file the console builds and on what the
@@ -37,7 +37,7 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
         get { return Path.Combine(web.SiteDir, "App_Data", "UserDb.xml"); }
     }
 
-    // W50: the package list and its search, a package's and a backup image's detail, a package's
+    // The package list and its search, a package's and a backup image's detail, a package's
     // install status with its CSV, package execution results with their search and detail, and the
     // file-operation results with their CSV (a file copied and run shows its type and a Detail
     // link); a result detail asked without its index is refused.
@@ -90,7 +90,7 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
         Assert.Contains("\"Error\",\"2024/01/09 10:05:00\",\"2024/01/09 10:05:01\",\"Execute after copy\"", results.Export(files, "id=v"));
     }
 
-    // W51: the auto-update results, one result's detail, their CSV, the log count setting (a count
+    // The auto-update results, one result's detail, their CSV, the log count setting (a count
     // out of range is replaced by the default), the auto-update control's lists and deleting the
     // results.
     [Fact]
@@ -120,7 +120,7 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
         Assert.Empty(Rows(browser.Post(view, "action=refresh&id=v&maxRow=20", Main), "AutoUpdateListTable"));
     }
 
-    // W52: the manager's detail settings (the default kernel listed with its display name, not as
+    // The manager's detail settings (the default kernel listed with its display name, not as
     // deleted; a backup folder inside the image folder is refused), the package web servers (a
     // repeated ID is refused) added, edited, shown and deleted, the download settings, the guard
     // parameters and the manager server detail of this web site.
@@ -178,7 +178,7 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
         Assert.Contains("\"text\":\"" + new Uri(web.BaseUrl).Authority + "\"", site.Body);
     }
 
-    // W52: saving the detail settings with the backup folder inside the image folder is refused,
+    // Saving the detail settings with the backup folder inside the image folder is refused,
     // as the folder check refuses it, and the folders stay as stored.
     [Fact]
     public void BackupFolderInsideImageFolderIsNotSaved()
@@ -194,7 +194,7 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
         Assert.NotEqual(@"C:\Deploy\Pho3\bk", (string)web.Store().Root.Element("DetailSet").Attribute("BKFolderPath"));
     }
 
-    // W53: an administrator adds (a doubled name is refused), edits, lists and deletes a user;
+    // An administrator adds (a doubled name is refused), edits, lists and deletes a user;
     // the added user logs on behind the check and changes its own password and notice setting; a
     // read-only user is refused the user list.
     [Fact]
@@ -226,7 +226,7 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
         Assert.Equal("7907", web.NewBrowserBehindCheck("reader").Post(list, "action=show&id=v&MAXRow=20", Main).ErrorCode);
     }
 
-    // W53, the password change of an LDAP account: the console refuses it (7865) and the account
+    // The password change of an LDAP account: the console refuses it (7865) and the account
     // keeps its password.
     [Fact]
     public void LdapAccountPasswordChangeIsRefused()
@@ -237,7 +237,7 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
         Assert.Equal("pw", Account("ldap", "Password"));
     }
 
-    // W54: the licence list is empty; registering a key is refused by the stand-in (an empty key
+    // The licence list is empty; registering a key is refused by the stand-in (an empty key
     // by the console first), deleting one answers the still empty list, and log-on still meets the
     // trial check.
     [Fact]
@@ -258,7 +258,7 @@ public class StoreSettingsUsersTests : IClassFixture<WebConsoleFixture>
         Assert.Equal("7908", other.Post("Common/MainPage/Action/LoginAction.aspx", "action=login&username=admin&password=admin", "Login.aspx").ErrorCode);
     }
 
-    // W55: the 401, 403 and 404 pages; a CSV import whose row lacks a computer name is refused,
+    // The 401, 403 and 404 pages; a CSV import whose row lacks a computer name is refused,
     // the 500 page shows that error with the export link, and the export hands over the error's
     // detail as CSV.
     [Fact]
