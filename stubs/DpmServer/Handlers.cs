@@ -1,5 +1,5 @@
 /*
- * Stands in for the management server's command handling: one handler per request code that 008
+ * Stands in for the management server's command handling: one handler per request code that CaltetixDpmCommand
  * sends (Old: old-API request id; New: new-API request code after 63). Each handler reads the
  * request body exactly as the command's processor Packs it, works on the store, and writes the
  * body the processor's UnPack reads. Licences stay refused: the trial check answers -2 (expired),
@@ -79,7 +79,7 @@ namespace DpmServer
             return r;
         }
         /// <summary>A scenario sent by AddScenarioInfo/UpdateScenarioInfo: the SCN layout in request
-        /// form (008's ScenarioInfoSendProtocol), parameter strings with an i32 length.</summary>
+        /// form (CaltetixDpmCommand's ScenarioInfoSendProtocol), parameter strings with an i32 length.</summary>
         Rec GetScn(Wire w) { var r = new Rec(); w.Get(SCN, r); return r; }
         void Power(Rec c, bool on)
         {
@@ -716,7 +716,7 @@ namespace DpmServer
                     && (cmp == "" || i.I("Type") != (int)ImageKind.Backup || string.Equals(i["ComputerName"], cmp, StringComparison.OrdinalIgnoreCase))).ToList();
                 w.W(l.Count);
                 l.ForEach(i => w.Put("S:Name S:Description i:Type S:Created i:BackupImageType", i));
-                // The name list that follows is a list of its own (008 and LibAPI take its names for further images): none here.
+                // The name list that follows is a list of its own (CaltetixDpmCommand and LibAPI take its names for further images): none here.
                 w.W(0);
             };
             New[344] = (w, cn) =>

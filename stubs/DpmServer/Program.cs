@@ -1,5 +1,5 @@
 /*
- * Stands in for the deployment management server, the peer that 008_CaltetixDpmCommand talks to
+ * Stands in for the deployment management server, the peer that CaltetixDpmCommand talks to
  * on TCP 26500 (a plain stand-in: it commands no machines, it keeps their records). Per
  * connection: the login (charset answer, then the result), then one request after another (old-API
  * 9-byte header, or the 32-byte new-API header with its request code), each answered with an OK

@@ -1,7 +1,7 @@
 /*
- * Stands in for the byte layer of the management server: the peer of 008's Connection. Reads the
- * request fields as 008's Write* methods put them (big-endian, strings with a u16 length in the
- * session charset, passwords XORed with 0x98) and writes the reply fields as 008's Read* methods
+ * Stands in for the byte layer of the management server: the peer of CaltetixDpmCommand's Connection. Reads the
+ * request fields as CaltetixDpmCommand's Write* methods put them (big-endian, strings with a u16 length in the
+ * session charset, passwords XORed with 0x98) and writes the reply fields as CaltetixDpmCommand's Read* methods
  * take them. Replies are built in a buffer so a handler that fails sends an error header instead.
  * Get/Put walk a schema ("t:Name" tokens) to read a request into a record or write a record out:
  *   i int, h short, b bool, S string (reply: s32 on the old API, s on the new), P parameter string
@@ -63,12 +63,12 @@ namespace DpmServer
         public Wire WS32(string s) { var b = Enc.GetBytes(s ?? ""); W(b.Length); Out.Write(b, 0, b.Length); return this; }
         public Wire WU(string s) { var b = Encoding.UTF8.GetBytes(s ?? ""); W16(b.Length); Out.Write(b, 0, b.Length); return this; }
         public Wire WU32(string s) { var b = Encoding.UTF8.GetBytes(s ?? ""); W(b.Length); Out.Write(b, 0, b.Length); return this; }
-        /// <summary>A reply string as 008's ReadString(IsOldApi) takes it.</summary>
+        /// <summary>A reply string as CaltetixDpmCommand's ReadString(IsOldApi) takes it.</summary>
         public Wire T(string s) { return Old ? WS32(s) : WS(s); }
-        /// <summary>A reply UTF-8 string as 008's ReadUTF8(IsOldApi) takes it.</summary>
+        /// <summary>A reply UTF-8 string as CaltetixDpmCommand's ReadUTF8(IsOldApi) takes it.</summary>
         public Wire TU(string s) { return Old ? WU32(s) : WU(s); }
         public Wire Ts(IEnumerable<string> l) { var a = l.ToList(); W(a.Count); a.ForEach(s => T(s)); return this; }
-        /// <summary>8 bytes, low 32 bits first, as 008's ReadInt64 takes them.</summary>
+        /// <summary>8 bytes, low 32 bits first, as CaltetixDpmCommand's ReadInt64 takes them.</summary>
         public Wire W64(long v) { return W((int)v).W((int)(v >> 32)); }
 
         public byte[] Take() { var b = Out.ToArray(); Out.SetLength(0); return b; }

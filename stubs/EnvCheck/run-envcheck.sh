@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Start script of DPMEnvCheck (006_DPMEnvCheck) on Linux/Mono with its stand-ins. It prepares
+# Start script of DPMEnvCheck on Linux/Mono with its stand-ins. It prepares
 # everything the checks read, then runs `mono DPMEnvCheck.exe` in the run folder:
 #   - the run folder ($ENVCHECK_RUN_DIR, default /tmp/dpmenvcheck) gets DPMEnvCheck.exe with the
 #     ServiceController stand-in, EnvCheckSetting.ini, modules/GetDHCPServerIP.exe (stand-in),
@@ -41,9 +41,9 @@ find_built() { # <project folder> <file>: the first build output holding the fil
 # --- programs -----------------------------------------------------------------------------
 bin="${ENVCHECK_BIN:-}"
 if [ -z "$bin" ]; then
-    bin=$(find_built "$repo/006_DPMEnvCheck" DPMEnvCheck.exe) || {
-        dotnet build -nologo -v q "$repo/006_DPMEnvCheck/DPMEnvCheck.csproj" >&2
-        bin=$(find_built "$repo/006_DPMEnvCheck" DPMEnvCheck.exe); }
+    bin=$(find_built "$repo/DPMEnvCheck" DPMEnvCheck.exe) || {
+        dotnet build -nologo -v q "$repo/DPMEnvCheck/DPMEnvCheck.csproj" >&2
+        bin=$(find_built "$repo/DPMEnvCheck" DPMEnvCheck.exe); }
 fi
 listener_bin=$(find_built "$repo/stubs/ManagedClient" ManagedClient.exe) || {
     dotnet build -nologo -v q "$repo/stubs/ManagedClient/ManagedClient.csproj" >&2

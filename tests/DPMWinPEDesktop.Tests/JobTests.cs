@@ -24,9 +24,9 @@ namespace DPMWinPEDesktop.Tests
         public void JobRunsToItsEnd(string job, string end, string zipSuffix, string peersGot, string toolsGot, string files)
         {
             string bin = AppDomain.CurrentDomain.BaseDirectory, root = bin;
-            while (!File.Exists(Path.Combine(root, "010_DPMWinPEDesktop/run-winpe.sh"))) root = Path.GetDirectoryName(root);
+            while (!File.Exists(Path.Combine(root, "DPMWinPEDesktop/run-winpe.sh"))) root = Path.GetDirectoryName(root);
             string run = Path.Combine(Path.GetTempPath(), "winpe-test-" + job + "-" + Guid.NewGuid().ToString("N"));
-            var start = new ProcessStartInfo("bash", "010_DPMWinPEDesktop/run-winpe.sh " + job + " " + run)
+            var start = new ProcessStartInfo("bash", "DPMWinPEDesktop/run-winpe.sh " + job + " " + run)
                 { WorkingDirectory = root, UseShellExecute = false };
             start.EnvironmentVariables["CONFIGURATION"] = new DirectoryInfo(bin).Parent.Name;
             start.EnvironmentVariables["WINPE_BOOTNIC_PORT"] = "36502";

@@ -16,7 +16,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The web console as a browser reaches it: a copy of 009_WebConsoleDpm/web (built bin/ included)
+/// The web console as a browser reaches it: a copy of WebConsoleDpm/web (built bin/ included)
 /// in a temporary folder, its manager settings pointing at the management-server stand-in
 /// (stubs/DpmServer) on a free loopback port, served by the ASP.NET host (stubs/WebHost, xsp4's
 /// options) on another free loopback port. Shared by the tests of StartAndLogOnTests; each test
@@ -62,7 +62,7 @@ public sealed class WebConsoleFixture : IDisposable
         }
         string temp = Path.Combine(Path.GetTempPath(), "webconsole-" + Guid.NewGuid().ToString("N"));
         SiteDir = Path.Combine(temp, "web");
-        Copy(Path.Combine(repo, "009_WebConsoleDpm", "web"), SiteDir);
+        Copy(Path.Combine(repo, "WebConsoleDpm", "web"), SiteDir);
         BehindTrialCheck(repo);
 
         int serverPort = FreePort();

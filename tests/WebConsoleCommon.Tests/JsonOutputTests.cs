@@ -1,4 +1,4 @@
-// Tests of 005's JSON output rules for the tables, trees and menus the console pages send.
+// Tests of WebConsoleCommon's JSON output rules for the tables, trees and menus the console pages send.
 using System.Collections.Generic;
 using WebConsole.Common.Serialize;
 using Xunit;

@@ -1,4 +1,4 @@
-// Rules of the web console (009) that its jobs rest on and that run without a web server:
+// Rules of the web console (WebConsoleDpm) that its jobs rest on and that run without a web server:
 // the computer-list CSV import line parser, schedule texts, page-size lists, disk sizes and the
 // guarded-operation list handed to page script.
 using System.Globalization;

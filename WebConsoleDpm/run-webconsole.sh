@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Starts the web console: the management-server stand-in (stubs/DpmServer) on 127.0.0.1:26500, the
-# port 009_WebConsoleDpm/web/App_Data/ManagerDb.xml names, then the ASP.NET host on
-# 127.0.0.1:$WEBCONSOLE_PORT (default 8080) serving 009_WebConsoleDpm/web. Builds first when a
+# port WebConsoleDpm/web/App_Data/ManagerDb.xml names, then the ASP.NET host on
+# 127.0.0.1:$WEBCONSOLE_PORT (default 8080) serving WebConsoleDpm/web. Builds first when a
 # program is missing. Ctrl+C stops both.
 #
 # The host: xsp4 4.2 (Debian's mono-xsp4) does not start on Mono 6.8 (its Mono.WebServer.XSP needs
@@ -12,7 +12,7 @@
 # dpmserver.xml), DPMSERVER_SAVE (file the stand-in writes its store back to; default none).
 set -euo pipefail
 cd "$(dirname "$0")/.."
-root=009_WebConsoleDpm/web
+root=WebConsoleDpm/web
 port=${WEBCONSOLE_PORT:-8080}
 server=stubs/DpmServer/bin/Debug/net48/DpmServer.exe
 host=stubs/WebHost/bin/Debug/net48/WebHost.exe
