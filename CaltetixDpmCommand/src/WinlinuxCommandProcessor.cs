@@ -73,7 +73,7 @@ namespace Caltetix.Dpm.Command
 				// InternalOperationException 7906, so callers never see the original exception.
 				conn.Terminate();
 				DpmLog.Trace.Error(string.Format("Failed to execute {0}",this.command.GetType().ToString()),e);
-				throw new InternalOperationException(7906);
+				throw new InternalOperationException(DpmWebErrorCode.ERR_PROTOCOL_MESSAGES);
 			}
 			catch (InternalOperationException )
 			{
@@ -321,7 +321,7 @@ namespace Caltetix.Dpm.Command
             // Subclasses call it before base.Pack, so no bytes are written, and Execute rethrows
             // it without terminating the connection.
             DpmLog.Trace.Warn(ResourceMessages.GetMessageFromResource(key));
-            InternalOperationException iex = new InternalOperationException(7896);
+            InternalOperationException iex = new InternalOperationException(DpmWebErrorCode.ERR_INVALIDPARAMETER);
             DpmLog.Trace.Warn(iex.Error.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + iex.Error.Message);
             throw iex;
         }

@@ -34,7 +34,7 @@ namespace Caltetix.Dpm.Command
                 DpmLog.Trace.Warn(ResourceMessages.GetMessageFromResource(ResourceMessages.ICOMMAND_NULL));
                 // The exception carries an error object, which supplies the code and text written
                 // on the next warning line.
-                InternalOperationException ex = new InternalOperationException(7896);
+                InternalOperationException ex = new InternalOperationException(DpmWebErrorCode.ERR_INVALIDPARAMETER);
                 // The code and the message are joined with the SPLITCOLON separator into one
                 // warning line, so the trace shows both next to the null-command warning above.
                 DpmLog.Trace.Warn(ex.Error.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + ex.Error.Message);

@@ -85,14 +85,14 @@ namespace Caltetix.Dpm.Communication
 				// null of  Socket or close.
 				this.Terminate();
 				DpmLog.Trace.Warn(ex.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + ex.Message);
-				InternalOperationException socketex = new InternalOperationException(7895, ex);
+				InternalOperationException socketex = new InternalOperationException(DpmWebErrorCode.ERR_SOCKET, ex);
 				DpmLog.Trace.Warn(socketex.Error.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + socketex.Message);
 				throw socketex;
 			} catch (System.Exception ex) {
 				// null of  Socket or close.
 				this.Terminate();
 				DpmLog.Trace.Warn(ex.Message);
-				InternalOperationException exception = new InternalOperationException(7890, ex);
+				InternalOperationException exception = new InternalOperationException(DpmWebErrorCode.ERR_COMMON, ex);
 				DpmLog.Trace.Warn(exception.Error.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + exception.Message);
 				throw exception;
 			}
@@ -117,7 +117,7 @@ namespace Caltetix.Dpm.Communication
 				// null of  Socket or close.
 				this.Terminate();
 				DpmLog.Trace.Warn(ex.Message);
-				InternalOperationException exception = new InternalOperationException(7890, ex);
+				InternalOperationException exception = new InternalOperationException(DpmWebErrorCode.ERR_COMMON, ex);
 				DpmLog.Trace.Warn(exception.Error.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + exception.Message);
 				throw exception;
 			}
@@ -161,7 +161,7 @@ namespace Caltetix.Dpm.Communication
 					// null of  Socket or close.
 					this.Terminate();
 					DpmLog.Trace.Warn(String.Format(ResourceMessages.GetMessageFromResource(ResourceMessages.CHARCODEISERR), charCodeFlg));
-					InternalOperationException charcodeex = new InternalOperationException(7890);
+					InternalOperationException charcodeex = new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
 					DpmLog.Trace.Warn(charcodeex.Error.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + charcodeex.Message);
 					throw charcodeex;
 			}
@@ -211,11 +211,11 @@ namespace Caltetix.Dpm.Communication
 						DpmLog.Trace.Warn(ResourceMessages.GetMessageFromResource(ResourceMessages.VERSION_MISMATCH));
 						break;
 					case -101:
-						exception = new InternalOperationException(7862);
+						exception = new InternalOperationException(DpmWebErrorCode.ERR_SERVERAPI_101);
 						DpmLog.Trace.Warn(exception.Error.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + exception.Message);
 						break;
 					case -102:
-						exception = new InternalOperationException(7863);
+						exception = new InternalOperationException(DpmWebErrorCode.ERR_SERVERAPI_102);
 						DpmLog.Trace.Warn(exception.Error.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + exception.Message);
 						break;
 					default:
@@ -275,7 +275,7 @@ namespace Caltetix.Dpm.Communication
 			if (result != 0) {
 				
 				DpmLog.Trace.Warn(String.Format(ResourceMessages.GetMessageFromResource(ResourceMessages.ERRORCODEFROMDPMSER), resultid));
-				InternalOperationException ex = new InternalOperationException(7906);
+				InternalOperationException ex = new InternalOperationException(DpmWebErrorCode.ERR_PROTOCOL_MESSAGES);
 				DpmLog.Trace.Warn(ex.Error.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + ex.Message);
 				throw ex;
 			}
@@ -306,14 +306,14 @@ namespace Caltetix.Dpm.Communication
 				// null of  Socket or close.
 				this.Terminate();
 				DpmLog.Trace.Warn(ex.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + ex.Message);
-				internalex = new InternalOperationException(7895, ex);
+				internalex = new InternalOperationException(DpmWebErrorCode.ERR_SOCKET, ex);
 				DpmLog.Trace.Warn(internalex.Error.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + internalex.Message);
 				throw internalex;
 			} catch (System.Exception ex) {
 				// null of  Socket or close.
 				this.Terminate();
 				DpmLog.Trace.Warn(ex.Message);
-				internalex = new InternalOperationException(7890, ex);
+				internalex = new InternalOperationException(DpmWebErrorCode.ERR_COMMON, ex);
 				DpmLog.Trace.Warn(internalex.Error.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + internalex.Message);
 				throw internalex;
 			}
@@ -322,7 +322,7 @@ namespace Caltetix.Dpm.Communication
 				// null of  Socket or close.
 				this.Terminate();
 				// Boolean(must be 1 byte)Another
-				internalex = new InternalOperationException(7864);
+				internalex = new InternalOperationException(DpmWebErrorCode.ERR_READSTR_NOT_ENOUGH);
 				DpmLog.Trace.Warn(internalex.Error.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + internalex.Message);
 				throw internalex;
 			}
@@ -390,14 +390,14 @@ namespace Caltetix.Dpm.Communication
 				// null of  Socket or close.
 				this.Terminate();
 				DpmLog.Trace.Warn(ex.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + ex.Message);
-				internalex = new InternalOperationException(7895, ex);
+				internalex = new InternalOperationException(DpmWebErrorCode.ERR_SOCKET, ex);
 				DpmLog.Trace.Warn(internalex.Error.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + internalex.Message);
 				throw internalex;
 			} catch (System.Exception ex) {
 				// null of  Socket or close.
 				this.Terminate();
 				DpmLog.Trace.Warn(ex.Message);
-				internalex = new InternalOperationException(7890, ex);
+				internalex = new InternalOperationException(DpmWebErrorCode.ERR_COMMON, ex);
 				DpmLog.Trace.Warn(internalex.Error.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + internalex.Message);
 				throw internalex;
 			}
@@ -406,7 +406,7 @@ namespace Caltetix.Dpm.Communication
 				// null of  Socket or close.
 				this.Terminate();
 				// Byte(must be 1 byte)Another
-				internalex = new InternalOperationException(7864);
+				internalex = new InternalOperationException(DpmWebErrorCode.ERR_READSTR_NOT_ENOUGH);
 				DpmLog.Trace.Warn(internalex.Error.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + internalex.Message);
 				throw internalex;
 			}
@@ -469,7 +469,7 @@ namespace Caltetix.Dpm.Communication
 					this.Terminate();
 					// Outside the reception range of value
 					DpmLog.Trace.Warn(String.Format(ResourceMessages.GetMessageFromResource(ResourceMessages.RECEIVEDDATA_INVALID), intval));
-					InternalOperationException exception = new InternalOperationException(7906);
+					InternalOperationException exception = new InternalOperationException(DpmWebErrorCode.ERR_PROTOCOL_MESSAGES);
 					DpmLog.Trace.Warn(exception.Error.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + exception.Error.Message);
 					throw exception;}
 			}
@@ -534,7 +534,7 @@ namespace Caltetix.Dpm.Communication
 				}finally{
 					this.Terminate();
 					DpmLog.Trace.Warn(ex.Message);
-					InternalOperationException exception = new InternalOperationException(7906, ex);
+					InternalOperationException exception = new InternalOperationException(DpmWebErrorCode.ERR_PROTOCOL_MESSAGES, ex);
 					DpmLog.Trace.Warn(exception.Error.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + exception.Message);
 					throw exception;
 				}
@@ -567,7 +567,7 @@ namespace Caltetix.Dpm.Communication
 				}finally{
 					this.Terminate();
 					DpmLog.Trace.Warn(ex.Message);
-					InternalOperationException exception = new InternalOperationException(7906, ex);
+					InternalOperationException exception = new InternalOperationException(DpmWebErrorCode.ERR_PROTOCOL_MESSAGES, ex);
 					DpmLog.Trace.Warn(exception.Error.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + exception.Message);
 					throw exception;
 				}
@@ -601,7 +601,7 @@ namespace Caltetix.Dpm.Communication
 				}finally{
 					this.Terminate();
 					DpmLog.Trace.Warn(ex.Message);
-					InternalOperationException exception = new InternalOperationException(7906, ex);
+					InternalOperationException exception = new InternalOperationException(DpmWebErrorCode.ERR_PROTOCOL_MESSAGES, ex);
 					DpmLog.Trace.Warn(exception.Error.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + exception.Message);
 					throw exception;
 				}
@@ -626,7 +626,7 @@ namespace Caltetix.Dpm.Communication
 				// (Program close) in case of being an error by the side of Sid transmission
 				this.Terminate();
 				DpmLog.Trace.Warn(ex.Message);
-				InternalOperationException exception = new InternalOperationException(7890, ex);
+				InternalOperationException exception = new InternalOperationException(DpmWebErrorCode.ERR_COMMON, ex);
 				DpmLog.Trace.Warn(exception.Error.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + exception.Message);
 				throw exception;
 			}
@@ -637,7 +637,7 @@ namespace Caltetix.Dpm.Communication
 			if (converStrLength > 65535){
 				this.Terminate();
 				DpmLog.Trace.Warn(String.Format(ResourceMessages.GetMessageFromResource(ResourceMessages.STRINGLENGTHISERR), converStrLength));
-				InternalOperationException exception = new InternalOperationException(7906);
+				InternalOperationException exception = new InternalOperationException(DpmWebErrorCode.ERR_PROTOCOL_MESSAGES);
 				DpmLog.Trace.Warn(exception.Error.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + exception.Message);
 				throw exception;
 			}
@@ -667,7 +667,7 @@ namespace Caltetix.Dpm.Communication
 				// (Program close) in case of being an error by the side of Sid transmission
 				this.Terminate();
 				DpmLog.Trace.Warn(ex.Message);
-				InternalOperationException exception = new InternalOperationException(7890, ex);
+				InternalOperationException exception = new InternalOperationException(DpmWebErrorCode.ERR_COMMON, ex);
 				DpmLog.Trace.Warn(exception.Error.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + exception.Message);
 				throw exception;
 			}
@@ -697,7 +697,7 @@ namespace Caltetix.Dpm.Communication
 				// (Program close) in case of being an error by the side of Sid transmission
 				this.Terminate();
 				DpmLog.Trace.Warn(ex.Message);
-				InternalOperationException exception = new InternalOperationException(7890, ex);
+				InternalOperationException exception = new InternalOperationException(DpmWebErrorCode.ERR_COMMON, ex);
 				DpmLog.Trace.Warn(exception.Error.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + exception.Message);
 				throw exception;
 			}
@@ -709,7 +709,7 @@ namespace Caltetix.Dpm.Communication
 			if (converStrLength > 65535){
 				this.Terminate();
 				DpmLog.Trace.Warn(String.Format(ResourceMessages.GetMessageFromResource(ResourceMessages.STRINGLENGTHISERR), converStrLength));
-				InternalOperationException exception = new InternalOperationException(7906);
+				InternalOperationException exception = new InternalOperationException(DpmWebErrorCode.ERR_PROTOCOL_MESSAGES);
 				DpmLog.Trace.Warn(exception.Error.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + exception.Message);
 				throw exception;
 			}
@@ -755,7 +755,7 @@ namespace Caltetix.Dpm.Communication
 				}finally{
 					this.Terminate();
 					DpmLog.Trace.Warn(ex.Message);
-					InternalOperationException exception = new InternalOperationException(7906, ex);
+					InternalOperationException exception = new InternalOperationException(DpmWebErrorCode.ERR_PROTOCOL_MESSAGES, ex);
 					DpmLog.Trace.Warn(exception.Error.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + exception.Message);
 					throw exception;
 				}
@@ -783,7 +783,7 @@ namespace Caltetix.Dpm.Communication
 				// (Program close) in case of being an error by the side of Sid transmission
 				this.Terminate();
 				DpmLog.Trace.Warn(ex.Message);
-				InternalOperationException exception = new InternalOperationException(7890, ex);
+				InternalOperationException exception = new InternalOperationException(DpmWebErrorCode.ERR_COMMON, ex);
 				DpmLog.Trace.Warn(exception.Error.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + exception.Message);
 				throw exception;
 			}
@@ -794,7 +794,7 @@ namespace Caltetix.Dpm.Communication
 			if (converStrLength > 65535){
 				this.Terminate();
 				DpmLog.Trace.Warn(String.Format(ResourceMessages.GetMessageFromResource(ResourceMessages.STRINGLENGTHISERR), converStrLength));
-				InternalOperationException exception = new InternalOperationException(7906);
+				InternalOperationException exception = new InternalOperationException(DpmWebErrorCode.ERR_PROTOCOL_MESSAGES);
 				DpmLog.Trace.Warn(exception.Error.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + exception.Message);
 				throw exception;
 			}
@@ -831,14 +831,14 @@ namespace Caltetix.Dpm.Communication
 				// null of  Socket or close.
 				this.Terminate();
 				DpmLog.Trace.Warn(ex.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + ex.Message);
-				InternalOperationException exception = new InternalOperationException(7895, ex);
+				InternalOperationException exception = new InternalOperationException(DpmWebErrorCode.ERR_SOCKET, ex);
 				DpmLog.Trace.Warn(exception.Error.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + exception.Message);
 				throw exception;
 			} catch (System.Exception ex) {
 				// null of  Socket or close.
 				this.Terminate();
 				DpmLog.Trace.Warn(ex.Message);
-				InternalOperationException exception = new InternalOperationException(7906, ex);
+				InternalOperationException exception = new InternalOperationException(DpmWebErrorCode.ERR_PROTOCOL_MESSAGES, ex);
 				DpmLog.Trace.Warn(exception.Error.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + exception.Message);
 				throw exception;
 			}
@@ -895,7 +895,7 @@ namespace Caltetix.Dpm.Communication
 						// connection for termination
 						if (resultLength == 0) {
 							this.Terminate();
-							internalex = new InternalOperationException(7864);
+							internalex = new InternalOperationException(DpmWebErrorCode.ERR_READSTR_NOT_ENOUGH);
 							DpmLog.Trace.Warn(internalex.Error.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + internalex.Message);
 							throw internalex;
 						}
@@ -910,14 +910,14 @@ namespace Caltetix.Dpm.Communication
 					// (Program close) in case of being an error by the side of Sid transmission
 					this.Terminate();
 					DpmLog.Trace.Warn(ex.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + ex.Message);
-					internalex = new InternalOperationException(7895, ex);
+					internalex = new InternalOperationException(DpmWebErrorCode.ERR_SOCKET, ex);
 					DpmLog.Trace.Warn(internalex.Error.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + internalex.Message);
 					throw internalex;
 				} catch (System.Exception ex) {
 					// null of  Socket or close.
 					this.Terminate();
 					DpmLog.Trace.Warn(ex.Message);
-					internalex = new InternalOperationException(7906, ex);
+					internalex = new InternalOperationException(DpmWebErrorCode.ERR_PROTOCOL_MESSAGES, ex);
 					DpmLog.Trace.Warn(internalex.Error.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + internalex.Message);
 					throw internalex;
 				}
@@ -976,7 +976,7 @@ namespace Caltetix.Dpm.Communication
 				// null of  Socket or close.
 				this.Terminate();
 				DpmLog.Trace.Warn(ex.Message);
-				InternalOperationException internalex = new InternalOperationException(7906, ex);
+				InternalOperationException internalex = new InternalOperationException(DpmWebErrorCode.ERR_PROTOCOL_MESSAGES, ex);
 				DpmLog.Trace.Warn(internalex.Error.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + internalex.Message);
 				throw internalex;
 			}

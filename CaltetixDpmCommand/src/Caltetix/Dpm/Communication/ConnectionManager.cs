@@ -25,7 +25,7 @@ namespace Caltetix.Dpm.Communication
             if (mgeinfo == null)
             {
                 DpmLog.Trace.Warn(ResourceMessages.GetMessageFromResource(ResourceMessages.IDPMMANAGERINFO_NULL));
-                InternalOperationException exception = new InternalOperationException(7896);
+                InternalOperationException exception = new InternalOperationException(DpmWebErrorCode.ERR_INVALIDPARAMETER);
                 DpmLog.Trace.Warn(exception.Error.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + exception.Error.Message);
                 throw exception;
             }
@@ -58,7 +58,7 @@ namespace Caltetix.Dpm.Communication
             if (mgeinfo == null)
             {
                 DpmLog.Trace.Warn(ResourceMessages.GetMessageFromResource(ResourceMessages.IDPMMANAGERINFO_NULL));
-                InternalOperationException exception = new InternalOperationException(7896);
+                InternalOperationException exception = new InternalOperationException(DpmWebErrorCode.ERR_INVALIDPARAMETER);
                 DpmLog.Trace.Warn(exception.Error.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + exception.Error.Message);
                 throw exception;
             }
