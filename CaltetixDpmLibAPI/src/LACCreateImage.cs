@@ -124,7 +124,7 @@ namespace Caltetix.Dpm.LibAPI
                         // An unknown command number ends here with an exception and leaves type
                         // and data untouched, so data stays null if Exec is called afterwards on a
                         // fresh instance.
-                        throw new InternalOperationException(7901);
+                        throw new InternalOperationException(DpmWebErrorCode.ERR_INVALIDCOMMAND);
                 }
             }
 

@@ -246,7 +246,7 @@ namespace Caltetix.Dpm.LibAPI
                         break;
                     default:
                         DpmLog.LibAPI.ErrorFormat(ResourceMessages.GetMessageFromResource(ResourceMessages.INVALID_VALUE), mScenarioType.ToString(), typeof(LibAPIScenarioType).Name);
-                        throw new InternalOperationException(7901);
+                        throw new InternalOperationException(DpmWebErrorCode.ERR_INVALIDCOMMAND);
                 }
             }
 
@@ -399,7 +399,7 @@ namespace Caltetix.Dpm.LibAPI
                     // An empty hardware image selection is rejected before any matching is done.
                     if (_scenarioInfo.HwInfo.ImageFileSelect.Count <= 0)
                     {
-                        throw new InternalOperationException(7913);
+                        throw new InternalOperationException(DpmWebErrorCode.ERR_SCENARIO_HW_EMPTY);
                     }
 
                     for (int i = 0; i < _scenarioInfo.HwInfo.ImageFileSelect.Count; i++)
@@ -421,7 +421,7 @@ namespace Caltetix.Dpm.LibAPI
                         if (!bFileName)
                         {
                             DpmLog.LibAPI.WarnFormat(ResourceMessages.GetMessageFromResource(ResourceMessages.IMAGEFILENAME), _scenarioInfo.HwInfo.ImageFileSelect[i]);
-                            throw new InternalOperationException(7914);
+                            throw new InternalOperationException(DpmWebErrorCode.ERR_SCENARIO_HW_IMAGEFILE_NOTEXIST);
                         }
 
                         // The duplicate check runs after entry i has been normalized. Because
@@ -430,7 +430,7 @@ namespace Caltetix.Dpm.LibAPI
                         if (!CheckImageName(_scenarioInfo.HwInfo.ImageFileSelect, _scenarioInfo.HwInfo.ImageFileSelect[i]))
                         {
                             DpmLog.LibAPI.WarnFormat(ResourceMessages.GetMessageFromResource(ResourceMessages.IMAGEFILENAME), _scenarioInfo.HwInfo.ImageFileSelect[i]);
-                            throw new InternalOperationException(7924);
+                            throw new InternalOperationException(DpmWebErrorCode.ERR_SCENARIO_HW_IMAGEFILE_SAME);
                         }
                     }
 
@@ -455,7 +455,7 @@ namespace Caltetix.Dpm.LibAPI
                     if (!bFileName)
                     {
                         DpmLog.LibAPI.WarnFormat(ResourceMessages.GetMessageFromResource(ResourceMessages.OSNAME), _scenarioInfo.OsInfo.OSSelect);
-                        throw new InternalOperationException(7915);
+                        throw new InternalOperationException(DpmWebErrorCode.ERR_SCENARIO_OS_NAME_NOTEXIST);
                     }
 
                     // When no parameter file was requested, only the OS name is checked.
@@ -482,7 +482,7 @@ namespace Caltetix.Dpm.LibAPI
                     if (!bFileName)
                     {
                         DpmLog.LibAPI.WarnFormat(ResourceMessages.GetMessageFromResource(ResourceMessages.IMAGEFILENAME), _scenarioInfo.OsInfo.FileNameSelect);
-                        throw new InternalOperationException(7916);
+                        throw new InternalOperationException(DpmWebErrorCode.ERR_SCENARIO_OS_PARAFILE_NOTEXIST);
                     }
 
                     break;
@@ -537,13 +537,13 @@ namespace Caltetix.Dpm.LibAPI
                         if (!bFileName)
                         {
                             DpmLog.LibAPI.WarnFormat(ResourceMessages.GetMessageFromResource(ResourceMessages.IMAGEFILENAME), _scenarioInfo.ApInfo.ApplicationSelect[i]);
-                            throw new InternalOperationException(7919);
+                            throw new InternalOperationException(DpmWebErrorCode.ERR_SCENARIO_PK_APP_NOTEXIST);
                         }
 
                         if (!CheckImageName(_scenarioInfo.ApInfo.ApplicationSelect, _scenarioInfo.ApInfo.ApplicationSelect[i]))
                         {
                             DpmLog.LibAPI.WarnFormat(ResourceMessages.GetMessageFromResource(ResourceMessages.IMAGEFILENAME), _scenarioInfo.ApInfo.ApplicationSelect[i]);
-                            throw new InternalOperationException(7925);
+                            throw new InternalOperationException(DpmWebErrorCode.ERR_SCENARIO_PK_APP_SAME);
                         }
                     }
 
@@ -554,7 +554,7 @@ namespace Caltetix.Dpm.LibAPI
                     if (!regex.IsMatch(_backupImageFile))
                     {
                         DpmLog.LibAPI.WarnFormat(ResourceMessages.GetMessageFromResource(ResourceMessages.IMAGEFILENAME), _backupImageFile);
-                        throw new InternalOperationException(7920);
+                        throw new InternalOperationException(DpmWebErrorCode.ERR_SCENARIO_BKRS_INVALIDIMAGEFILE);
                     }
 
                     // The limit applies to the path before suffixes are added. It is 128
@@ -569,7 +569,7 @@ namespace Caltetix.Dpm.LibAPI
                     if (_backupImageFile.Length > maxLength)
                     {
                         DpmLog.LibAPI.WarnFormat(ResourceMessages.GetMessageFromResource(ResourceMessages.IMAGEFILELEN), _backupImageFile.Length);
-                        throw new InternalOperationException(7928);
+                        throw new InternalOperationException(DpmWebErrorCode.ERR_SCENARIO_BK_IMAGELENGTH);
                     }
 
                     Dictionary<int, List<string>> dic = new Dictionary<int, List<string>>();
@@ -586,7 +586,7 @@ namespace Caltetix.Dpm.LibAPI
                     if (!regex.IsMatch(_backupImageFile))
                     {
                         DpmLog.LibAPI.WarnFormat(ResourceMessages.GetMessageFromResource(ResourceMessages.IMAGEFILENAME), _backupImageFile);
-                        throw new InternalOperationException(7920);
+                        throw new InternalOperationException(DpmWebErrorCode.ERR_SCENARIO_BKRS_INVALIDIMAGEFILE);
                     }
 
                     // The restore limit is 259 characters, lowered to 236 when any one of the name
@@ -601,7 +601,7 @@ namespace Caltetix.Dpm.LibAPI
                     if (_backupImageFile.Length > maxRestoreLength)
                     {
                         DpmLog.LibAPI.WarnFormat(ResourceMessages.GetMessageFromResource(ResourceMessages.IMAGEFILELEN), _backupImageFile.Length);
-                        throw new InternalOperationException(7929);
+                        throw new InternalOperationException(DpmWebErrorCode.ERR_SCENARIO_RS_IMAGELENGTH);
                     }
 
                     checkRestoreDiskPartition(_scenarioInfo.BackupInfo.RestoreDiskInfoFrom, _scenarioInfo.BackupInfo.RestoreDiskInfoTo);
@@ -629,7 +629,7 @@ namespace Caltetix.Dpm.LibAPI
 
                     if (disk.Contains(' '))
                     {
-                        throw new InternalOperationException(7937);
+                        throw new InternalOperationException(DpmWebErrorCode.ERR_DISKFORMAT_ERROR);
                     }
 
                     // iLeftIndex > 0 requires a disk number before the bracket. Splitting on both
@@ -652,14 +652,14 @@ namespace Caltetix.Dpm.LibAPI
                                 // as in 1[2,,3], throws 7939.
                                 if (strList.Count > 100)
                                 {
-                                    throw new InternalOperationException(7938);
+                                    throw new InternalOperationException(DpmWebErrorCode.ERR_PARTITIONCOUNT_ERROR);
                                 }
 
                                 foreach (string strPartition in strList)
                                 {
                                     if (strPartition == string.Empty)
                                     {
-                                        throw new InternalOperationException(7939);
+                                        throw new InternalOperationException(DpmWebErrorCode.ERR_PARTITIONFROMAT_ERROR);
                                     }
 
                                     // A part containing the letter a must be the only part in its
@@ -668,7 +668,7 @@ namespace Caltetix.Dpm.LibAPI
                                     {
                                         if (strList.Count > 1)
                                         {
-                                            throw new InternalOperationException(7939);
+                                            throw new InternalOperationException(DpmWebErrorCode.ERR_PARTITIONFROMAT_ERROR);
                                         }
                                     }
 
@@ -696,22 +696,22 @@ namespace Caltetix.Dpm.LibAPI
                             }
                             else
                             {
-                                throw new InternalOperationException(7942);
+                                throw new InternalOperationException(DpmWebErrorCode.ERR_DISKNUMBER_ERROR);
                             }
                         }
                         else
                         {
-                            throw new InternalOperationException(7937);
+                            throw new InternalOperationException(DpmWebErrorCode.ERR_DISKFORMAT_ERROR);
                         }
                     }
                     else
                     {
-                        throw new InternalOperationException(7937);
+                        throw new InternalOperationException(DpmWebErrorCode.ERR_DISKFORMAT_ERROR);
                     }
                 }
                 else
                 {
-                    throw new InternalOperationException(7937);
+                    throw new InternalOperationException(DpmWebErrorCode.ERR_DISKFORMAT_ERROR);
                 }
             }
 
@@ -734,7 +734,7 @@ namespace Caltetix.Dpm.LibAPI
                 }
             }
 
-            throw new InternalOperationException(7939);
+            throw new InternalOperationException(DpmWebErrorCode.ERR_PARTITIONFROMAT_ERROR);
         }
 
         private bool checkPartitionNumber(string strPartition, ref int iPartitionNumber)
@@ -755,7 +755,7 @@ namespace Caltetix.Dpm.LibAPI
             else
             {
                 iPartitionNumber = 0;
-                throw new InternalOperationException(7940);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_PARTITIONNUMBER_ERROR);
             }
         }
 
@@ -768,7 +768,7 @@ namespace Caltetix.Dpm.LibAPI
                 // caught here.
                 if (item.Value.Distinct().Count() < item.Value.Count())
                 {
-                    throw new InternalOperationException(7941);
+                    throw new InternalOperationException(DpmWebErrorCode.ERR_MULTIiPARTITION_ERROR);
                 }
             }
 
@@ -811,7 +811,7 @@ namespace Caltetix.Dpm.LibAPI
 
                     if (arrStrFrom.Length != arrStrTo.Length)
                     {
-                        throw new InternalOperationException(7939);
+                        throw new InternalOperationException(DpmWebErrorCode.ERR_PARTITIONFROMAT_ERROR);
                     }
 
                     int count = 0;
@@ -819,11 +819,11 @@ namespace Caltetix.Dpm.LibAPI
                     {
                         if (strFrom.Equals("a", StringComparison.OrdinalIgnoreCase) && !arrStrTo[count].Equals("a", StringComparison.OrdinalIgnoreCase))
                         {
-                            throw new InternalOperationException(7939);
+                            throw new InternalOperationException(DpmWebErrorCode.ERR_PARTITIONFROMAT_ERROR);
                         }
                         else if (!strFrom.Equals("a", StringComparison.OrdinalIgnoreCase) && arrStrTo[count].Equals("a", StringComparison.OrdinalIgnoreCase))
                         {
-                            throw new InternalOperationException(7939);
+                            throw new InternalOperationException(DpmWebErrorCode.ERR_PARTITIONFROMAT_ERROR);
                         }
 
                         count++;
@@ -834,7 +834,7 @@ namespace Caltetix.Dpm.LibAPI
             }
             else
             {
-                throw new InternalOperationException(7939);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_PARTITIONFROMAT_ERROR);
             }
         }
 

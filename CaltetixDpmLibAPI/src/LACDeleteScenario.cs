@@ -43,14 +43,14 @@ namespace Caltetix.Dpm.LibAPI
             // that fails both checks reports only 7932.
             if (!CommonUtility.CheckHWScenarioName(_snrName))
             {
-                messageStr = ErrorMessage.GetErrorMessage(7932);
-                throw new OperationException(7932, messageStr);
+                messageStr = ErrorMessage.GetErrorMessage(DpmWebErrorCode.ERR_SCENARIO_DEL_HW_ERROR);
+                throw new OperationException(DpmWebErrorCode.ERR_SCENARIO_DEL_HW_ERROR, messageStr);
             }
 
             if (!CommonUtility.CheckScenarioName(_snrName))
             {
-                messageFormatStr = ErrorMessage.GetErrorMessage(7930);
-                throw new OperationException(7930, string.Format(messageFormatStr, _snrName));
+                messageFormatStr = ErrorMessage.GetErrorMessage(DpmWebErrorCode.ERR_SCENARIO_DEL_ERROR);
+                throw new OperationException(DpmWebErrorCode.ERR_SCENARIO_DEL_ERROR, string.Format(messageFormatStr, _snrName));
             }
 
             DpmLog.LibAPI.InfoFormat(ResourceMessages.GetMessageFromResource(ResourceMessages.SCENARIONAME), _snrName);

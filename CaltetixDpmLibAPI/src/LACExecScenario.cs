@@ -85,7 +85,7 @@ namespace Caltetix.Dpm.LibAPI
                     // called.
                     if (!CommonUtility.CheckParaLength(_computerIdentifierList[i].Para[j]))
                     {
-                        throw new OperationException(7931, ErrorMessage.GetErrorMessage(7931));
+                        throw new OperationException(DpmWebErrorCode.ERR_PARAMETMER_ERROR, ErrorMessage.GetErrorMessage(DpmWebErrorCode.ERR_PARAMETMER_ERROR));
                     }
                 }
             }

@@ -131,7 +131,7 @@ namespace Caltetix.Dpm.LibAPI
             // replaced with the received bytes.
             if (System.IO.File.Exists(uploadFilePath) && !icm.SameNameDelete)
             {
-                throw new InternalOperationException(7934);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_FILEUPLOAD_EXISTED_ERROR);
             }
 
             if (System.IO.File.Exists(uploadFilePath) && icm.SameNameDelete)
@@ -172,25 +172,25 @@ namespace Caltetix.Dpm.LibAPI
             {
                 if (string.IsNullOrEmpty(computerinfor.ExecuteFileName))
                 {
-                    throw new OperationException(7946, ErrorMessage.GetErrorMessage(7946));
+                    throw new OperationException(DpmWebErrorCode.ERR_ZIPFILEERROR_ERROR, ErrorMessage.GetErrorMessage(DpmWebErrorCode.ERR_ZIPFILEERROR_ERROR));
                 }
 
                 if (!CommonUtility.CheckParaLength(computerinfor.ExecuteFileName, EXECUTEFILELENGTH))
                 {
-                    throw new OperationException(7944, ErrorMessage.GetErrorMessage(7944));
+                    throw new OperationException(DpmWebErrorCode.ERR_EXECUTEFILELENGTH_ERROR, ErrorMessage.GetErrorMessage(DpmWebErrorCode.ERR_EXECUTEFILELENGTH_ERROR));
                 }
 
                 if (!string.IsNullOrEmpty(computerinfor.ExecuteFileName))
                 {
                     if (computerinfor.ExecuteFileName.IndexOf("/") == 0 || computerinfor.ExecuteFileName.IndexOf("./") == 0 || computerinfor.ExecuteFileName.IndexOf("../") == 0)
                     {
-                        throw new OperationException(7947, ErrorMessage.GetErrorMessage(7947));
+                        throw new OperationException(DpmWebErrorCode.ERR_EXECUTEFILE_INVALID, ErrorMessage.GetErrorMessage(DpmWebErrorCode.ERR_EXECUTEFILE_INVALID));
                     }
                 }
 
                 if (!string.IsNullOrEmpty(computerinfor.Parameter) && !CommonUtility.CheckParaLength(computerinfor.Parameter, EXECUTEPARAMETERLENGTH))
                 {
-                    throw new OperationException(7945, ErrorMessage.GetErrorMessage(7945));
+                    throw new OperationException(DpmWebErrorCode.ERR_PARAMETMERLENGTH_ERROR, ErrorMessage.GetErrorMessage(DpmWebErrorCode.ERR_PARAMETMERLENGTH_ERROR));
                 }
             }
         }

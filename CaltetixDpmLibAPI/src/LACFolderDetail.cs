@@ -62,7 +62,7 @@ namespace Caltetix.Dpm.LibAPI
             }
             else
             {
-                OperationException operationException = new InternalOperationException(7890);
+                OperationException operationException = new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
                 DpmLog.LibAPI.Error(Convert.ToString(operationException.Error.ErrorCode) + ResourceMessages.SPLITCOLON + operationException.Error.Message);
                 throw operationException;
             }

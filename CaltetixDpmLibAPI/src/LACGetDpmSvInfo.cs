@@ -47,7 +47,7 @@ namespace Caltetix.Dpm.LibAPI
             // and message before it is thrown to the caller.
             if (null == _dpmServerAllInfo)
             {
-                InternalOperationException e = new InternalOperationException(7890);
+                InternalOperationException e = new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
                 DpmLog.LibAPI.Error(Convert.ToString( e.Error.ErrorCode ) + ResourceMessages.SPLITCOLON + e.Error.Message);
                 throw e;
             }

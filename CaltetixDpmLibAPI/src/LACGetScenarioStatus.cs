@@ -63,7 +63,7 @@ namespace Caltetix.Dpm.LibAPI
             }
             else
             {
-                InternalOperationException e = new InternalOperationException(7890);
+                InternalOperationException e = new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
                 DpmLog.LibAPI.Error(Convert.ToString( e.Error.ErrorCode ) + ResourceMessages.SPLITCOLON + e.Error.Message);
                 throw e;
             }

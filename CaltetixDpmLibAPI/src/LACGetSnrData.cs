@@ -7,6 +7,7 @@
  * adding, removing or reordering a write changes the wire format.
  */
 using System;
+using Caltetix.Dpm.Model;
 
 namespace Caltetix.Dpm.LibAPI
 {
@@ -63,7 +64,7 @@ namespace Caltetix.Dpm.LibAPI
                 // The error object built from code 7890 supplies both the logged code and the
                 // message. The same exception is then thrown to the caller, so the LEAVE trace
                 // below is skipped on this path.
-                InternalOperationException opex = new InternalOperationException(7890);
+                InternalOperationException opex = new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
                 DpmLog.LibAPI.Error(Convert.ToString(opex.Error.ErrorCode) + Caltetix.Dpm.Model.ResourceMessages.SPLITCOLON + opex.Error.Message);
                 throw opex;
             }

@@ -81,7 +81,7 @@ namespace Caltetix.Dpm.LibAPI
             {
                 // Same failure path as the other commands: code 7890 is logged with its message,
                 // and the exception propagates past the LEAVE trace.
-                InternalOperationException opex = new InternalOperationException(7890);
+                InternalOperationException opex = new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
                 DpmLog.LibAPI.Error(Convert.ToString(opex.Error.ErrorCode) + Caltetix.Dpm.Model.ResourceMessages.SPLITCOLON + opex.Error.Message);
                 throw opex;
             }

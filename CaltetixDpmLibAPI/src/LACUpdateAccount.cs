@@ -39,7 +39,7 @@ namespace Caltetix.Dpm.LibAPI
             IAccountInfo temp = DpmAPIManager.GetAPI(this.SessionID).Auth.GetAccount(_user.UserName);
             if (!temp.Password.Equals(_oldPsw))
             {
-                InternalOperationException ex = new InternalOperationException(7921);
+                InternalOperationException ex = new InternalOperationException(DpmWebErrorCode.ERR_PASSWORD_INVALID);
                 DpmLog.LibAPI.Error(Convert.ToString(ex.Error.ErrorCode) + ResourceMessages.SPLITCOLON + ex.Error.Message);
                 throw ex;
             }

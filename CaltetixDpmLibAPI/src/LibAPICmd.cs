@@ -117,7 +117,7 @@ namespace Caltetix.Dpm.LibAPI
                     // 7890 with that replacement's message, while its own message goes only to the
                     // log.
                     InternalOperationException iex =
-                        new InternalOperationException(7890);
+                        new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
                     ConnTunnel.WriteInt(iex.Error.ErrorCode);
                     ConnTunnel.WriteUTF8(iex.Error.Message);
 
@@ -137,7 +137,7 @@ namespace Caltetix.Dpm.LibAPI
             else
             {
                 InternalOperationException iex =
-                    new InternalOperationException(7890);
+                    new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
                 ConnTunnel.WriteInt(iex.Error.ErrorCode);
                 ConnTunnel.WriteUTF8(iex.Error.Message);
 

@@ -56,7 +56,7 @@ namespace Caltetix.Dpm.LibAPI
             else
             {
                 DpmLog.LibAPI.ErrorFormat(ResourceMessages.GetMessageFromResource(ResourceMessages.RECEIVEDDATA_INVALID), length);
-                throw new InternalOperationException(7890);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
             }
             
             return recvValue;
@@ -80,7 +80,7 @@ namespace Caltetix.Dpm.LibAPI
             else
             {
                 DpmLog.LibAPI.ErrorFormat(ResourceMessages.GetMessageFromResource(ResourceMessages.RECEIVEDDATA_INVALID), length);
-                throw new InternalOperationException(7890);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
             }
             
             return recvValue;
@@ -101,7 +101,7 @@ namespace Caltetix.Dpm.LibAPI
             else
             {
                 DpmLog.LibAPI.ErrorFormat(ResourceMessages.GetMessageFromResource(ResourceMessages.RECEIVEDDATA_INVALID), lSize);
-                throw new InternalOperationException(7890);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
             }
             
             return data;
@@ -139,7 +139,7 @@ namespace Caltetix.Dpm.LibAPI
                     }
                     else
                     {
-                        throw new InternalOperationException(7902);
+                        throw new InternalOperationException(DpmWebErrorCode.ERR_DATALOST);
                     }
                 }
                 else
@@ -172,7 +172,7 @@ namespace Caltetix.Dpm.LibAPI
             }
             else
             {
-                throw new InternalOperationException(7902);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_DATALOST);
             }
             
             return list;
@@ -197,7 +197,7 @@ namespace Caltetix.Dpm.LibAPI
             }
             else
             {
-                throw new InternalOperationException(7902);
+                throw new InternalOperationException(DpmWebErrorCode.ERR_DATALOST);
              }
            
             return list;
@@ -466,7 +466,7 @@ namespace Caltetix.Dpm.LibAPI
                     count = this._inStream.Read(lArry, readLen, lArry.Length - readLen);
                     if (count == 0)
                     {
-                        throw new InternalOperationException(7902);
+                        throw new InternalOperationException(DpmWebErrorCode.ERR_DATALOST);
                     }
                     readLen += count;
                 }

@@ -261,7 +261,7 @@ namespace Caltetix.Dpm.LibAPI
                 default:
                     // ProcessRequest catches this and sends it as the error reply, so the LEAVE
                     // log line below is skipped for unknown numbers.
-                    throw new InternalOperationException(7901);
+                    throw new InternalOperationException(DpmWebErrorCode.ERR_INVALIDCOMMAND);
             }
             DpmLog.LibAPI.Debug(ResourceMessages.GetMessageFromResource(ResourceMessages.LEAVE));
             return libapicmd;
@@ -298,7 +298,7 @@ namespace Caltetix.Dpm.LibAPI
                 // a request without one fails with error 7890.
                 if (context.Session == null)
                 {
-                    throw new InternalOperationException(7890);
+                    throw new InternalOperationException(DpmWebErrorCode.ERR_COMMON);
                 }
 
                 // The session ID is bound to the current thread and REQUEST_TYPE is recorded under
