@@ -235,7 +235,8 @@ namespace Caltetix.Dpm.Command
 							// Example: "E123: not found" gives code 123 and message " not found",
 							// leading space kept. If the part before the colon has no digits,
 							// error code 0 is used.
-							command.RecErrorInfo.ErrorCode = Regex.IsMatch(errorCodeStr, REGULARPATTERN) ? Convert.ToInt32(Regex.Match(errorCodeStr, REGULARPATTERN).ToString()) : 0;
+							Match errorCodeMatch = Regex.Match(errorCodeStr, REGULARPATTERN);
+							command.RecErrorInfo.ErrorCode = errorCodeMatch.Success ? Convert.ToInt32(errorCodeMatch.Value) : 0;
 							command.RecErrorInfo.Message = str[1];
 							DpmLog.Trace.Warn(command.RecErrorInfo.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + command.RecErrorInfo.Message);
 							// Only the old-API path passes the detail code to the exception.
@@ -293,7 +294,8 @@ namespace Caltetix.Dpm.Command
 							//str[0]->Error Code --> str[1]->Error Message
 							//切除Agent提示信息中的冒号前面部分的数字
 							string errorCodeStr = str[0].Trim();
-							command.RecErrorInfo.ErrorCode = Regex.IsMatch(errorCodeStr, REGULARPATTERN) ? Convert.ToInt32(Regex.Match(errorCodeStr, REGULARPATTERN).ToString()) : 0;
+							Match errorCodeMatch = Regex.Match(errorCodeStr, REGULARPATTERN);
+							command.RecErrorInfo.ErrorCode = errorCodeMatch.Success ? Convert.ToInt32(errorCodeMatch.Value) : 0;
 							command.RecErrorInfo.Message = str[1];
 							DpmLog.Trace.Warn(command.RecErrorInfo.ErrorCode.ToString() + ResourceMessages.SPLITCOLON + command.RecErrorInfo.Message);
 							// Same split and code extraction as the old-API path, but no detail

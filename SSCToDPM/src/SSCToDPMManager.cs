@@ -156,11 +156,6 @@ namespace SSCToDPM
         #endregion
 
         #region Delete
-        private void AutoDeleteLogonDPMSessionID()
-        {
-            DeleteLogonDPMSessionID(null, true);
-        }
-
         private void AutoDeleteLogonDPMSessionID(HttpApplicationState application, string sessionID, string beginSendTimeTicks)
         {
             application.Lock();
