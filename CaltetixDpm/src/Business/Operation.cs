@@ -238,12 +238,12 @@ namespace Caltetix.Dpm.Business
             // Blocks with no timeout until no other operation in this process holds the mutex.
             this.Lock(); //ロック開始
 
-            // A failed probe sets the socket flag and clears the update lock ID, but the operation
-            // still runs. The flag only changes which error code a later failure gets.
-            this.CheckConnecntionStatus();
-
             try
             {
+                // A failed probe sets the socket flag and clears the update lock ID, but the operation
+                // still runs. The flag only changes which error code a later failure gets.
+                this.CheckConnecntionStatus();
+
                 try
                 {
                     // Fetched before Do so a mutating command has a current lock ID, including
