@@ -65,16 +65,18 @@ namespace Caltetix.Dpm
             lock (lockObj)
             {
                 Lock();
-                if (DpmAPIManager.IsPolling == false)
+                try
                 {
-                    DeleteExistLogFile(true);
-                    Operation operation = new StartForwardPollingOperation();
-                    operation.Work(this._context);
-                    DpmAPIManager.IsPolling = true;
-                    Unlock();
-                    return operation.Result as IList<String>;
+                    if (DpmAPIManager.IsPolling == false)
+                    {
+                        DeleteExistLogFile(true);
+                        Operation operation = new StartForwardPollingOperation();
+                        operation.Work(this._context);
+                        DpmAPIManager.IsPolling = true;
+                        return operation.Result as IList<String>;
+                    }
                 }
-                else
+                finally
                 {
                     Unlock();
                 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using Caltetix.Dpm;
 using Caltetix.Dpm.Model;
 using Xunit;
@@ -9,7 +10,8 @@ namespace CaltetixDpm.Tests
     /// <summary>
     /// Log-on, permissions and the update lock through DpmAPIManager as the web console calls it,
     /// against the management-server stand-in. The manifest is the shipped trial edition and the
-    /// stand-in reports the trial as over, so the trial check refuses every log-on.
+    /// stand-in reports the trial as over, so the trial check refuses every log-on. Forward polling,
+    /// which takes the update lock, is run from the same sessions.
     /// </summary>
     public class AuthTests : IClassFixture<DpmServerFixture>, IDisposable
     {
@@ -92,6 +94,24 @@ namespace CaltetixDpm.Tests
             DpmAPIManager.CloseAPI("s-taken");
             Assert.False(DpmAPIManager.IsDuplicateLogOn("s-taken"));
             Assert.NotSame(api, Api("s-taken"));
+        }
+
+        [Fact]
+        public void PollingStartsForASessionAfterAnotherSessionWasRefused()
+        {
+            IDpmAPI refused = Api("s-poll-refused");
+            // A user whose kind carries no permission: the operation is refused with 7907.
+            refused.Auth.SetApiContext(new LogOnUserInfo { UserName = "guest", Authority = Authoritykind.Guest });
+            Assert.Equal(7907, Code(() => refused.Polling.StartForwardPolling()));
+            refused.Auth.LogOff("s-poll-refused");
+
+            IDpmAPI api = Api("s-poll");
+            IList<string> started = null;
+            Thread request = new Thread(() => started = api.Polling.StartForwardPolling()) { IsBackground = true };
+            request.Start();
+            Assert.True(request.Join(TimeSpan.FromSeconds(30)), "the polling start of another request did not return");
+            Assert.NotNull(started);
+            api.Polling.StopForwardPolling();
         }
     }
 }
