@@ -129,9 +129,14 @@ namespace Caltetix.Dpm
                         {
                             sr.Close();
                         }
-                        DeleteExistLogFile(true);
-
-                        Unlock();
+                        try
+                        {
+                            DeleteExistLogFile(true);
+                        }
+                        finally
+                        {
+                            Unlock();
+                        }
                     }
                 }
             }
@@ -184,17 +189,22 @@ namespace Caltetix.Dpm
             lock (lockObj)
             {
                 Lock();
-                if (File.Exists(strLogPath) == true)
+                try
                 {
-                    File.Delete(strLogPath);
+                    if (File.Exists(strLogPath) == true)
+                    {
+                        File.Delete(strLogPath);
+                    }
+                    if (bWriteFirstLine == true)
+                    {
+                        string ip = DataManager.Data.Manager.IP;
+                        DpmLog.Polling.InfoFormat("{0};{1};{2};{3}", 128, 128, ip, ip);
+                    }
                 }
-                if (bWriteFirstLine == true)
+                finally
                 {
-                    string ip = DataManager.Data.Manager.IP;
-                    DpmLog.Polling.InfoFormat("{0};{1};{2};{3}", 128, 128, ip, ip);
+                    Unlock();
                 }
-
-                Unlock();
             }
         }
 
