@@ -168,7 +168,7 @@ namespace Caltetix.Dpm
 
             //check line is like:2011/08/08 18:00:00;128;128;10.186.172.193;10.186.172.195
             Regex rgx = new Regex(strFirstPollingLogFormat);
-            if (rgx.IsMatch(strFirstLine))
+            if (strFirstLine != null && rgx.IsMatch(strFirstLine))
             {
 
                 DateTime writeTime = System.DateTime.Parse(strFirstLine.Substring(0, 19));

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using LibAPIClient;
@@ -83,6 +84,11 @@ namespace CaltetixDpmLibAPI.Tests
         {
             LibAPISession s = _host.Open();
             s.Call(14);
+            Assert.NotNull(s.Call(16).Strings());
+            // The polling log that is there but still empty gives the list as well.
+            string log = Path.Combine(_host.StorePath.Replace(".store.xml", ""), "Logs", "Polling.log");
+            Assert.True(File.Exists(log));
+            File.WriteAllText(log, "");
             Assert.NotNull(s.Call(16).Strings());
             s.Call(15);
         }
