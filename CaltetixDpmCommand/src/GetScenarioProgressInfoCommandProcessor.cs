@@ -38,8 +38,9 @@ namespace Caltetix.Dpm.Command
                 connect.WriteInt((this.Command as GetScenarioProgressInfoCommand).BeginNum);
                 // Int32.Parse throws FormatException for a non-numeric GroupId such as "abc".
                 connect.WriteInt(Int32.Parse(SendGroupId));
-                connect.WriteString((this.Command as GetScenarioProgressInfoCommand).UUIDAndMac.UUID, Command.IsOldApi);
-                connect.WriteString((this.Command as GetScenarioProgressInfoCommand).UUIDAndMac.MACAddress, Command.IsOldApi);
+                // An unset UUIDAndMac is sent as an empty UUID and MAC, like an empty identifier.
+                connect.WriteString((this.Command as GetScenarioProgressInfoCommand).UUIDAndMac?.UUID, Command.IsOldApi);
+                connect.WriteString((this.Command as GetScenarioProgressInfoCommand).UUIDAndMac?.MACAddress, Command.IsOldApi);
                 connect.WriteSerialEnd();
             }
             DpmLog.Trace.Info(Caltetix.Dpm.Model.ResourceMessages.GetMessageFromResource(Caltetix.Dpm.Model.ResourceMessages.LEAVE));

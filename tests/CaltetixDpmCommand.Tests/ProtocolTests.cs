@@ -177,6 +177,35 @@ namespace CaltetixDpmCommand.Tests
         }
 
         [Fact]
+        public void UnsetIdentifierOfScenarioProgressIsSentEmpty()
+        {
+            using (var peer = new Peer(p =>
+            {
+                p.Login();
+                Assert.Equal(29, p.ReadOldHeader());                      // GetScenarioProgressInfo
+                Assert.Equal(0, p.I32());
+                Assert.Equal(2, p.I32());
+                Assert.Equal(20, p.I32());
+                Assert.Equal(1, p.I32());
+                Assert.Equal(12, p.I32());
+                Assert.Equal("", p.S());
+                Assert.Equal("", p.S());
+                p.Reply(Peer.OldOk().I32(0).I32(1).I32(0));
+                p.Logout();
+            }))
+            {
+                var info = Manager(peer);
+                var cmd = new GetScenarioProgressInfoCommand { RequestItems = 20, BeginNum = 1, GroupId = "12" };
+                Send(info, cmd);
+                Send(info, new ConnectionCloseCommand());
+                peer.Join();
+
+                Assert.Equal(1, cmd.RecComputerListInfo.PageNum);
+                Assert.Empty(cmd.RecComputerListInfo.ComputerList);
+            }
+        }
+
+        [Fact]
         public void KeyUpdateWithoutNewMacSendsAnEmptyNewMac()
         {
             using (var peer = new Peer(p =>
