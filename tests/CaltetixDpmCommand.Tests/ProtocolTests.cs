@@ -206,6 +206,49 @@ namespace CaltetixDpmCommand.Tests
         }
 
         [Fact]
+        public void ScenarioMoveIsAuditedAsAScenarioMove()
+        {
+            var audit = new log4net.Appender.MemoryAppender();
+            var hierarchy = (log4net.Repository.Hierarchy.Hierarchy)log4net.LogManager.GetRepository(typeof(DpmLog).Assembly);
+            var jsox = (log4net.Repository.Hierarchy.Logger)DpmLog.JSOX.Logger;
+            bool configured = hierarchy.Configured;
+            hierarchy.Configured = true;
+            jsox.AddAppender(audit);
+            try
+            {
+                using (var peer = new Peer(p =>
+                {
+                    p.Login();
+                    Assert.Equal(332, p.ReadNewHeader());                 // MoveScenario
+                    Assert.Equal(3, p.I32());
+                    Assert.Equal(5, p.I32());
+                    Assert.Equal(1, p.I32());
+                    Assert.Equal("snr-a", p.S());
+                    p.Reply(Peer.NewOk());
+                    p.Logout();
+                }))
+                {
+                    var info = Manager(peer);
+                    var cmd = new MoveScenarioCommand();
+                    cmd.SendDestGroupId = "3";
+                    cmd.SendSourGroupId = "5";
+                    cmd.SendScenarioNameList = new List<string> { "snr-a" };
+                    Send(info, cmd);
+                    Send(info, new ConnectionCloseCommand());
+                    peer.Join();
+                }
+
+                var line = Assert.Single(audit.GetEvents()).RenderedMessage;
+                Assert.Contains("\"3\",\"MoveScenario\",\"snr-a;\",\"5\"", line);
+            }
+            finally
+            {
+                jsox.RemoveAppender(audit);
+                hierarchy.Configured = configured;
+            }
+        }
+
+        [Fact]
         public void KeyUpdateWithoutNewMacSendsAnEmptyNewMac()
         {
             using (var peer = new Peer(p =>

@@ -714,7 +714,7 @@ namespace Caltetix.Dpm
             DpmJSOXEvent log = new DpmJSOXEvent();
 
             log.ActionType = ActionKind.ManagementAction;
-            log.ObjectAction = ObjectActionKind.MoveComputer;
+            log.ObjectAction = ObjectActionKind.MoveScenario;
             // The destination group id is the target, and the moved scenario names go to
             // ObjectLocation.
             log.ObjectInfo = groupId;
