@@ -3,6 +3,7 @@ using System.Text;
 using System.Security.Cryptography;
 using System.Web;
 using System.Collections;
+using System.Configuration;
 using System.Text.RegularExpressions;
 using System.Timers;
 
@@ -24,8 +25,10 @@ namespace SSCToDPM
         private const string rsaPrivateKey = "RSA_PRIVATE_KEY_XML_PLACEHOLDER";
         private const string rsaPublicKey = "RSA_PUBLIC_KEY_XML_PLACEHOLDER";
 
-        private byte[] rijndaelIV = new byte[16];
-        private byte[] rijndaelKey = new byte[32];
+        // The SSC and DPM sides share the Rijndael IV and key as Base64 appSettings; without them
+        // the Rijndael steps give "" and the hand-off answers NG.
+        private byte[] rijndaelIV = Convert.FromBase64String(ConfigurationManager.AppSettings["SSCToDPM.RijndaelIV"] ?? string.Empty);
+        private byte[] rijndaelKey = Convert.FromBase64String(ConfigurationManager.AppSettings["SSCToDPM.RijndaelKey"] ?? string.Empty);
 
         private Encoding stringEncoding = Encoding.UTF8;
 
