@@ -64,8 +64,8 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
         Assert.Null(Computer("ro-26"));
     }
 
-    // Several new computers at once, named from their IP and MAC; an entry without its IP
-    // refuses the whole batch.
+    // Several new computers at once, named from their IP and MAC; an entry without its IP, or
+    // a batch without its group, refuses the whole batch.
     [Fact]
     public void AddSeveralNewComputers()
     {
@@ -78,6 +78,10 @@ public class ComputerJobsTests : IClassFixture<WebConsoleFixture>
         Assert.Equal("7896", Post(b, Setting, "action=submit_addMultiNewComputer&GroupId=" + LabNode + "&id=" + LabNode
             + "&autoUpdateCombBox=RelyOn&UUID-MAC=" + Ident(73) + ":192.168.1.73," + Ident(74)).ErrorCode);
         Assert.Null(Computer("PC-192_168_1_73(00-16-3E-00-01-73)", "Host"));
+
+        Assert.Equal("7896", Post(b, Setting, "action=submit_addMultiNewComputer&GroupId=&id=" + LabNode
+            + "&autoUpdateCombBox=RelyOn&UUID-MAC=" + Ident(75) + ":192.168.1.75," + Ident(76) + ":192.168.1.76").ErrorCode);
+        Assert.Null(Computer("PC-192_168_1_75(00-16-3E-00-01-75)", "Host"));
 
         Reply added = Post(b, Setting, "action=submit_addMultiNewComputer&GroupId=" + LabNode + "&id=" + LabNode
             + "&autoUpdateCombBox=RelyOn&UUID-MAC=" + list);

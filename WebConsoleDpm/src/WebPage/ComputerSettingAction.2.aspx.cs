@@ -513,6 +513,12 @@ namespace WebConsole.Dpm.WebPage
             IList<IComputerInfo> computerInfoList = AddMultiComputer(UUIDMacIP);
             #endregion
 
+            string groupName = Request["GroupNameCombBox"];
+            if (string.IsNullOrEmpty(groupName))
+            {
+                logger.Error("Parameter(groupName) is null");
+                throw InternalOperationException.ArgumentError;
+            }
 
             #region AddResult
             IList<OperateResult> operResults = DpmAPIManager.GetAPI(Session.SessionID).Resource.AddComputer(computerInfoList, false, true, AssignmentMode.FriendsOrder);
@@ -520,12 +526,6 @@ namespace WebConsole.Dpm.WebPage
             #endregion
 
             string managerId = getManagerID(Request["id"]);
-            string groupName = Request["GroupNameCombBox"];
-            if (string.IsNullOrEmpty(groupName))
-            {
-                logger.Error("Parameter(groupName) is null");
-                throw InternalOperationException.ArgumentError;
-            }
             resourceId = DPMUtility.CreateTreeNodeId(managerId, groupName, TreeNodeType.ComputerGroup);
             OpResult.Add("id", resourceId);
 

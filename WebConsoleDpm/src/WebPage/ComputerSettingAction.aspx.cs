@@ -735,6 +735,14 @@ namespace WebConsole.Dpm.WebPage
             // AddMultiComputer.
             string[] uuids = CommonUtility.StringSplit(Request["UUID-MAC"]);
             IList<IComputerInfo> computerInfos = AddMultiComputer(uuids);
+            string groupId = DPMUtility.GetObjectResourceId(Request["GroupId"]);
+            // The group id is required for the records and to build the returned node id, so a
+            // batch without it is refused before any record reaches the server.
+            if (string.IsNullOrEmpty(groupId))
+            {
+                logger.Error("Parameter(groupId) is null");
+                throw InternalOperationException.ArgumentError;
+            }
  
             // All records go to the server in one AddComputer call, and the reply carries one
             // result list for the batch.
@@ -742,13 +750,6 @@ namespace WebConsole.Dpm.WebPage
 
             result.Add("result", operateResults);
             string tempID = getManagerID(Request["id"]);
-            string groupId = DPMUtility.GetObjectResourceId(Request["GroupId"]);
-            // The group id is required to build the returned node id.
-            if (string.IsNullOrEmpty(groupId))
-            {
-                logger.Error("Parameter(groupId) is null");
-                throw InternalOperationException.ArgumentError;
-            }
             newNodepath = DPMUtility.CreateTreeNodeId(tempID, groupId, TreeNodeType.ComputerGroup);
             result.Add("id", newNodepath);
             Response.Write(Common.Serialize.JsonSerializer.Instance.ToJson(result));
