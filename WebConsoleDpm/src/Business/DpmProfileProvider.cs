@@ -451,12 +451,11 @@ namespace WebConsole.Dpm.Business
 
                 // totalRecords counts every match, not just the ones on the returned page.
                 totalRecords = info.Count;
-                // A page that starts at or past the last match returns null rather than an empty
-                // collection, while totalRecords keeps the match count. Callers must handle both
-                // null and empty results.
+                // A page that starts at or past the last match returns an empty collection, while
+                // totalRecords keeps the match count.
                 if (fromRecord >= totalRecords)
                 {
-                    return null;
+                    return infoCollection;
                 }
                 // Shortens the last partial page. With 25 matches, pageIndex 2 and pageSize 10,
                 // fromRecord is 20 and maxRecords 30, so pageSize becomes 5 and matches 20 to 24
@@ -499,8 +498,8 @@ namespace WebConsole.Dpm.Business
         public override ProfileInfoCollection FindProfilesByUserName(ProfileAuthenticationOption authenticationOption, string usernameToMatch, int pageIndex, int pageSize, out int totalRecords)
         {
             // DateTime.MaxValue as the cutoff makes the "not after" test pass for every profile,
-            // so this is the same exact-name search with no activity filter. It also returns null
-            // for a page past the end.
+            // so this is the same exact-name search with no activity filter. It also returns an
+            // empty collection for a page past the end.
             ProfileInfoCollection result = FindInactiveProfilesByUserName(authenticationOption, usernameToMatch, DateTime.MaxValue, pageIndex, pageSize, out totalRecords);
             return result;
         }
@@ -566,11 +565,11 @@ namespace WebConsole.Dpm.Business
                 }
 
                 totalRecords = info.Count;
-                // Past the last match the result is null, with totalRecords still set to the full
+                // Past the last match the result is empty, with totalRecords still set to the full
                 // match count.
                 if (fromRecord >= totalRecords)
                 {
-                    return null;
+                    return infoCollection;
                 }
                 if (maxRecords > totalRecords)
                 {
@@ -609,7 +608,8 @@ namespace WebConsole.Dpm.Business
         public override ProfileInfoCollection GetAllProfiles(ProfileAuthenticationOption authenticationOption, int pageIndex, int pageSize, out int totalRecords)
         {
             // Passing DateTime.MaxValue turns the inactive search into a listing of every profile
-            // of the requested kind, with the same paging and the same null past the end.
+            // of the requested kind, with the same paging and the same empty collection past the
+            // end.
             ProfileInfoCollection infoCollection = GetAllInactiveProfiles(authenticationOption, DateTime.MaxValue, pageIndex, pageSize, out totalRecords);
             return infoCollection;
         }
@@ -624,8 +624,8 @@ namespace WebConsole.Dpm.Business
         {
             int number = 0;
             // Requests a one-entry page only to get totalRecords filled in; the returned page is
-            // discarded. With no matches the inner call returns null or an empty collection, and
-            // number is 0 either way.
+            // discarded. With no matches the inner call returns an empty collection, and number is
+            // 0.
             GetAllInactiveProfiles(authenticationOption, userInactiveSinceDate, 0, 1, out number);
             return number;
         }
