@@ -4,7 +4,7 @@
  * it: computer groups, scenario groups and images. Group counts and group subtrees come from one
  * summary call to the server, and that summary is passed on to
  * CreateResourceViewComputerGroupSubTree and CreateResourceViewScenarioGroupSubTree. The finished
- * tree is filtered, wrapped in an SSCTree, stored in application state and returned.
+ * tree is filtered, wrapped in an SSCTree, stored in the session's state and returned.
  */
 using System.Web;
 using WebConsole.Common.Serialize;
@@ -90,12 +90,12 @@ namespace WebConsole.Dpm.Perspective
             NodeFilter(useRootnode);
 
             SSCTree tree = new SSCTree();
-            // The tree is then stored in application-wide state under "ResourceView_TreeView", so
-            // each call replaces the entry that every session reads from that key.
+            // The tree is then stored in the session's state under "ResourceView_TreeView", so each
+            // call replaces the entry that only this session reads from that key.
             tree.rootnode = useRootnode;
 
             // ビューの状態をリストアする時は"ResourceView_TreeView"というキーでtree情報を探す。
-            HttpContext.Current.Application["ResourceView_TreeView"] = tree;
+            HttpContext.Current.Session["ResourceView_TreeView"] = tree;
             return tree;
         }
     }

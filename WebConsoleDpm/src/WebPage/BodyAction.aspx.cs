@@ -74,9 +74,9 @@ namespace WebConsole.Dpm.WebPage
                 defaultTreeView = aView.Views["WEST"] as DefaultTreeView;
             }
             SSCTree tree = null;
-            if ("delayLoad".Equals(Request["action"]) && "Resource".Equals(currentPerspective.Name) && Application["ResourceView_TreeView"] is SSCTree)
+            if ("delayLoad".Equals(Request["action"]) && "Resource".Equals(currentPerspective.Name) && Session["ResourceView_TreeView"] is SSCTree)
             {
-                tree = Application["ResourceView_TreeView"] as SSCTree;
+                tree = Session["ResourceView_TreeView"] as SSCTree;
                 defaultTreeView["TreeModel"] = tree;
             }
             else

@@ -53,9 +53,9 @@ namespace WebConsole.Dpm.WebPage
             SSCTree tree = null;
             if ("delayLoad".Equals(Request["action"])
                 && "Resource".Equals(currentPersp.Name)
-                && Application["ResourceView_TreeView"] is SSCTree)
+                && Session["ResourceView_TreeView"] is SSCTree)
             {
-                tree = Application["ResourceView_TreeView"] as SSCTree;
+                tree = Session["ResourceView_TreeView"] as SSCTree;
                 view["TreeModel"] = tree;
             }
             else
