@@ -54,6 +54,9 @@ namespace DPMWinPEDesktop.BootNic
             // Counts every enumerated interface, including the ones skipped below, and is compared
             // with nis.Length to recognise the last interface.
             int nicCount = 0;
+            // Whether the last adapter tried could not connect to the server; if so the run ends
+            // in 255, whichever adapters are skipped after it.
+            bool connectFailed = false;
             ////////////////////////////////////////////
             // Network interface loop to send packets
             // through all network interfaces
@@ -147,11 +150,12 @@ namespace DPMWinPEDesktop.BootNic
                                     System.Threading.Thread.Sleep(DPMBrcomcConst.CONNECT_SLEEP_TIME);
                                 }
                             }
-                            // 255 is returned only when the retries ran out on the last interface
-                            // in nis. On an earlier adapter the code goes on to Send on the
+                            // 255 is returned at once when the connection failed on the last
+                            // interface in nis. On an earlier adapter the code goes on to Send on the
                             // unconnected socket, which throws into the outer catch, and the loop
                             // continues.
-                            if (nRetryCount >= DPMBrcomcConst.CONNECT_COUNT_TIMEOUT && nicCount == nis.Length)
+                            connectFailed = !pSck.Connected;
+                            if (connectFailed && nicCount == nis.Length)
                             {
                                 return DPMBootNicConst.BOOTNIC_ERROR;
                             }
@@ -245,9 +249,9 @@ namespace DPMWinPEDesktop.BootNic
                 }
             }
             _log.Info("BootNic End.");
-			// 0 means no adapter got an ACK or the server itself sent 0; 255 is returned only from
-			// inside the loop.
-			return operationType;
+			// 0 means no adapter got an ACK or the server itself sent 0; 255 means the last adapter
+			// tried could not connect.
+			return connectFailed ? DPMBootNicConst.BOOTNIC_ERROR : operationType;
         }
     }
 }
