@@ -108,11 +108,11 @@ namespace DPMWinPEDesktop
             var dgBootNic = new DelegateBootNic(DPMBootNic.Run);
             AsyncCallback callback = delegate(IAsyncResult ar)
             {
-                _operationType = dgBootNic.EndInvoke(ar);
-                _log.Info(string.Format("BootNic get operation type:{0}", _operationType));
-
                 try
                 {
+                    _operationType = dgBootNic.EndInvoke(ar);
+                    _log.Info(string.Format("BootNic get operation type:{0}", _operationType));
+
                     switch (_operationType)
                     {
                         case OperationType.Null:
