@@ -1248,7 +1248,8 @@ namespace DPMWinPEDesktop
             if (textBoxLog.InvokeRequired)
             {
                 var dg = new DelegateOutputLog(AppendLog);
-                textBoxLog.Invoke(dg, logText);
+                // Posted without waiting, so the watcher never waits on the UI thread that joins it.
+                textBoxLog.BeginInvoke(dg, logText);
                 return;
             }
 
@@ -1286,6 +1287,11 @@ namespace DPMWinPEDesktop
             MessageBox.Show("Task is running now, please wait a moment.", "DPMWinPEDesktop", MessageBoxButtons.OK,
                 MessageBoxIcon.Warning);
             e.Cancel = true;
+        }
+
+        // The watcher stops only when the form has closed, not when a close is cancelled.
+        private void MainForm_FormClosed(object sender, FormClosedEventArgs e)
+        {
             _logWatching = false;
             _threadLogWatcher.Join();
         }
