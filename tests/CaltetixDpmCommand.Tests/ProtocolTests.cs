@@ -249,6 +249,43 @@ namespace CaltetixDpmCommand.Tests
         }
 
         [Fact]
+        public void LicenceKeyDeletionIsAuditedAsADeletion()
+        {
+            var audit = new log4net.Appender.MemoryAppender();
+            var hierarchy = (log4net.Repository.Hierarchy.Hierarchy)log4net.LogManager.GetRepository(typeof(DpmLog).Assembly);
+            var jsox = (log4net.Repository.Hierarchy.Logger)DpmLog.JSOX.Logger;
+            bool configured = hierarchy.Configured;
+            hierarchy.Configured = true;
+            jsox.AddAppender(audit);
+            try
+            {
+                using (var peer = new Peer(p =>
+                {
+                    p.Login();
+                    Assert.Equal(16, p.ReadOldHeader());                  // DeleteLicenseKey
+                    Assert.Equal("KEY-1", p.S());
+                    p.Reply(Peer.OldOk());
+                    p.Logout();
+                }))
+                {
+                    var info = Manager(peer);
+                    var cmd = new DeleteLicenseCommand();
+                    cmd.SendLicenseKey = "KEY-1";
+                    Send(info, cmd);
+                    Send(info, new ConnectionCloseCommand());
+                    peer.Join();
+                }
+
+                Assert.Contains("\"DeleteLicense\"", Assert.Single(audit.GetEvents()).RenderedMessage);
+            }
+            finally
+            {
+                jsox.RemoveAppender(audit);
+                hierarchy.Configured = configured;
+            }
+        }
+
+        [Fact]
         public void KeyUpdateWithoutNewMacSendsAnEmptyNewMac()
         {
             using (var peer = new Peer(p =>

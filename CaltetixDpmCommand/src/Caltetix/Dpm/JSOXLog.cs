@@ -308,7 +308,7 @@ namespace Caltetix.Dpm
             return new DpmJSOXEvent()
             {
                 ActionType = ActionKind.ManagementAction,
-                ObjectAction = ObjectActionKind.AddLicense
+                ObjectAction = ObjectActionKind.DeleteLicense
             };
         }
         /// <summary>
