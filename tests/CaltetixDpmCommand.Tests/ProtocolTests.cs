@@ -40,6 +40,28 @@ namespace CaltetixDpmCommand.Tests
             ProtocolProcessorManager.GetProtocolProcessor(info.DpmType).SendCommand(cmd);
         }
 
+        // Runs the exchange with an appender on the audit (JSOX) logger and gives back the one
+        // audit line it wrote.
+        private static string AuditLineOf(Action exchange)
+        {
+            var audit = new log4net.Appender.MemoryAppender();
+            var hierarchy = (log4net.Repository.Hierarchy.Hierarchy)log4net.LogManager.GetRepository(typeof(DpmLog).Assembly);
+            var jsox = (log4net.Repository.Hierarchy.Logger)DpmLog.JSOX.Logger;
+            bool configured = hierarchy.Configured;
+            hierarchy.Configured = true;
+            jsox.AddAppender(audit);
+            try
+            {
+                exchange();
+                return Assert.Single(audit.GetEvents()).RenderedMessage;
+            }
+            finally
+            {
+                jsox.RemoveAppender(audit);
+                hierarchy.Configured = configured;
+            }
+        }
+
         [Fact]
         public void SessionLogsInAnswersNewAndOldApiAndLogsOut()
         {
@@ -208,13 +230,7 @@ namespace CaltetixDpmCommand.Tests
         [Fact]
         public void ScenarioMoveIsAuditedAsAScenarioMove()
         {
-            var audit = new log4net.Appender.MemoryAppender();
-            var hierarchy = (log4net.Repository.Hierarchy.Hierarchy)log4net.LogManager.GetRepository(typeof(DpmLog).Assembly);
-            var jsox = (log4net.Repository.Hierarchy.Logger)DpmLog.JSOX.Logger;
-            bool configured = hierarchy.Configured;
-            hierarchy.Configured = true;
-            jsox.AddAppender(audit);
-            try
+            string line = AuditLineOf(() =>
             {
                 using (var peer = new Peer(p =>
                 {
@@ -237,27 +253,14 @@ namespace CaltetixDpmCommand.Tests
                     Send(info, new ConnectionCloseCommand());
                     peer.Join();
                 }
-
-                var line = Assert.Single(audit.GetEvents()).RenderedMessage;
-                Assert.Contains("\"3\",\"MoveScenario\",\"snr-a;\",\"5\"", line);
-            }
-            finally
-            {
-                jsox.RemoveAppender(audit);
-                hierarchy.Configured = configured;
-            }
+            });
+            Assert.Contains("\"3\",\"MoveScenario\",\"snr-a;\",\"5\"", line);
         }
 
         [Fact]
         public void LicenceKeyDeletionIsAuditedAsADeletion()
         {
-            var audit = new log4net.Appender.MemoryAppender();
-            var hierarchy = (log4net.Repository.Hierarchy.Hierarchy)log4net.LogManager.GetRepository(typeof(DpmLog).Assembly);
-            var jsox = (log4net.Repository.Hierarchy.Logger)DpmLog.JSOX.Logger;
-            bool configured = hierarchy.Configured;
-            hierarchy.Configured = true;
-            jsox.AddAppender(audit);
-            try
+            string line = AuditLineOf(() =>
             {
                 using (var peer = new Peer(p =>
                 {
@@ -275,14 +278,8 @@ namespace CaltetixDpmCommand.Tests
                     Send(info, new ConnectionCloseCommand());
                     peer.Join();
                 }
-
-                Assert.Contains("\"DeleteLicense\"", Assert.Single(audit.GetEvents()).RenderedMessage);
-            }
-            finally
-            {
-                jsox.RemoveAppender(audit);
-                hierarchy.Configured = configured;
-            }
+            });
+            Assert.Contains("\"DeleteLicense\"", line);
         }
 
         [Fact]
