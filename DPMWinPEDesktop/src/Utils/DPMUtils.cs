@@ -31,7 +31,7 @@ namespace DPMWinPEDesktop.Utils
             GCHandle handle = GCHandle.Alloc(bytes, GCHandleType.Pinned);
             try
             {
-                IntPtr structPtr = Marshal.UnsafeAddrOfPinnedArrayElement(bytes, 0);
+                IntPtr structPtr = handle.AddrOfPinnedObject();
                 Marshal.StructureToPtr(obj, structPtr, true);
             }
             finally
@@ -51,7 +51,7 @@ namespace DPMWinPEDesktop.Utils
             GCHandle handle = GCHandle.Alloc(bytes, GCHandleType.Pinned);
             try
             {
-                return (T)Marshal.PtrToStructure(Marshal.UnsafeAddrOfPinnedArrayElement(bytes, 0), typeof(T));
+                return (T)Marshal.PtrToStructure(handle.AddrOfPinnedObject(), typeof(T));
             }
             finally
             {
